@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class BasketballScript : MonoBehaviour {
+
+	private BasketballGameScript gameScript;
+	private int taps;
+	public int ballType;
+
+	void Start () {
+		gameScript = GameObject.Find ("Main Camera").GetComponent<BasketballGameScript> ();
+	}
+
+	void OnTriggerEnter2D (Collider2D other) {
+		if (other.name == "HoopTriggerTop" && !gameScript.secondTrigger) 
+			gameScript.firstTrigger = true;
+
+		if (other.name == "HoopTriggerBottom")
+			gameScript.secondTrigger = true;
+		
+		if (other.name == "Basketball net back")
+			other.transform.parent.Find ("Basketball net front").GetComponent<Animator> ().Play ("BasketballNet");
+	}
+
+	void OnTriggerExit2D (Collider2D other) {
+		if (other.name == "HoopTriggerTop")	
+			gameScript.firstTrigger = false;
+
+		if (other.name == "HoopTriggerBottom")
+			gameScript.secondTrigger = false;	
+	}
+
+	void OnCollisionEnter2D (Collision2D other) {
+		if (other.gameObject.name == "BottomWall") {
+			SoundManagerMiniGames.Instance.Play_BallFallDown ();
+
+			if (taps < 2)
+				taps++;
+			else {
+				gameScript.GenerateBall ();
+				taps = 0;
+			}
+		} else if (other.gameObject.name == "HoopBack" || other.gameObject.name == "HoopFront") {
+			SoundManagerMiniGames.Instance.Play_HitHoop ();
+		} else if (other.gameObject.name == "HoopBackBoard") {
+			SoundManagerMiniGames.Instance.Play_BoardHit ();
+		}
+	}
+}

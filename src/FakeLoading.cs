@@ -1,0 +1,81 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using System.Collections;
+using UnityEngine.UI;
+using System.Collections.Generic;
+
+public class FakeLoading : MonoBehaviour {
+	private static FakeLoading instance = null;
+	
+	public static FakeLoading Instance {
+		get {
+			if (instance == null){
+				instance = FindObjectOfType(typeof(FakeLoading)) as FakeLoading;
+			}
+			return instance;
+		}
+	}
+
+	public static bool showFakeLoading;
+	public static int fakeLoadingRemovalTimer;
+	
+	private void OnEnable() {
+	}
+	
+	private void OnDisable() {
+		
+	}
+	
+	private void OnLevelLoaded(Scene scene, LoadSceneMode mode) {
+		Vector3 position = GameObject.Find("Canvas").GetComponent<Transform>().position + new Vector3(0, 0, -0.25f);
+		transform.position = position;
+		transform.localScale = new Vector3(1, 1, 1);
+
+		if (GlobalVariables.fakeLoadingRemovalRandom > 0) {
+			fakeLoadingRemovalTimer = Random.Range(1, 5);
+			StartCoroutine(CoolDownTimer());
+		}
+	}
+	
+	private void Awake() {
+		DontDestroyOnLoad(transform);
+	}
+	
+    private IEnumerator CoolDownTimer() {
+        var durationPaused = Time.realtimeSinceStartup;
+        var durationFinish = durationPaused + fakeLoadingRemovalTimer;
+        
+		while (Time.realtimeSinceStartup < durationFinish) {
+		   yield return null;
+		}
+
+		if (transform.GetChild(0).gameObject.activeSelf) {
+			DisableFakeLoadingPopup();	
+		}
+
+		Time.timeScale = 1;
+    }
+
+	private void DisableFakeLoadingPopup() {
+		foreach (Transform child in transform) {
+			child.gameObject.SetActive(false);	
+		}
+
+		if (GlobalVariables.fpsCountingToggle == 1) {
+			GameObject.Find("Canvas").GetComponent<MenuManager>().EnableDisableFpsCounting(true);
+		}
+
+		ServicesManager.Instance.EnableAdButtonObjects();
+	}
+	
+	private void OnApplicationPause(bool status) {
+		Scene scene = SceneManager.GetActiveScene();
+		string sceneName = scene.name;
+	}
+
+	public void SetShowFakeLoading() {
+		int show = PlayerPrefs.GetInt("FakeLoading");
+
+		showFakeLoading = show == 1 ? true : false;
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class OfferWallLink : MonoBehaviour
+{
+    [SerializeField]
+    public string appLink;
+    public void GetApp()
+    {
+        string marketLink = string.Empty;
+        marketLink = "market://details?" + appLink.Split('?')[1];
+        Debug.Log(marketLink);
+        if (!string.IsNullOrEmpty(marketLink))
+        {
+            Application.OpenURL(marketLink);
+        }
+        else
+        {
+            Application.OpenURL(appLink);
+        }
+    }
+}

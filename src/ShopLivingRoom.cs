@@ -1,0 +1,10 @@
+/*
+ * Only an empty Start, so this component does nothing.
+ */
+using UnityEngine;
+
+public class ShopLivingRoom : MonoBehaviour {
+	private void Start () {
+		
+	}
+}
