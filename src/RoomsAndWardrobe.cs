@@ -17,7 +17,7 @@ using UnityEngine.UI;
 /// each category. Saved numbers are positions in these lists, so reordering a list changes which
 /// saved item each number means.
 /// </summary>
-public class RoomsAndWardrobe : MonoBehaviour {
+public partial class RoomsAndWardrobe : MonoBehaviour {
 
 	// ALL THE ACTIVE INDEXES
 	int activeIndex_LivingRoomChairs		= 0;
