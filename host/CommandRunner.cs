@@ -26,6 +26,9 @@ namespace Host
 			if (seed != null)
 				UnityEngine.Random.InitState(int.Parse(seed));
 			Scenes.Register();
+			UnityPlayerActivity activity = new UnityPlayerActivity();
+			AndroidJavaObject.RegisterStatic("com.unity3d.player.UnityPlayer", "currentActivity", activity);
+			activity.OnCreate();
 		}
 
 		// Opens the game at its first scene (build index 0), or at the scene named.
@@ -77,7 +80,7 @@ namespace Host
 				case "move": Object(a[0]).transform.position = new Vector3(Num(a[1]), Num(a[2]), a.Length > 3 ? Num(a[3]) : Object(a[0]).transform.position.z); break;
 				case "show": output(Describe(a[0], Object(a[0]))); break;
 				case "tree": Tree(Object(a[0]).transform, a[0], a.Length > 1 ? int.Parse(a[1]) : 2); break;
-				case "scene": output("scene " + Application.loadedLevel + " " + Application.loadedLevelName); break;
+				case "scene": output("scene " + Application.loadedLevel + " " + Application.loadedLevelName + " timeScale=" + Time.timeScale.ToString(CultureInfo.InvariantCulture)); break;
 				case "pref": output(a[0] + " = " + Pref(a[0])); break;
 				case "prefs": foreach (string key in PlayerPrefs.Keys.OrderBy(k => k, StringComparer.Ordinal)) output(key + " = " + Pref(key)); break;
 				case "setpref": SetPref(a[0], a[1], string.Join(" ", a.Skip(2))); break;
@@ -198,7 +201,7 @@ namespace Host
 
 		private static string Describe(string path, GameObject go)
 		{
-			StringBuilder b = new StringBuilder(path + ": " + (go.activeSelf ? "active" : "inactive"));
+			StringBuilder b = new StringBuilder(path + ": " + (!go.activeSelf ? "inactive" : go.activeInHierarchy ? "active" : "active (parent hidden)"));
 			foreach (Component c in go.GetComponents<Component>())
 			{
 				switch (c)

@@ -9,10 +9,12 @@ namespace Host
 {
 	internal static partial class Scenes
 	{
-		public const string First = "AnimalEvade";
+		public const string First = "Splash";
 
+		// Build indices: GlobalVariables.Screens names 0 and 1; 2 is a scene this game does not have.
 		public static void Register()
 		{
+			EngineHost.AddScene(0, "Splash", Splash);
 			EngineHost.AddScene(1, "MainScene", MainScene);
 			EngineHost.AddScene(13, "AnimalEvade", AnimalEvade);
 		}
@@ -23,8 +25,11 @@ namespace Host
 		internal static GameObject Make(string path)
 		{
 			string[] parts = path.Split('/');
-			GameObject go = EngineHost.Find(parts[0]);
-			if (go == null || go.transform.parent != null)
+			GameObject go = null;
+			foreach (GameObject root in EngineHost.Roots())
+				if (root.name == parts[0])
+					go = root;
+			if (go == null)
 				go = new GameObject(parts[0]);
 			for (int i = 1; i < parts.Length; i++)
 			{
@@ -67,16 +72,6 @@ namespace Host
 			camera.tag = "MainCamera";
 			camera.AddComponent<Camera>();
 			return camera;
-		}
-
-		// ---- MainScene ----
-
-		private static void MainScene()
-		{
-			Camera("Main Camera");
-			Add<ShopButtonChangeImage>("Canvas/ButtonShop").images = Sprites("ShopImage", 3);
-			Make("Canvas/ButtonShop/ShopImage").AddComponent<Image>();
-			Add<OfferWallLink>("Canvas/Interface/ButtonMoreGames").appLink = "https://play.google.com/store/apps/details?id=com.example.moregames";
 		}
 
 		// ---- AnimalEvade: an endless vertical run past obstacles that arm as they come into view ----

@@ -20,10 +20,11 @@ public class FakeLoading : MonoBehaviour {
 	public static int fakeLoadingRemovalTimer;
 	
 	private void OnEnable() {
+		SceneManager.sceneLoaded += OnLevelLoaded;
 	}
 	
 	private void OnDisable() {
-		
+		SceneManager.sceneLoaded -= OnLevelLoaded;
 	}
 	
 	private void OnLevelLoaded(Scene scene, LoadSceneMode mode) {

@@ -124,6 +124,13 @@ public partial class VariablesManager : MonoBehaviour
         GlobalVariables.timeRewardStatus = 2;
         TimeRewardDone();
 
+        CheckBannerExistence();
+    }
+
+    // Shows the in-house banner after remove-ads, else the ad network's banner when it is ready,
+    // else the placeholder banner.
+    public void CheckBannerExistence()
+    {
         if (GlobalVariables.removeAdsBought)
         {
             GlobalVariables.showZenvirixBanner = false;

@@ -205,9 +205,9 @@ public class ZenvirixCMS : MonoBehaviour
 
     public void VideoRewardStatus(string fullMessage)
     {
-        string fakeRewardData = fullMessage;
-        string satatus = "Reward";
-        string id = "4";
+        string[] components = fullMessage.Split('#');
+        string satatus = components[0];
+        string id = components[1];
 
         switch (id)
         {

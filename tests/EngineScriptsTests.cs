@@ -16,7 +16,8 @@ public class EngineScriptsTests
 	[Fact]
 	public void ShopButtonStepsItsImageEveryTwoSecondsAndWraps()
 	{
-		Game game = new Game("MainScene");
+		Game game = new Game(prefs: Saves.AfterTutorial());
+		game.Run("wait 2.5");
 		Assert.Contains("sprite=ShopImage2", game.Run("wait 2.2", "show Canvas/ButtonShop/ShopImage"));
 		Assert.Contains("animator(state=ShopImageScale)", game.Run("show Canvas/ButtonShop/ShopImage"));
 		Assert.Contains("sprite=ShopImage3", game.Run("wait 2", "show Canvas/ButtonShop/ShopImage"));
@@ -33,8 +34,9 @@ public class EngineScriptsTests
 	[Fact]
 	public void OfferWallLinkOpensTheMarketLink()
 	{
-		Game game = new Game("MainScene");
-		Assert.Contains("url: market://details?id=com.example.moregames", game.Run("send Canvas/Interface/ButtonMoreGames OfferWallLink.GetApp"));
+		Game game = new Game();
+		string opened = game.Run("wait 2.5", "send Canvas/Interface/ButtonMoreGames OfferWallLink.GetApp");
+		Assert.Contains("url: market://details?id=com.example.moregames", opened);
 	}
 
 	[Fact]

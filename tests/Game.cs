@@ -52,3 +52,18 @@ public sealed class Game
 		}
 	}
 }
+
+public static class Saves
+{
+	// A saved game of a player past the tutorial, last played a moment ago, with the extra keys given.
+	public static string AfterTutorial(params (string key, object value)[] entries)
+	{
+		string path = Path.Combine(Path.GetTempPath(), "pet-" + Guid.NewGuid().ToString("N"), "prefs.txt");
+		Directory.CreateDirectory(Path.GetDirectoryName(path));
+		var all = new List<(string, object)> { ("TutFinished", 1), ("LastDate", DateTime.Now.ToString()), ("LastActiveRoomID", 1), ("LightON", 1),
+			("Happiness", 80), ("Hunger", 80), ("Fitness", 80), ("Sleepiness", 80), ("AllForLevel", "2_0_200") };
+		all.AddRange(entries);
+		File.WriteAllLines(path, all.Select(e => (e.Item2 is int ? "int" : "string") + "\t" + e.Item1 + "\t" + e.Item2));
+		return path;
+	}
+}

@@ -129,9 +129,7 @@ namespace UnityEngine
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
-
-		public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
+		public static int GetInt(string key) { return Values.TryGetValue(key, out object v) && v is int i ? i : 0; }
 
 		public static float GetFloat(string key) { return Values.TryGetValue(key, out object v) && v is float f ? f : 0f; }
 

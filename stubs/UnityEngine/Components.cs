@@ -8,7 +8,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	[AttributeUsage(AttributeTargets.Field)]
 	public class HideInInspector : Attribute { }
 
 	[AttributeUsage(AttributeTargets.Field)]
@@ -365,5 +364,41 @@ namespace UnityEngine.Audio
 		}
 
 		public bool GetFloat(string name, out float value) { return values.TryGetValue(name, out value); }
+	}
+}
+
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		public string text { get; internal set; }
+	}
+
+	// Assets by name: a text asset is read from the Resources folder beside the program (the game's
+	// data); any other asset is a blank placeholder with that name, made once and kept.
+	public static class Resources
+	{
+		private static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+
+		public static T Load<T>(string path) where T : Object
+		{
+			string key = typeof(T).Name + ":" + path;
+			if (!loaded.TryGetValue(key, out Object asset))
+			{
+				if (typeof(T) == typeof(TextAsset))
+				{
+					string file = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt");
+					asset = System.IO.File.Exists(file) ? new TextAsset { name = path, text = System.IO.File.ReadAllText(file) } : null;
+				}
+				else if (typeof(T) == typeof(GameObject))
+					asset = EngineHost.CreatePrefab(path);
+				else
+					asset = (Object)Activator.CreateInstance(typeof(T));
+				if (asset != null)
+					asset.name = path;
+				loaded[key] = asset;
+			}
+			return asset as T;
+		}
 	}
 }

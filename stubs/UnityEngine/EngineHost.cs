@@ -93,7 +93,9 @@ namespace UnityEngine
 
 		internal static void RemoveRoot(GameObject go) { roots.Remove(go); }
 
-		internal static List<GameObject> RootsSnapshot() { return roots.Where(r => !r.destroyed).ToList(); }
+		public static List<GameObject> Roots() { return roots.Where(r => !r.destroyed).ToList(); }
+
+		internal static List<GameObject> RootsSnapshot() { return Roots(); }
 
 		// A scene object ("Canvas/PopUps/X", first part a root, or any object's name) without making placeholders.
 		public static GameObject Find(string path)

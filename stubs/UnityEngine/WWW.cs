@@ -38,7 +38,7 @@ namespace UnityEngine
 		// The picture is not decoded: a blank texture named after the file stands for it.
 		public Texture2D texture
 		{
-			get { return data == null ? null : new Texture2D { name = Path.GetFileNameWithoutExtension(new Uri(url).AbsolutePath) }; }
+			get { return data == null ? null : new Texture2D { name = Uri.UnescapeDataString(Path.GetFileNameWithoutExtension(new Uri(url).AbsolutePath)) }; }
 		}
 
 		public void Dispose() { }

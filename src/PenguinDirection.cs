@@ -1,0 +1,4 @@
+public enum PenguinDirection {
+	LEFT = -1,
+	RIGHT = 1
+}
