@@ -181,9 +181,13 @@ namespace Host
 			talk.effects = new[] { Asset<AudioMixerGroup>("Normal"), Asset<AudioMixerGroup>("Chipmunk"), Asset<AudioMixerGroup>("Robot"), Asset<AudioMixerGroup>("Echo") };
 			Add<Image>("Canvas/RecordingRoom/ButtonReferences/OpenRecRoom").sprite = Asset<Sprite>("OpenRecRoom");
 			Add<Image>("Canvas/RecordingRoom/ButtonReferences/CloseRecRoom").sprite = Asset<Sprite>("CloseRecRoom");
-			Make("Canvas/RecordingRoom/Selected");
-			foreach (AudioMixerGroup effect in talk.effects)
-				Add<Text>("Canvas/RecordingRoom/Effects/Button" + effect.name + "/Text").text = effect.name;
+			Add<Text>("Canvas/RecordingRoom/Selected/Text").text = talk.effects[0].name;
+			for (int i = 0; i < talk.effects.Length; i++)
+			{
+				Add<Button>("Canvas/RecordingRoom/Effects/Button" + talk.effects[i].name).transform.localPosition = new Vector3(-300f + 200f * i, -500f, 0f);
+				Add<Text>("Canvas/RecordingRoom/Effects/Button" + talk.effects[i].name + "/Text").text = talk.effects[i].name;
+			}
+			Make("Canvas/RecordingRoom/Selected").transform.localPosition = new Vector3(-300f, -500f, 0f);
 		}
 
 		// The in-house banner that promotes the rooms, shown after remove-ads.

@@ -254,9 +254,37 @@ namespace UnityEngine
 
 	// ---- sound: recorded and printed ----
 
+	// A placeholder clip lasts one second; a clip that the game makes holds its samples.
 	public class AudioClip : Object
 	{
-		public float length { get; set; } = 1f;
+		internal float[] data;
+		internal int channels = 1;
+
+		public int frequency { get; private set; }
+
+		public int samples { get { return data.Length / channels; } }
+
+		public float length { get { return data == null ? 1f : (float)samples / frequency; } }
+
+		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+		{
+			return new AudioClip { name = name, data = new float[lengthSamples * channels], channels = channels, frequency = frequency };
+		}
+
+		// Reading or writing past the end goes on from the start, as in a looping clip.
+		public bool GetData(float[] data, int offsetSamples)
+		{
+			for (int i = 0; i < data.Length; i++)
+				data[i] = this.data[(offsetSamples * channels + i) % this.data.Length];
+			return true;
+		}
+
+		public bool SetData(float[] data, int offsetSamples)
+		{
+			for (int i = 0; i < data.Length; i++)
+				this.data[(offsetSamples * channels + i) % this.data.Length] = data[i];
+			return true;
+		}
 	}
 
 	public class AudioSource : Behaviour
@@ -276,9 +304,12 @@ namespace UnityEngine
 			get { return startedAt >= 0 && (loop || clip == null || Time.time - startedAt < clip.length); }
 		}
 
+		// A clip with samples is also written to the WAV file that the setting PET_SPEAKER_WAV names.
 		public void Play()
 		{
 			startedAt = Time.time;
+			if (clip != null && clip.data != null && EngineHost.SpeakerWav != null)
+				Wav.Write(EngineHost.SpeakerWav, clip);
 			EngineHost.Print("sound: " + (clip != null ? clip.name : name) + (outputAudioMixerGroup != null ? " through " + outputAudioMixerGroup.name : ""));
 		}
 

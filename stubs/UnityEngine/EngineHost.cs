@@ -17,6 +17,11 @@ namespace UnityEngine
 
 		public const float FrameTime = 1f / 30f;
 
+		// The sound devices' settings, read when the engine starts: the WAV file the microphone hears and
+		// the WAV file the speaker writes what it plays to.
+		internal static readonly string MicrophoneWav = Environment.GetEnvironmentVariable("PET_MIC_WAV");
+		internal static readonly string SpeakerWav = Environment.GetEnvironmentVariable("PET_SPEAKER_WAV");
+
 		internal static int frame;
 		private static readonly List<GameObject> roots = new List<GameObject>();
 		private static readonly List<Object> pendingDestroy = new List<Object>();
