@@ -11,13 +11,14 @@ public class UnityPlayerActivity
 	private const string Cms = "ZenvirixCMS";
 	private const string InApps = "ZenvirixAndroidInApps";
 
-	private static bool AdsReady { get { return Environment.GetEnvironmentVariable("PET_ADS_READY") == "1"; } }
+	// The setting is read when the app starts.
+	private readonly bool AdsReady = Environment.GetEnvironmentVariable("PET_ADS_READY") == "1";
 
 	private static void Print(string call) { EngineHost.Print("android: " + call); }
 
 	private static void Answer(string method, string message) { EngineHost.UnitySendMessage(Cms, method, message); }
 
-	private static string Status(string id) { return (AdsReady ? "Ready#" : "NotReady#") + id; }
+	private string Status(string id) { return (AdsReady ? "Ready#" : "NotReady#") + id; }
 
 	// The billing service connects when the app starts and sends the store's prices.
 	public void OnCreate()

@@ -12,6 +12,7 @@ namespace UnityEngine
 {
 	public class WWW : IDisposable
 	{
+		private static readonly string MapFile = Environment.GetEnvironmentVariable("PET_WWW_MAP") ?? Path.Combine(AppContext.BaseDirectory, "www.map");
 		private readonly byte[] data;
 
 		public WWW(string url)
@@ -45,10 +46,9 @@ namespace UnityEngine
 
 		private static byte[] Fetch(string url)
 		{
-			string mapFile = Environment.GetEnvironmentVariable("PET_WWW_MAP") ?? Path.Combine(AppContext.BaseDirectory, "www.map");
-			if (!File.Exists(mapFile))
-				throw new Exception("Could not resolve host: no WWW map at " + mapFile);
-			foreach (string line in File.ReadAllLines(mapFile))
+			if (!File.Exists(MapFile))
+				throw new Exception("Could not resolve host: no WWW map at " + MapFile);
+			foreach (string line in File.ReadAllLines(MapFile))
 			{
 				int eq = line.IndexOf(" = ", StringComparison.Ordinal);
 				if (line.TrimStart().StartsWith("#") || eq < 0)
@@ -63,7 +63,7 @@ namespace UnityEngine
 						HttpResponseMessage response = client.GetAsync(target + rest).Result;
 						return response.IsSuccessStatusCode ? response.Content.ReadAsByteArrayAsync().Result : null;
 					}
-				string path = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(mapFile)), target, rest);
+				string path = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(MapFile)), target, rest);
 				if (Directory.Exists(path))
 					path = Path.Combine(path, "index.html");
 				return File.Exists(path) ? File.ReadAllBytes(path) : null;
