@@ -84,6 +84,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 			if(parrots[tempIndex].requiredLevel > VariablesManager.level)
 			{
 				activeRoomInterface.Find("ButtonBuy/BgImageButtonBuy").gameObject.SetActive(false);
+				activeRoomInterface.Find("ButtonBuy/BgImageButtonBuyInapp").gameObject.SetActive(false);
 				activeRoomInterface.Find("ButtonBuy/BgImageSelection").gameObject.SetActive (false);
 				activeRoomInterface.Find("ButtonBuy/BgImageLocked/Price").GetComponent<Text>().text = parrots[tempIndex].price;
 				activeRoomInterface.Find("ButtonBuy/BgImageLocked/RequiredLevel").GetComponent<Text>().text = parrots[tempIndex].requiredLevel.ToString();

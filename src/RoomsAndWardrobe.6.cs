@@ -344,6 +344,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
                     SoundManager.Instance.Play_SwitchOnOff();
                     tempHeadObject.SetActive(false);
                     activeIndex_WardrobeHead=-1;
+                    earCovered=false;
                     activeRoomInterface.Find("ButtonBuy/BgImageSelection/OFF").GetComponent<Image>().enabled=true;
                     activeRoomInterface.Find("ButtonBuy/BgImageSelection/ON").GetComponent<Image>().enabled=false;
                     PlayerPrefs.SetInt("AI_WAHE",activeIndex_WardrobeHead);
@@ -559,7 +560,10 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
     
     public void DisableButtonIfBought(Button btn)
     {
-        
+        if(parrots[tempIndex].purchased)
+        {
+            btn.interactable=false;
+        }
     }
     
     public void CloseLockedItemPopup()

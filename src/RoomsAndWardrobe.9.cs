@@ -109,6 +109,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 		tempWeightMesh = Gestures.Instance.gymWeight.transform.Find(fitnessWeights[0].weightMesh.name).gameObject;
 
 		CheckForBoughtItems();
+		VariablesManager.Instance.atLeastOneParrotBought = parrots.Exists(parrot => parrot.purchased);
 		SetInitialItems();
 	}
 }

@@ -89,9 +89,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 	public List<RoomsAndWardrobeInit.Parrot>        parrots;
 
 
-	int activeIndex_WardrobeHead    = 0;
-	int activeIndex_WardrobeClothes = 0;
-	int activeIndex_Parrots		= 0;
+	int activeIndex_WardrobeHead    = -1;
+	int activeIndex_WardrobeClothes = -1;
+	int activeIndex_Parrots		= -1;
 	
 
 
