@@ -212,6 +212,7 @@ namespace Host
 					case Button btn: b.Append(" button(" + (btn.interactable ? "interactable" : "not interactable") + ")"); break;
 					case Animator an: b.Append(" animator(state=" + an.state + string.Concat(an.Parameters.Select(p => " " + p.Key + "=" + p.Value)) + ")"); break;
 					case SpriteRenderer sr: b.Append(" sprite=" + Name(sr.sprite) + (sr.enabled ? "" : " (disabled)")); break;
+					case Renderer r: b.Append(Material(r)); break;
 					case AudioSource au: b.Append(" audio(" + Name(au.clip) + (au.isPlaying ? " playing" : "") + ")"); break;
 					case Rigidbody2D rb: b.Append(" velocity=" + rb.velocity); break;
 					case Transform tr: b.Append(" position=" + tr.position); break;
@@ -219,6 +220,14 @@ namespace Host
 				}
 			}
 			return b.ToString();
+		}
+
+		// A mesh's material: its main and decal textures and tiling; a skinned mesh adds its blend-shape weights.
+		private static string Material(Renderer r)
+		{
+			Material m = r.material;
+			string shapes = r is SkinnedMeshRenderer skinned ? " blend=" + string.Join(",", Enumerable.Range(0, 5).Select(i => skinned.GetBlendShapeWeight(i))) : "";
+			return " material(main=" + Name(m.GetTexture("_MainTex")) + " decal=" + Name(m.GetTexture("_DecalTex")) + " tiling=" + m.mainTextureScale + ")" + shapes;
 		}
 
 		private static string Name(UnityEngine.Object o) { return o == null ? "none" : o.name; }

@@ -64,6 +64,7 @@ namespace Host
 				Inactive("Canvas/" + shop);
 			Add<ShopLivingRoom>("Canvas/LivingRoomShop");
 			Inactive("Canvas/BuyLockedItemPopup");
+			ShopPanels();
 			Add<FoodManager>("Canvas/FoodShop");
 			Inactive("Canvas/FoodShop/AnimationHolder");
 			NativeAd("Canvas/FoodShop/AnimationHolder/AllCategories/NativeAdsHolder");
@@ -125,6 +126,13 @@ namespace Host
 			Add<MeshRenderer>("4_Bedroom/BlanketAndPillow/Pillow");
 			Add<MeshRenderer>("4_Bedroom/Wall");
 			Make("4_Bedroom").transform.position = new Vector3(60f, 0f, 0f);
+		}
+
+		// Each shop's bottom panel holds its own locked-item popup, hidden until a locked item is bought.
+		private static void ShopPanels()
+		{
+			foreach (string shop in new[] { "LivingRoomShop", "KitchenShop", "FitnessShop", "BedroomShop", "WardrobeShop", "ParrotShop" })
+				Inactive("Canvas/" + shop + "/BottomInterface/BuyLockedItemPopup");
 		}
 
 		// The penguin, tagged "Pet", with its animator and touch controls, and the parrot's place.
