@@ -22,8 +22,8 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 	// ALL THE ACTIVE INDEXES
 	int activeIndex_LivingRoomChairs		= 0;
 	/// <summary>
-	/// Each selected index starts at 0, the first item of its list. It keeps that value when its
-	/// AI_ key is missing.
+	/// Each room, skin and eyes index starts at 0, the first item of its list; clothes, head and
+	/// parrots start at -1, none. An index keeps that value when its AI_ key is missing.
 	/// </summary>
 	int activeIndex_LivingRoomCarpets		= 0;
 	int activeIndex_LivingRoomWallAccessories	= 0;
@@ -472,7 +472,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 		// Active Indexes
 		if (PlayerPrefs.HasKey ("AI_LRCH"))	activeIndex_LivingRoomChairs				= PlayerPrefs.GetInt ("AI_LRCH");
 
-		// Each AI_ key holds one selected index as an int. A missing key leaves the field at 0. A
+		// Each AI_ key holds one selected index as an int. A missing key leaves the field as it starts. A
 		// present value is taken as stored, with no comparison to the list's length or purchased
 		// state.
 		if (PlayerPrefs.HasKey ("AI_LRCA"))	activeIndex_LivingRoomCarpets				= PlayerPrefs.GetInt ("AI_LRCA");
