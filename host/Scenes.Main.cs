@@ -63,7 +63,6 @@ namespace Host
 			foreach (string shop in new[] { "LivingRoomShop", "KitchenShop", "FitnessShop", "BedroomShop", "WardrobeShop", "ParrotShop" })
 				Inactive("Canvas/" + shop);
 			Add<ShopLivingRoom>("Canvas/LivingRoomShop");
-			Inactive("Canvas/BuyLockedItemPopup");
 			ShopPanels();
 			Add<FoodManager>("Canvas/FoodShop");
 			Inactive("Canvas/FoodShop/AnimationHolder");
