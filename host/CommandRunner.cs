@@ -146,7 +146,8 @@ namespace Host
 				if (method == null)
 					continue;
 				object[] args = arg == null ? null : new[] { Convert(arg, method.GetParameters()[0].ParameterType) };
-				EngineHost.Guard(() => method.Invoke(c, args), c.GetType().Name + "." + methodName);
+				// A coroutine that the method returns runs, as the script calling it would start it.
+				EngineHost.Guard(() => { if (method.Invoke(c, args) is System.Collections.IEnumerator routine) ((MonoBehaviour)c).StartCoroutine(routine); }, c.GetType().Name + "." + methodName);
 				return;
 			}
 			throw new Exception("no public " + target + " on " + path);

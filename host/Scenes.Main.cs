@@ -82,6 +82,35 @@ namespace Host
 			Banner();
 			Inactive("Canvas/ZenvirixBanner").AddComponent<ZenvirixBanner>();
 			Make("Canvas/ZenvirixBanner/BannerContent");
+			PetCare();
+		}
+
+		// The food shop's screens, the plates' food where FoodInstance puts it back, the pet's weights
+		// and ball (put away), and the pet's animator: the states whose behaviours turn gestures off or
+		// block the canvas, and the states that end on their own after their one-second clip.
+		private static void PetCare()
+		{
+			foreach (string screen in new[] { "FoodList", "MakeYourOwnFood", "GrowFood", "MakeYourOwnFood/Tutorial" })
+				Inactive("Canvas/FoodShop/AnimationHolder/" + screen);
+			Add<Animator>("Canvas/FoodShop/AnimationHolder/AllCategories");
+			Add<Canvas>("Canvas/FoodShop/AnimationHolder/MakeYourOwnFood/MixerBottom/BowlFront");
+			Add<Text>("Canvas/FoodShop/AnimationHolder/FoodList/Title");
+			for (int i = 1; i <= 6; i++)
+			{
+				Add<Image>("Canvas/FoodShop/AnimationHolder/FoodList/Items/Item" + i + "/Image");
+				Add<Text>("Canvas/FoodShop/AnimationHolder/FoodList/Items/Item" + i + "/Quantity");
+				Inactive("Canvas/FoodShop/AnimationHolder/FoodList/Items/Item" + i + "/Lock");
+			}
+			for (int i = 1; i <= 5; i++)
+				Make("2_Kitchen/FoodSlot" + i + "/Food").transform.localPosition = new Vector3(0f, 0f, 1f);
+			Inactive("Pet/GymWeight");
+			Inactive("Pet/Ball");
+
+			Animator animator = Make("Pet").GetComponent<Animator>();
+			foreach (string state in new[] { "GoToSleep", "Sleeping", "WakingUp", "Sleepy" })
+				animator.AddStateBehaviour(state, new DisableEnableGestures());
+			animator.AddStateBehaviour("Dressing", new BlockUnblockCanvas());
+			Make("Pet").AddComponent<StateExits>().next = new[] { "GoToSleep", "Sleeping", "WakingUp", "Idle", "Sleepy", "Idle", "Dressing", "IdleShop" };
 		}
 
 		private static void Rooms()
@@ -218,6 +247,24 @@ namespace Host
 					AudioSource source = Add<AudioSource>(manager.name + "/" + field.Name);
 					source.clip = Asset<AudioClip>(char.ToUpper(field.Name[0]) + field.Name.Substring(1));
 					field.SetValue(manager, source);
+				}
+		}
+	}
+
+	// The animator controller's exits after a state's clip: next holds pairs, a state then the state it
+	// goes on to.
+	internal class StateExits : MonoBehaviour
+	{
+		public string[] next;
+
+		void Update()
+		{
+			Animator animator = GetComponent<Animator>();
+			for (int i = 0; i < next.Length; i += 2)
+				if (animator.state == next[i] && animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f)
+				{
+					animator.Play(next[i + 1]);
+					return;
 				}
 		}
 	}

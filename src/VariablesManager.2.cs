@@ -287,7 +287,7 @@ public partial class VariablesManager : MonoBehaviour {
 
 	        Invoke("TurnOffPet", 0f);
 
-			DefaultBanner.index = 0;
+			DefaultBanner.previousIndex = 0;
 		}
     }
     

@@ -780,7 +780,7 @@ public partial class VariablesManager : MonoBehaviour {
     {
         int tempFitness = 0;
 
-        while ((stopFitnessDrop == true) && (fitness <= 100))
+        while ((stopFitnessDrop == true) && (fitness < 100))
         {
 
             if (tempFitness >= 20)
@@ -801,8 +801,8 @@ public partial class VariablesManager : MonoBehaviour {
 
 			yield return new WaitForSeconds(fitnessFillRate);
             fillFitness.fillAmount = fillFitness.fillAmount + 0.01f;
-            percentFitness.text = (fitness.ToString()) + "%";
             fitness++;
+            percentFitness.text = (fitness.ToString()) + "%";
 			UpdateExp (1);
         }
 

@@ -390,7 +390,7 @@ public partial class VariablesManager : MonoBehaviour {
                 }
                 else {
                     sleepinessNew = sleepinessPrev + sleepinessDif;
-                    IncreaseExp(sleepinessDif);
+                    UpdateExp(sleepinessDif);
                 }
 
                 if (happinessNew < 0 || happinessNew > 100) {
@@ -417,6 +417,7 @@ public partial class VariablesManager : MonoBehaviour {
                 SetSleepinessValue(sleepinessNew);
 
                 if (PlayerPrefs.HasKey("SatietyActive")) {
+                    CancelInvoke("SatietyFinished");
                     System.TimeSpan diffSatiety = currentDateTime.Subtract(DateTime.Parse(PlayerPrefs.GetString("SatietyActive")));
                     if (diffSatiety.TotalDays > 1) {
                         hunger = 0;
@@ -446,6 +447,7 @@ public partial class VariablesManager : MonoBehaviour {
                 }
 
                 if (PlayerPrefs.HasKey("InsomniaActive")) {
+                    CancelInvoke("InsomniaFinished");
                     System.TimeSpan diffInsomnia = currentDateTime.Subtract(DateTime.Parse(PlayerPrefs.GetString("InsomniaActive")));
                     if (diffInsomnia.TotalDays > 1) {
                         sleepiness = 0;
@@ -457,6 +459,7 @@ public partial class VariablesManager : MonoBehaviour {
                         sleepiness = 100;
                         SetSleepinessValue(100);
                         fillSleepiness.transform.parent.GetComponent<Image>().color = new Color(0.73f, 1f, 0);
+                        Invoke("InsomniaFinished", (float)(insomniaPeriod - (int)diffInsomnia.TotalSeconds));
                         insomniaActive = true;
                     }
                     else {

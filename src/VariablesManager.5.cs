@@ -258,6 +258,7 @@ public partial class VariablesManager : MonoBehaviour
             }
             else if (unlockedItemsSoFar < 3)
             {
+                newLevelHolder.Find("AnimationHolder/Items/Item2").gameObject.SetActive(true);
                 newLevelHolder.Find("AnimationHolder/Items/Item3").gameObject.SetActive(false);
             }
             else if (unlockedItemsSoFar > 2)
@@ -618,6 +619,7 @@ public partial class VariablesManager : MonoBehaviour
     {
         if (type == 1)//open
         {
+            previousLocationForEscapeButton = currentLocationForEscapeButton;
             currentLocationForEscapeButton = location.Settings;
             transform.Find("Settings").gameObject.SetActive(true);
             transformCamera.Find("GestureBlocker").gameObject.SetActive(true);
@@ -682,8 +684,8 @@ public partial class VariablesManager : MonoBehaviour
         }
         else//turn ON
         {
-            SoundManager.Instance.Play_ButtonClick4();
             SoundManager.soundOn = 1;
+            SoundManager.Instance.Play_ButtonClick4();
             transform.Find("Settings/AnimationHolder/PopupBg/FieldSoundONOFF/Check").GetComponent<Image>().enabled = true;
         }
 

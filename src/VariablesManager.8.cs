@@ -257,6 +257,5 @@ public partial class VariablesManager : MonoBehaviour
         transform.Find("SleepingPetNativeAds").gameObject.SetActive(false);
         transform.Find("ShopCategories/AnimationHolder/NativeAdsHolder").gameObject.SetActive(false);
         transform.Find("NewLevelHolder/AnimationHolder/NativeAdsHolder").gameObject.SetActive(false);
-        transform.Find("FoodShop/AnimationHolder/AllCategories/NativeAdsHolder").gameObject.SetActive(false);
     }
 }

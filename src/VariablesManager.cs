@@ -702,7 +702,8 @@ public partial class VariablesManager : MonoBehaviour
                         transform.Find("Interface/Button4-1_LightOnOff/ButtonLightOn").GetComponent<Image>().enabled = true;
                         transform.Find("Interface/Button4-1_LightOnOff/ButtonLightOff").GetComponent<Image>().enabled = false;
                         Camera.main.transform.Find("Dark").GetComponent<Renderer>().enabled = false;
-                        StopFillSleepiness();
+                        if (!PlayerPrefs.HasKey("InsomniaActive"))
+                            StopFillSleepiness();
                         EnableDisableSleepParticle(false);
 
                         if (activeParrot.activeSelf)
@@ -818,7 +819,8 @@ public partial class VariablesManager : MonoBehaviour
                         transform.Find("Interface/Button4-1_LightOnOff/ButtonLightOn").GetComponent<Image>().enabled = true;
                         transform.Find("Interface/Button4-1_LightOnOff/ButtonLightOff").GetComponent<Image>().enabled = false;
                         Camera.main.transform.Find("Dark").GetComponent<Renderer>().enabled = false;
-                        StopFillSleepiness();
+                        if (!PlayerPrefs.HasKey("InsomniaActive"))
+                            StopFillSleepiness();
                         EnableDisableSleepParticle(false);
 
                         if (activeParrot.activeSelf)
@@ -907,7 +909,8 @@ public partial class VariablesManager : MonoBehaviour
                         transform.Find("Interface/Button4-1_LightOnOff/ButtonLightOn").GetComponent<Image>().enabled = true;
                         transform.Find("Interface/Button4-1_LightOnOff/ButtonLightOff").GetComponent<Image>().enabled = false;
                         Camera.main.transform.Find("Dark").GetComponent<Renderer>().enabled = false;
-                        StopFillSleepiness();
+                        if (!PlayerPrefs.HasKey("InsomniaActive"))
+                            StopFillSleepiness();
                         EnableDisableSleepParticle(false);
 
                         if (activeParrot.activeSelf)
