@@ -1,0 +1,466 @@
+// Pet care in the main scene: the meters, feeding and potions, the food shop, light and sleep, the gym,
+// the rooms, the offline catch-up, levels, mini-game energy, settings, the tutorial, the back key and
+// the banner.
+using System;
+using Xunit;
+
+public class PetCareTests
+{
+	// A game past the tutorial, started from the saved keys given, in MainScene.
+	private static Game Started(params (string, object)[] keys)
+	{
+		Game game = new Game(prefs: Saves.AfterTutorial(keys));
+		game.Run("wait 2.5");
+		return game;
+	}
+
+	private static void NoExceptions(Game game)
+	{
+		Assert.DoesNotContain(game.Lines, line => line.StartsWith("exception:"));
+	}
+
+	private static string Meter(string button) { return "show Canvas/Interface/" + button + "/Meter/Percent"; }
+
+	private static string Shows(string button, int percent) { return button + "/Meter/Percent: active position=(0.00, 0.00, 0.00) text=\"" + percent + "%\""; }
+
+	[Fact]
+	public void MetersDrainOnTheirTimersTurnRedBelowTheirLimitsAndThePetAsksForFood()
+	{
+		Game game = Started(("Hunger", 31), ("Happiness", 25));
+		Assert.Contains("Sad=True", game.Run("show Pet"));
+		Assert.Contains("text=\"30%\"", game.Run("wait 46", Meter("Button2_Hunger")));
+		Assert.Contains("RedOverlay: active position=(0.00, 0.00, 0.00) animator(state=RedOverlayOnlyWhite)", game.Run("show Canvas/Interface/Button2_Hunger/Meter/RedOverlay"));
+		string later = game.Run("wait 45", Meter("Button2_Hunger"), "show Canvas/Interface/Button2_Hunger/Meter/RedOverlay");
+		Assert.Contains("text=\"29%\"", later);
+		Assert.Contains("state=WhiteOverlayToRed", later);
+		Assert.DoesNotContain("Hungry", game.Run("send Canvas CheckConditions", "wait 4.9", "show Pet"));
+		Assert.Contains("Hungry=trigger", game.Run("wait 0.2", "show Pet"));
+		NoExceptions(game);
+	}
+
+	[Fact]
+	public void ThePetWithEnoughFoodAsksForSleepOrElseForExercise()
+	{
+		Game sleepy = Started(("Sleepiness", 10));
+		Assert.Contains("Sleepy=trigger", sleepy.Run("send Canvas CheckConditions", "wait 5.1", "show Pet"));
+		Game lazy = Started(("Fitness", 10));
+		string shown = lazy.Run("send Canvas CheckConditions", "wait 5.1", "show Pet");
+		Assert.Contains("NeedExercise=trigger", shown);
+		Assert.DoesNotContain("Sleepy", shown);
+	}
+
+	[Fact]
+	public void PettingExerciseAndSleepFillTheirMetersUntilStopped()
+	{
+		Game game = Started();
+		game.Run("send Canvas FillHappiness", "send Canvas FillFitness", "send Canvas FillSleepiness", "wait 3.1");
+		string filled = game.Run(Meter("Button1_Happiness"), Meter("Button3_Fitness"), Meter("Button4_Sleepiness"), "pref AllForLevel");
+		Assert.Contains(Shows("Button1_Happiness", 94), filled);
+		Assert.Contains(Shows("Button3_Fitness", 89), filled);
+		Assert.Contains(Shows("Button4_Sleepiness", 81), filled);
+		game.Run("send Canvas StopFillHappiness", "send Canvas StopFillFitness", "send Canvas StopFillSleepiness");
+		string stopped = game.Run("wait 3", Meter("Button1_Happiness"), Meter("Button3_Fitness"), Meter("Button4_Sleepiness"));
+		Assert.Contains(Shows("Button1_Happiness", 94), stopped);
+		Assert.Contains(Shows("Button3_Fitness", 89), stopped);
+		Assert.Contains(Shows("Button4_Sleepiness", 81), stopped);
+		Assert.Contains("text=\"93%\"", game.Run("wait 58", Meter("Button1_Happiness")));
+		Assert.Contains("AllForLevel = \"2_24_200\"", game.Run("pref AllForLevel"));
+		NoExceptions(game);
+	}
+
+	[Fact]
+	public void FoodFromAPlateFeedsThePetByItsTypeAndIsUsedUp()
+	{
+		Game game = Started(("Hunger", 50), ("BoughtFood", "2#1_7#2"));
+		string plates = game.Run("send Canvas EnterKitchen", "show 2_Kitchen/FoodSlot1/Food", "show 2_Kitchen/FoodSlot2/Food", "show 2_Kitchen/FoodSlot3/Food");
+		Assert.Contains("FoodSlot1/Food: active position=(20.00, 0.00, 1.00) [FoodInstance] sprite=FoodBurger", plates);
+		Assert.Contains("FoodSlot2/Food: active position=(20.00, 0.00, 1.00) [FoodInstance] sprite=FoodApple", plates);
+		Assert.Contains("FoodSlot3/Food: inactive", plates);
+
+		game.Run("move 2_Kitchen/FoodSlot1/Food 21 -1", "native 2_Kitchen/FoodSlot1/Food ReturnFoodToOriginalPos", "wait 2");
+		string fed = game.Run(Meter("Button2_Hunger"), "pref BoughtFood", "show 2_Kitchen/FoodSlot1/Food", "show 2_Kitchen/FoodSlot2/Food");
+		Assert.Contains("text=\"90%\"", fed);
+		Assert.Contains("BoughtFood = \"7#2\"", fed);
+		Assert.Contains("FoodSlot1/Food: active position=(20.00, 0.00, 1.00) [FoodInstance] sprite=FoodApple", fed);
+		Assert.Contains("FoodSlot2/Food: inactive", fed);
+
+		game.Run("native 2_Kitchen/FoodSlot1/Food ReturnFoodToOriginalPos", "wait 1");
+		Assert.Contains("text=\"100%\"", game.Run(Meter("Button2_Hunger")));
+		string full = game.Run("native 2_Kitchen/FoodSlot1/Food ReturnFoodToOriginalPos", "wait 1", "pref BoughtFood", "pref AllForLevel");
+		Assert.Contains("ANIMACIJA KAD NECE JEDE VISE", full);
+		Assert.Contains("BoughtFood = \"7#1\"", full);
+		Assert.Contains("AllForLevel = \"2_150_200\"", full);
+		NoExceptions(game);
+	}
+
+	[Fact]
+	public void TheFourPotionsOnTheTrayFillTheirMetersAndHoldHungerAndSleep()
+	{
+		Game game = Started(("Happiness", 40), ("Hunger", 40), ("Fitness", 40), ("Sleepiness", 40), ("BoughtFood", "19#1_20#1_21#1_22#1"));
+		game.Run("send Canvas EnterKitchen");
+		string eat = "native 2_Kitchen/FoodSlot1/Food ReturnFoodToOriginalPos";
+		Assert.Contains("sound: DrinkPotion", game.Run(eat, "wait 1"));
+		Assert.Contains("text=\"100%\"", game.Run(Meter("Button4_Sleepiness")));
+		Assert.Contains("text=\"40%\"", game.Run(Meter("Button2_Hunger")));
+		string satiety = game.Run(eat, "wait 1", Meter("Button2_Hunger"), "show Canvas/Interface/Button2_Hunger/Meter", "pref SatietyActive");
+		Assert.Contains("text=\"100%\"", satiety);
+		Assert.Contains("color=RGBA(0.730, 1.000, 0.000, 1.000)", satiety);
+		Assert.DoesNotContain("SatietyActive = (none)", satiety);
+		string insomnia = game.Run(eat, "wait 1", "show Canvas/Interface/Button4_Sleepiness/Meter", "pref InsomniaActive");
+		Assert.Contains("color=RGBA(0.730, 1.000, 0.000, 1.000)", insomnia);
+		Assert.DoesNotContain("InsomniaActive = (none)", insomnia);
+		string max = game.Run(eat, "wait 1", Meter("Button1_Happiness"), Meter("Button3_Fitness"), "pref BoughtFood", "show 2_Kitchen/FoodSlot1/Food");
+		Assert.Contains(Shows("Button1_Happiness", 100), max);
+		Assert.Contains(Shows("Button3_Fitness", 100), max);
+		Assert.Contains("BoughtFood = \"\"", max);
+		Assert.Contains("FoodSlot1/Food: inactive", max);
+		string held = game.Run("wait 100", Meter("Button2_Hunger"), Meter("Button4_Sleepiness"));
+		Assert.Contains(Shows("Button2_Hunger", 100), held);
+		Assert.Contains(Shows("Button4_Sleepiness", 100), held);
+		NoExceptions(game);
+	}
+
+	[Fact]
+	public void TheBedroomPotionIsDrunkFromStockElseBoughtElseGetCoinsOpens()
+	{
+		Game owned = Started(("LastActiveRoomID", 4), ("Sleepiness", 40), ("Kinta", 200), ("BoughtFood", "19#1"));
+		Assert.Contains("QuantityText: active position=(0.00, 0.00, 0.00) text=\"1\"", owned.Run("show Canvas/Interface/Button4-2_DrinkPotion/QuantityBg/QuantityText"));
+		string drunk = owned.Run("send Canvas DrinkEnergyPotion", "wait 1", Meter("Button4_Sleepiness"), "pref BoughtFood", "pref Kinta", "show Canvas/Interface/Button4-2_DrinkPotion");
+		Assert.Contains("text=\"100%\"", drunk);
+		Assert.Contains("BoughtFood = \"\"", drunk);
+		Assert.Contains("Kinta = 200", drunk);
+		Assert.Contains("Button4-2_DrinkPotion: inactive", drunk);
+
+		Game bought = Started(("LastActiveRoomID", 4), ("Sleepiness", 40), ("Kinta", 200));
+		Assert.Contains("PriceText: active position=(0.00, 0.00, 0.00) text=\"150\"", bought.Run("show Canvas/Interface/Button4-2_DrinkPotion/PriceBg/PriceText"));
+		string paid = bought.Run("send Canvas DrinkEnergyPotion", "wait 1", Meter("Button4_Sleepiness"), "pref Kinta");
+		Assert.Contains("text=\"100%\"", paid);
+		Assert.Contains("Kinta = 50", paid);
+
+		Game poor = Started(("LastActiveRoomID", 4), ("Sleepiness", 40), ("Kinta", 100));
+		string coins = poor.Run("send Canvas DrinkEnergyPotion", "show Canvas/GetCoins", "show Canvas/GetCoins/CoinsHolder/CoinsText", Meter("Button4_Sleepiness"));
+		Assert.Contains("Canvas/GetCoins: active", coins);
+		Assert.Contains("CoinsText: active position=(0.00, 0.00, 0.00) text=\"100\"", coins);
+		Assert.Contains("text=\"40%\"", coins);
+		string closed = poor.Run("back", "show Canvas/GetCoins", "send Canvas UpdateMoney 5", "show Canvas/ButtonShop/MoneyText");
+		Assert.Contains("Canvas/GetCoins: inactive", closed);
+		Assert.Contains("MoneyText: active position=(0.00, 0.00, 0.00) text=\"105\"", closed);
+		NoExceptions(owned);
+		NoExceptions(bought);
+		NoExceptions(poor);
+	}
+
+	[Fact]
+	public void TheFoodShopOpensEachCategoryAndClosesBackToTheRoom()
+	{
+		Game game = Started(("LastActiveRoomID", 2));
+		game.Run("send Canvas OpenShopCategories", "send Canvas OpenFoodShop");
+		Assert.Contains("Pet: inactive", game.Run("show Pet"));
+		string[] opens = { "OpenFastFood", "OpenBagels", "OpenFruits", "OpenVegetables", "OpenDesserts", "OpenDrinks" };
+		string[] titles = { "Fast Food", "Bagels", "Fruits", "Vegetables", "Desserts", "Drinks" };
+		string[] firsts = { "FoodFries", "FoodPlainBagel", "FoodApple", "FoodCarrot", "FoodCookie", "FoodMilk" };
+		for (int i = 0; i < opens.Length; i++)
+		{
+			string list = game.Run("send Canvas/FoodShop " + opens[i], "show Canvas/FoodShop/AnimationHolder/FoodList/Title", "show Canvas/FoodShop/AnimationHolder/FoodList/Items/Item1/Image", "show Canvas/FoodShop/AnimationHolder/AllCategories");
+			Assert.Contains("Title: active position=(0.00, 0.00, 0.00) text=\"" + titles[i] + "\"", list);
+			Assert.Contains("image(sprite=" + firsts[i] + " ", list);
+			Assert.Contains("AllCategories: inactive", list);
+			Assert.Contains("AllCategories: active", game.Run("back", "show Canvas/FoodShop/AnimationHolder/AllCategories"));
+		}
+		Assert.Contains("Quantity: active position=(0.00, 0.00, 0.00) text=\"1\"", game.Run("send Canvas/FoodShop OpenFruits", "send Canvas/FoodShop AddFood 1", "show Canvas/FoodShop/AnimationHolder/FoodList/Items/Item2/Quantity"));
+		Assert.Contains("Item4/Lock: active", game.Run("show Canvas/FoodShop/AnimationHolder/FoodList/Items/Item4/Lock"));
+		string room = game.Run("back", "back", "show Canvas/FoodShop/AnimationHolder", "show Pet", "show \"Main Camera\"", "show 2_Kitchen/FoodSlot1/Food");
+		Assert.Contains("AnimationHolder: inactive", room);
+		Assert.Contains("Pet: active position=(21.00, -2.00, 0.00)", room);
+		Assert.Contains("Main Camera: active position=(20.00, 0.00, -10.00)", room);
+		Assert.Contains("FoodSlot1/Food: active position=(20.00, 0.00, 1.00) [FoodInstance] sprite=FoodBanana", room);
+		NoExceptions(game);
+	}
+
+	[Fact]
+	public void LightOffPutsThePetToSleepSnoringWhileSleepFillsAndLightOnWakesIt()
+	{
+		Game game = Started(("LastActiveRoomID", 4), ("Sleepiness", 50));
+		string off = game.Run("send Canvas RegulateLight", "show Pet", "show \"Main Camera/Dark\"", "show Canvas/Interface/Button4-1_LightOnOff/ButtonLightOff");
+		Assert.Contains("animator(state=GoToSleep)", off);
+		Assert.DoesNotContain("Dark: active position=(60.00, 0.00, -10.00) sprite=none (disabled)", off);
+		Assert.Contains("ButtonLightOff: active position=(0.00, 0.00, 0.00) image(sprite", off);
+		string asleep = game.Run("wait 1.2", "show Pet", "show Pet/SleepParticle");
+		Assert.Contains("sound: PetSnoring", asleep);
+		Assert.Contains("animator(state=Sleeping)", asleep);
+		Assert.Contains("SleepParticle: active", asleep);
+		Assert.Contains("text=\"51%\"", game.Run("wait 2", Meter("Button4_Sleepiness")));
+		string on = game.Run("send Canvas RegulateLight", "show Pet", "show Pet/SleepParticle", "show \"Main Camera/Dark\"");
+		Assert.Contains("sound: PetWakingUp", on);
+		Assert.Contains("animator(state=WakingUp)", on);
+		Assert.Contains("SleepParticle: inactive", on);
+		Assert.Contains("(disabled)", on);
+		Assert.Contains("animator(state=Idle)", game.Run("wait 1.1", "show Pet"));
+		Assert.Contains("text=\"51%\"", game.Run("wait 5", Meter("Button4_Sleepiness")));
+		NoExceptions(game);
+	}
+
+	[Fact]
+	public void AFullRunOnTheThreadmillPutsThePetBackInTheGymAndFitnessDrainsAgain()
+	{
+		Game game = Started(("Fitness", 96));
+		string running = game.Run("send Canvas EnterFitness", "send Canvas PositionPetAndShadowOnThreadmill", "send Canvas FillFitness", "wait 0.7", "show Pet", Meter("Button3_Fitness"));
+		Assert.Contains("Pet: active position=(42.50, -1.50, 0.00)", running);
+		Assert.Contains("text=\"98%\"", running);
+		string done = game.Run("wait 1", "show Pet", "show Pet/Shadow", "show Pet/GymWeight", "show 3_Fitness/WeightsHolder/Weights", "show 3_Fitness/Threadmill_back", Meter("Button3_Fitness"));
+		Assert.Contains("Pet: active position=(38.00, -2.00, 0.00) animator(state=Idle ThreadmillLevel=0)", done);
+		Assert.Contains("Shadow: active position=(38.00, -3.20, 0.00)", done);
+		Assert.Contains("GymWeight: inactive", done);
+		Assert.Contains("Weights: active", done);
+		Assert.Contains("animator(state=ThreadmillIdle)", done);
+		Assert.Contains("text=\"100%\"", done);
+		Assert.Contains("text=\"99%\"", game.Run("wait 75", Meter("Button3_Fitness")));
+		NoExceptions(game);
+	}
+
+	[Fact]
+	public void EachRoomIsEnteredFromEachOtherRoom()
+	{
+		Game game = Started();
+		string[] rooms = { "LivingRoom", "Kitchen", "Fitness", "Bedroom" };
+		string[] cameras = { "(0.00, 0.00, -10.00)", "(20.00, 0.00, -10.00)", "(40.00, 0.00, -10.00)", "(60.00, 0.00, -10.00)" };
+		string[] pets = { "(0.00, -2.00, 0.00)", "(21.00, -2.00, 0.00)", "(38.00, -2.00, 0.00)", "(61.00, -2.00, 0.00)" };
+		string[] selectors = { "(-143.00, -571.00, 0.00)", "(7.00, -571.00, 0.00)", "(156.00, -571.00, 0.00)", "(306.00, -571.00, 0.00)" };
+		int[] tour = { 1, 2, 3, 0, 2, 1, 3, 2, 0, 3, 1, 0 };
+		foreach (int room in tour)
+		{
+			string shown = game.Run("send Canvas Enter" + rooms[room], "show \"Main Camera\"", "show Pet", "show Canvas/Interface/Selector", "show Canvas/Interface/Button4-1_LightOnOff");
+			Assert.Contains("Main Camera: active position=" + cameras[room], shown);
+			Assert.Contains("Pet: active position=" + pets[room], shown);
+			Assert.Contains("Selector: active position=" + selectors[room], shown);
+			Assert.Contains("Button4-1_LightOnOff: " + (room == 3 ? "active" : "inactive"), shown);
+		}
+		NoExceptions(game);
+	}
+
+	[Fact]
+	public void ComingBackAfterAWhileDrainsTheMetersOrEmptiesThemAfterEightHours()
+	{
+		Game game = Started(("LastActiveRoomID", 4));
+		string twoMinutes = DateTime.Now.AddSeconds(-120).ToString(), tenHours = DateTime.Now.AddHours(-10).ToString();
+		string asleep = game.Run("send Canvas RegulateLight", "pause", "setpref LastDate string " + twoMinutes, "resume", "wait 0.5",
+			Meter("Button1_Happiness"), Meter("Button2_Hunger"), Meter("Button3_Fitness"), Meter("Button4_Sleepiness"), "pref AllForLevel");
+		Assert.Contains(Shows("Button1_Happiness", 78), asleep);
+		Assert.Contains(Shows("Button2_Hunger", 78), asleep);
+		Assert.Contains(Shows("Button3_Fitness", 79), asleep);
+		Assert.Contains(Shows("Button4_Sleepiness", 100), asleep);
+		Assert.Contains("AllForLevel = \"2_40_200\"", asleep);
+		string sleptLong = game.Run("pause", "setpref LastDate string " + tenHours, "resume", Meter("Button1_Happiness"), Meter("Button4_Sleepiness"));
+		Assert.Contains(Shows("Button1_Happiness", 0), sleptLong);
+		Assert.Contains(Shows("Button4_Sleepiness", 100), sleptLong);
+		string awake = game.Run("send Canvas RegulateLight", "pause", "setpref LastDate string " + tenHours, "resume", Meter("Button3_Fitness"), Meter("Button4_Sleepiness"));
+		Assert.Contains(Shows("Button3_Fitness", 0), awake);
+		Assert.Contains(Shows("Button4_Sleepiness", 0), awake);
+		NoExceptions(game);
+	}
+
+	[Fact]
+	public void InsomniaStillActiveAtStartEndsWhenItsTimeIsUp()
+	{
+		Game game = Started(("Sleepiness", 60), ("InsomniaActive", DateTime.Now.AddSeconds(-1795).ToString()));
+		Assert.Contains("color=RGBA(0.730, 1.000, 0.000, 1.000)", game.Run("show Canvas/Interface/Button4_Sleepiness/Meter"));
+		string ended = game.Run("wait 6", "show Canvas/Interface/Button4_Sleepiness/Meter", "pref InsomniaActive");
+		Assert.Contains("color=RGBA(1.000, 1.000, 1.000, 1.000)", ended);
+		Assert.Contains("InsomniaActive = (none)", ended);
+		Assert.Contains("text=\"99%\"", game.Run("wait 90", Meter("Button4_Sleepiness")));
+	}
+
+	[Fact]
+	public void LeavingTheDarkBedroomDuringInsomniaKeepsSleepinessFull()
+	{
+		Game game = Started(("LastActiveRoomID", 2), ("Sleepiness", 60), ("BoughtFood", "21#1"));
+		game.Run("native 2_Kitchen/FoodSlot1/Food ReturnFoodToOriginalPos", "wait 1", "send Canvas EnterBedroom", "send Canvas RegulateLight", "wait 1", "send Canvas EnterKitchen");
+		Assert.Contains(Shows("Button4_Sleepiness", 100), game.Run("wait 91", Meter("Button4_Sleepiness")));
+		NoExceptions(game);
+	}
+
+	[Fact]
+	public void LevellingUpPaysCoinsShowsTheUnlockedFoodAndOpensItsShop()
+	{
+		Game game = Started(("AllForLevel", "10_0_600"), ("Kinta", 100));
+		string eleven = game.Run("send Canvas UpdateExp 600", "wait 2", "pref AllForLevel", "pref Kinta", "show Canvas/NewLevelHolder",
+			"show Canvas/NewLevelHolder/AnimationHolder/CoinsHolder/CoinsText", "show Canvas/NewLevelHolder/AnimationHolder/Items/Item1/Name", "show Canvas/NewLevelHolder/AnimationHolder/Items/Item2");
+		Assert.Contains("sound: LevelUp", eleven);
+		Assert.Contains("AllForLevel = \"11_0_1150\"", eleven);
+		Assert.Contains("Kinta = 205", eleven);
+		Assert.Contains("NewLevelHolder: active position=(0.00, 0.00, 0.00) animator(state=PopupLevelUpArrival)", eleven);
+		Assert.Contains("text=\"+105\"", eleven);
+		Assert.Contains("Item1/Name: active position=(0.00, 0.00, 0.00) text=\"Pizza\"", eleven);
+		Assert.Contains("Item2: inactive", eleven);
+		Assert.Contains("state=PopupLevelUpDeparting", game.Run("back", "show Canvas/NewLevelHolder"));
+
+		string twelve = game.Run("send Canvas UpdateExp 1150", "wait 2", "show Canvas/NewLevelHolder/AnimationHolder/Items/Item2", "show Canvas/NewLevelHolder/AnimationHolder/Items/Item2/Name");
+		Assert.Contains("Item2: active", twelve);
+		Assert.Contains("text=\"Watermelon\"", twelve);
+		string opened = game.Run("send Canvas OpenUnlockedItem 2", "wait 0.3", "show Canvas/NewLevelHolder", "show Canvas/FoodShop/AnimationHolder/FoodList/Title", "show Canvas/FoodShop/AnimationHolder/FoodList/Items/Item4/Lock");
+		Assert.Contains("NewLevelHolder: inactive", opened);
+		Assert.Contains("Title: active position=(0.00, 0.00, 0.00) text=\"Fruits\"", opened);
+		Assert.Contains("Item4/Lock: inactive", opened);
+		NoExceptions(game);
+	}
+
+	[Fact]
+	public void AMiniGameLoadsOnlyWithEnoughEnergyElseTheNoEnergyPopupShows()
+	{
+		Game tired = Started(("Sleepiness", 20));
+		string popup = tired.Run("send Canvas ShowMiniGamesRoom", "send Canvas OpenMiniGame 2", "show Canvas/GameRoom/InsufficientEnergy", "wait 2.5", "pref LastDateMiniGame");
+		Assert.Contains("InsufficientEnergy: active", popup);
+		Assert.DoesNotContain("FruitGameScene", popup);
+		Assert.Contains("LastDateMiniGame = (none)", popup);
+		Assert.Contains("state=PopupDeparting", tired.Run("back", "show Canvas/GameRoom/InsufficientEnergy"));
+
+		Game rested = Started(("Sleepiness", 60));
+		string load = rested.Run("send Canvas ShowMiniGamesRoom", "send Canvas OpenMiniGame 2", "pref LastDateMiniGame");
+		Assert.Contains("Mini Games Events / Mini Game / Fruit Game", load);
+		Assert.DoesNotContain("LastDateMiniGame = (none)", load);
+		Assert.Contains("FruitGameScene", rested.Run("wait 2.1"));
+	}
+
+	[Fact]
+	public void SettingsToggleSoundMusicAndNotificationsRenameThePetAndPageTheGestures()
+	{
+		Game game = Started();
+		game.Run("send Canvas OpenSettings 1");
+		string off = game.Run("send Canvas Settings_SoundOnOff", "send Canvas Settings_MusicInMiniGames", "send Canvas Settings_NotificationsOnOff", "pref SoundOn", "pref MusicOn", "pref AllowNotif");
+		Assert.DoesNotContain("sound:", off);
+		Assert.Contains("SoundOn = 0", off);
+		Assert.Contains("MusicOn = 0", off);
+		Assert.Contains("AllowNotif = 0", off);
+		string on = game.Run("send Canvas Settings_SoundOnOff", "show Canvas/Settings/AnimationHolder/PopupBg/FieldSoundONOFF/Check");
+		Assert.Contains("sound: ButtonClick4", on);
+		Assert.Contains("Check: active position=(0.00, 0.00, 0.00) image(sprite", on);
+
+		string named = game.Run("send Canvas Settings_ChangePetName", "type Pingu", "pref PetName", "show Canvas/Settings/AnimationHolder/PopupBg/FieldName/NameText");
+		Assert.Contains("keyboard: open \"Beagle\"", named);
+		Assert.Contains("PetName = \"Pingu\"", named);
+		Assert.Contains("text=\"Pingu\"", named);
+
+		string holders = "Canvas/PopUpTutorialGestures/AnimationHolder/Body/ContentHolder/AnimationHolder/Mask/PetHolder/";
+		game.Run("send Canvas Settings_OpenGesturesTutorial", "send Canvas Settings_NextGesturesTutorial 1", "wait 0.6");
+		Assert.Contains("BiteHolder: active", game.Run("show " + holders + "BiteHolder"));
+		string pages = game.Run("send Canvas Settings_NextGesturesTutorial -1", "wait 0.6", "send Canvas Settings_NextGesturesTutorial -1", "wait 0.6", "show " + holders + "NeckHolder", "show " + holders + "CuddleHolder");
+		Assert.Contains("NeckHolder: active position=(0.00, 0.00, 0.00) animator(state=TutorialGestureFromRight)", pages);
+		Assert.Contains("CuddleHolder: inactive", pages);
+		Assert.Contains("PopUpTutorialGestures: active position=(0.00, 0.00, 0.00) animator(state=PopupDeparting)", game.Run("back", "show Canvas/PopUpTutorialGestures"));
+		Assert.Contains("Settings: active position=(0.00, 0.00, 0.00) animator(state=SettingsDeparting)", game.Run("back", "show Canvas/Settings"));
+		Assert.Contains("ShowExitInterstitial(7)", game.Run("back"));
+		NoExceptions(game);
+	}
+
+	[Fact]
+	public void TheFirstRunTutorialGoesFromTheKitchenToTheLevelUp()
+	{
+		Game game = new Game();
+		Assert.Contains("1 - Initial screen, show kitchen button", game.Run("wait 5"));
+		Assert.Contains("sprite=FoodApple", game.Run("send Canvas EnterKitchen", "show 2_Kitchen/FoodSlot1/Food"));
+		string eaten = game.Run("native 2_Kitchen/FoodSlot1/Food ReturnFoodToOriginalPos", "wait 4.5", Meter("Button2_Hunger"), "show 2_Kitchen/FoodSlot1/Food");
+		Assert.Contains("3 - Apple eaten", eaten);
+		Assert.Contains("4 - Kitchen complete, show bedroom button", eaten);
+		Assert.Contains("text=\"100%\"", eaten);
+		Assert.Contains("FoodSlot1/Food: inactive", eaten);
+		Assert.Contains("5 - Bedroom opened", game.Run("send Canvas EnterBedroom", "wait 1"));
+		string slept = game.Run("send Canvas RegulateLight", "wait 7.5");
+		Assert.Contains("sound: PetSnoring", slept);
+		Assert.Contains("7 - sleepiness to 100%", slept);
+		Assert.Contains("9 - Bedroom complete, show fitness button", game.Run("send Canvas RegulateLight", "wait 4"));
+		Assert.Contains("10 - Fitness opened, hand pointing to weights", game.Run("send Canvas EnterFitness", "wait 1"));
+		// The weights start the tutorial's exercise; the threadmill's three levels are the pet's touch
+		// controls, which the game's code does not hold, so the tutorial goes on in the living room.
+		Assert.Contains("11 - Weights done, hand pointing to threadmill", game.Run("send Canvas WeightsTutorial 25", "wait 4.5"));
+		game.Run("send Canvas EnterLivingRoom", "wait 1");
+		Assert.Contains("keyboard: open \"\"", game.Run("send Canvas IncreaseHappinessFullTutorial", "wait 4"));
+		string done = game.Run("type Pingu", "wait 3", "pref TutFinished", "pref AllForLevel", "pref PetName", "show Canvas/NewLevelHolder", "show Canvas/ButtonShop");
+		Assert.Contains("24 - tutorial completed, leveling up", done);
+		Assert.Contains("TutFinished = 1", done);
+		Assert.Contains("AllForLevel = \"2_0_200\"", done);
+		Assert.Contains("PetName = \"Pingu\"", done);
+		Assert.Contains("NewLevelHolder: active", done);
+		Assert.Contains("ButtonShop: active", done);
+		NoExceptions(game);
+	}
+
+	[Fact]
+	public void TheBackKeyClosesEachScreenItNames()
+	{
+		Game game = Started(("Kinta", 10));
+		(string open, string check, string closed)[] screens =
+		{
+			("send Canvas OpenShopCategories", "show Canvas/ShopCategories/AnimationHolder", "AnimationHolder: inactive"),
+			("send Canvas OpenSettings 1", "show Canvas/Settings", "state=SettingsDeparting"),
+			("send Canvas ShowMiniGamesRoom", "show Canvas/GameRoom", "GameRoom: inactive"),
+			("send Canvas OpenGetCoins", "show Canvas/GetCoins", "GetCoins: inactive"),
+			("send Canvas OpenFoodShop", "show Canvas/FoodShop/AnimationHolder", "AnimationHolder: inactive"),
+			("send Canvas OpenMakeYourOwnFoodInstant", "show Canvas/FoodShop/AnimationHolder", "AnimationHolder: inactive"),
+			("send Canvas OpenGrowFoodInstant", "show Canvas/FoodShop/AnimationHolder", "AnimationHolder: inactive"),
+			("send Canvas OpenLivingRoomShop", "show Canvas/LivingRoomShop", "LivingRoomShop: inactive"),
+			("send Canvas OpenKitchenShop", "show Canvas/KitchenShop", "KitchenShop: inactive"),
+			("send Canvas OpenFitnessShop", "show Canvas/FitnessShop", "FitnessShop: inactive"),
+			("send Canvas OpenBedroomShop", "show Canvas/BedroomShop", "BedroomShop: inactive"),
+			("send Canvas OpenWardrobe", "show Canvas/WardrobeShop", "WardrobeShop: inactive"),
+			("send Canvas OpenParrotShop", "show Canvas/ParrotShop", "ParrotShop: inactive"),
+			("send Canvas OpenRecordingRoom", "show Canvas/RecordingRoom", "RecordingRoom: inactive"),
+			("send Canvas UpdateExp 200", "show Canvas/NewLevelHolder", "state=PopupLevelUpDeparting"),
+		};
+		foreach (var screen in screens)
+		{
+			string closed = game.Run(screen.open, "wait 1.5", "back", "wait 0.5", screen.check);
+			Assert.Contains(screen.closed, closed);
+			Assert.DoesNotContain("ShowExitInterstitial", closed);
+		}
+		Assert.Contains("ShowExitInterstitial(7)", game.Run("back"));
+		Assert.Contains("Pet: active position=(61.00, -2.00, 0.00)", game.Run("show Pet"));
+		NoExceptions(game);
+	}
+
+	[Fact]
+	public void TheBannerClosesEveryStackedScreenBeforeOpeningItsOwn()
+	{
+		Game game = Started(("RADSForever", 1));
+		game.Run("wait 10", "send Canvas OpenShopCategories", "send Canvas OpenSettings 1");
+		string made = game.Run("send Canvas/Banner BannerClicked", "show Canvas/ShopCategories/AnimationHolder", "show Canvas/Settings", "show Canvas/FoodShop/AnimationHolder/MakeYourOwnFood");
+		Assert.Contains("ShopCategories/AnimationHolder: inactive", made);
+		Assert.Contains("state=SettingsDeparting", made);
+		Assert.Contains("MakeYourOwnFood: active", made);
+		game.Run("wait 5", "send Canvas OpenGetCoins");
+		string grow = game.Run("send Canvas/Banner BannerClicked", "show Canvas/GetCoins", "show Canvas/FoodShop/AnimationHolder/MakeYourOwnFood", "show Canvas/FoodShop/AnimationHolder/GrowFood");
+		Assert.Contains("GetCoins: inactive", grow);
+		Assert.Contains("MakeYourOwnFood: inactive", grow);
+		Assert.Contains("GrowFood: active", grow);
+		Assert.Contains("Pet: active position=(0.00, -2.00, 0.00)", game.Run("wait 0.5", "back", "show Pet"));
+		NoExceptions(game);
+	}
+
+	[Fact]
+	public void TheDressingAnimationBlocksTheCanvasUntilItEnds()
+	{
+		Game game = Started();
+		string dressing = game.Run("send Canvas OpenWardrobe", "send Canvas OpenItemCategory 15", "send Canvas NextInCategory 1", "show Pet", "show Canvas/SpecialAnimationsBlocker", "show \"Main Camera/GestureBlocker\"");
+		Assert.Contains("state=Dressing", dressing);
+		Assert.Contains("SpecialAnimationsBlocker: active", dressing);
+		Assert.Contains("GestureBlocker: active", dressing);
+		string dressed = game.Run("wait 1.2", "show Pet", "show Canvas/SpecialAnimationsBlocker", "show \"Main Camera/GestureBlocker\"");
+		Assert.Contains("state=IdleShop", dressed);
+		Assert.Contains("SpecialAnimationsBlocker: inactive", dressed);
+		Assert.Contains("GestureBlocker: inactive", dressed);
+		NoExceptions(game);
+	}
+
+	[Fact]
+	public void TheVideoAndStoreAnswersShowTheirPopupsAndCoins()
+	{
+		Game game = Started(("Kinta", 100));
+		string noVideo = game.Run("native ZenvirixCMS VideoRewardStatus NotReady#4", "show Canvas/PopUps/PopUpNoVideo", "send Canvas ClosePopup PopUpNoVideo", "show Canvas/PopUps/PopUpNoVideo");
+		Assert.Contains("PopUpNoVideo: active", noVideo);
+		Assert.Contains("PopUpNoVideo: inactive", noVideo);
+		string reward = game.Run("send Canvas OpenGetCoins", "native ZenvirixCMS VideoRewardStatus Reward#4", "show Canvas/GetCoins/CoinsHolder/+Coins", "show Canvas/GetCoins/CoinsHolder/CoinsText");
+		Assert.Contains("+Coins: active position=(0.00, 0.00, 0.00) animator(state=AddCoins) text=\"+100\"", reward);
+		Assert.Contains("CoinsText: active position=(0.00, 0.00, 0.00) text=\"200\"", reward);
+		Assert.Contains("PopUpNoInapp: active", game.Run("native ZenvirixAndroidInApps CantBuyPopUp", "show Canvas/PopUps/PopUpNoInapp"));
+		NoExceptions(game);
+	}
+}
