@@ -197,6 +197,9 @@ public partial class VariablesManager : MonoBehaviour
         else
         {
             CalculateDateAndSetVariables();
+            // A potion that ran out while the game was closed has started its meter's drain already.
+            StopCoroutine("DecreaseHunger");
+            StopCoroutine("DecreaseSleepiness");
             StartCoroutine("DecreaseHappiness");
             if (!satietyActive)
                 StartCoroutine("DecreaseHunger");

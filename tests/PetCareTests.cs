@@ -260,14 +260,17 @@ public class PetCareTests
 	}
 
 	[Fact]
-	public void InsomniaStillActiveAtStartEndsWhenItsTimeIsUp()
+	public void PotionsCaughtUpAtStartEndOnTimeAndTheirMetersDrainOnce()
 	{
-		Game game = Started(("Sleepiness", 60), ("InsomniaActive", DateTime.Now.AddSeconds(-1795).ToString()));
-		Assert.Contains("color=RGBA(0.730, 1.000, 0.000, 1.000)", game.Run("show Canvas/Interface/Button4_Sleepiness/Meter"));
+		Game game = Started(("Sleepiness", 60), ("SatietyActive", DateTime.Now.AddHours(-1).ToString()), ("InsomniaActive", DateTime.Now.AddSeconds(-1795).ToString()));
+		string started = game.Run("show Canvas/Interface/Button4_Sleepiness/Meter", Meter("Button2_Hunger"));
+		Assert.Contains("color=RGBA(0.730, 1.000, 0.000, 1.000)", started);
+		Assert.Contains(Shows("Button2_Hunger", 60), started);
 		string ended = game.Run("wait 6", "show Canvas/Interface/Button4_Sleepiness/Meter", "pref InsomniaActive");
 		Assert.Contains("color=RGBA(1.000, 1.000, 1.000, 1.000)", ended);
 		Assert.Contains("InsomniaActive = (none)", ended);
-		Assert.Contains("text=\"99%\"", game.Run("wait 90", Meter("Button4_Sleepiness")));
+		Assert.Contains(Shows("Button2_Hunger", 58), game.Run("wait 85", Meter("Button2_Hunger")));
+		Assert.Contains(Shows("Button4_Sleepiness", 99), game.Run("wait 5", Meter("Button4_Sleepiness")));
 	}
 
 	[Fact]
