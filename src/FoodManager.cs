@@ -2,7 +2,8 @@
  * The food shop, the food the player owns, the plates in the kitchen and the energy potions. The
  * catalogue (FoodManagerInit) fills one list a shop category, currentCategory 1-7: fast food, bagels,
  * fruits, vegetables, desserts, drinks and specials. ShopLocation is the food shop's open screen: 0
- * none, 1 all categories, 2 one category's food, 3 make your own food, 4 grow food. The quantities
+ * none, 1 all categories, 2 one category's food, 3 make your own food, 4 grow food (the banner marks
+ * these two 5 and 6 before it closes them; any screen but 2 closes the whole shop). The quantities
  * owned are saved under BoughtFood as "id#quantity" pairs; boughtFood holds the ids of the food owned,
  * in catalogue order, and the five plates show its first five.
  */
