@@ -197,6 +197,9 @@ public partial class VariablesManager : MonoBehaviour
         else
         {
             CalculateDateAndSetVariables();
+            // A potion that ran out while the game was closed has started its meter's drain already.
+            StopCoroutine("DecreaseHunger");
+            StopCoroutine("DecreaseSleepiness");
             StartCoroutine("DecreaseHappiness");
             if (!satietyActive)
                 StartCoroutine("DecreaseHunger");
@@ -257,6 +260,5 @@ public partial class VariablesManager : MonoBehaviour
         transform.Find("SleepingPetNativeAds").gameObject.SetActive(false);
         transform.Find("ShopCategories/AnimationHolder/NativeAdsHolder").gameObject.SetActive(false);
         transform.Find("NewLevelHolder/AnimationHolder/NativeAdsHolder").gameObject.SetActive(false);
-        transform.Find("FoodShop/AnimationHolder/AllCategories/NativeAdsHolder").gameObject.SetActive(false);
     }
 }
