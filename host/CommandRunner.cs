@@ -64,6 +64,7 @@ namespace Host
 				case "send": Send(a[0], a[1], a.Length > 2 ? string.Join(" ", a.Skip(2)) : null); break;
 				case "native": EngineHost.UnitySendMessage(a[0], a[1], a.Length > 2 ? string.Join(" ", a.Skip(2)) : ""); Frames(1); break;
 				case "press": Input.Press(Point(a)); Frames(1); break;
+				case "drag": Input.Drag(Point(a)); Frames(1); break;
 				case "release": Input.Release(Point(a)); Frames(1); break;
 				case "tap": Input.Press(Point(a)); Input.Release(Point(a)); Frames(2); break;
 				case "back": Input.PressKey(KeyCode.Escape); Frames(1); break;

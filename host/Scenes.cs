@@ -16,6 +16,15 @@ namespace Host
 		{
 			EngineHost.AddScene(0, "Splash", Splash);
 			EngineHost.AddScene(1, "MainScene", MainScene);
+			EngineHost.AddScene(3, "LoadingAfterMiniGame", LoadingAfterMiniGame);
+			EngineHost.AddScene(4, "BasketballGameScene", BasketballGameScene);
+			EngineHost.AddScene(5, "FruitGameScene", FruitGameScene);
+			EngineHost.AddScene(6, "FeedTheAnimal", FeedTheAnimal);
+			EngineHost.AddScene(7, "WhackAMole", WhackAMole);
+			EngineHost.AddScene(8, "ElevatorsGameScene", ElevatorsGameScene);
+			EngineHost.AddScene(9, "ClimbTheTower", ClimbTheTower);
+			EngineHost.AddScene(10, "BuildTheTower", BuildTheTower);
+			EngineHost.AddScene(11, "MiniGameTest", MiniGameTest);
 			EngineHost.AddScene(13, "AnimalEvade", AnimalEvade);
 		}
 
@@ -78,9 +87,8 @@ namespace Host
 
 		private static void AnimalEvade()
 		{
-			GameObject camera = Camera("Main Camera");
+			GameObject camera = MiniGame<PenguinEvadeCameraScript>().gameObject;
 			camera.AddComponent<BoxCollider2D>().isTrigger = true;
-			camera.AddComponent<PenguinEvadeCameraScript>();
 
 			Add<ScrollingScript>("Background").isHorizontal = false;
 			for (int i = 0; i < 3; i++)

@@ -42,8 +42,8 @@ public class BasketballGameScript : MonoBehaviour {
 		
 		eventSystem = GameObject.Find ("EventSystem").GetComponent<UnityEngine.EventSystems.EventSystem> ();
 
-		if (PlayerPrefs.HasKey ("BasketballHighscore")) {
-			highscore = PlayerPrefs.GetInt ("BasketballHighscore");
+		if (PlayerPrefs.HasKey ("BasketballShoot_Highscore")) {
+			highscore = PlayerPrefs.GetInt ("BasketballShoot_Highscore");
 			GameObject.Find ("Highscore").GetComponent<UnityEngine.UI.Text> ().text = highscore.ToString ();
 		}
 

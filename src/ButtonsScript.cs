@@ -1,8 +1,10 @@
 /*
- * The mini-games' input and score keeping.
+ * The mini-games' input and score keeping. mouseDownObject is the UI element the finger went down on;
+ * it stays set until the end of the frame the finger is lifted, so a game can read it on release.
  */
 using System.Collections;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 public class ButtonsScript : MonoBehaviour {
 	static ButtonsScript instance;
@@ -17,8 +19,31 @@ public class ButtonsScript : MonoBehaviour {
 	public bool canPlay;
 	public int playerScore;
 	public GameObject mouseDownObject;
+	int coins;
 
-	public IEnumerator InitializeGame() { yield break; }
-	public void AddScore(int amount) { }
-	public void AddCoins(int amount) { }
+	void Update() {
+		if (Input.GetMouseButtonDown(0))
+			mouseDownObject = EventSystem.current.currentSelectedGameObject;
+	}
+
+	void LateUpdate() {
+		if (Input.GetMouseButtonUp(0))
+			mouseDownObject = null;
+	}
+
+	public IEnumerator InitializeGame() {
+		canPlay = true;
+		MiniGameManager.Instance.StartMeasureTime();
+		yield break;
+	}
+
+	public void AddScore(int amount) {
+		playerScore += amount;
+		CanvasInPenguins.Instance.SetScore(playerScore);
+	}
+
+	public void AddCoins(int amount) {
+		coins += amount;
+		CanvasInPenguins.Instance.SetCoins(coins);
+	}
 }

@@ -219,6 +219,7 @@ public class MiniGameManager : MonoBehaviour
 		Time.timeScale = 1f;
 		StopMeasureTime ();
 		VariablesManager.money += money;
+		money = 0;
 		PlayerPrefs.SetInt ("Kinta", VariablesManager.money);
 		PlayerPrefs.Save();
 		if (GlobalVariables.chosenMiniGameMusic == 1)

@@ -18,6 +18,7 @@ public class MiniGameTest : MonoBehaviour
 	
 	public void ExitMiniGame() {
 		VariablesManager.money += money;
+		PlayerPrefs.SetInt ("Kinta", VariablesManager.money);
 		Application.LoadLevel ("MainScene");
 	}
 }

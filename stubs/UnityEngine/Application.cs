@@ -187,6 +187,8 @@ namespace UnityEngine
 		// The host's input: each event takes effect at the next frame.
 		public static void Press(Vector3 at) { pending.Enqueue(() => { mousePosition = at; held = true; downFrame = EngineHost.frame; }); }
 
+		public static void Drag(Vector3 at) { pending.Enqueue(() => { mousePosition = at; }); }
+
 		public static void Release(Vector3 at) { pending.Enqueue(() => { mousePosition = at; held = false; upFrame = EngineHost.frame; }); }
 
 		public static void PressKey(KeyCode code) { pending.Enqueue(() => { key = code; keyFrame = EngineHost.frame; }); }
