@@ -140,7 +140,7 @@ namespace Host
 		{
 			MiniGame<WhackAMoleManager>();
 			Make("Canvas").AddComponent<ButtonsScript>();
-			Add<Timer>("Canvas/UI/TimerLifeBg/Timer").gameObject.AddComponent<Text>();
+			Add<Timer>("Canvas/UI/TimerLifeBg/Timer").gameObject.AddComponent<Text>().text = "30";
 			for (int i = 1; i <= 9; i++)
 			{
 				GameObject hole = Make("Moles/Hole" + i);
