@@ -24,6 +24,8 @@ public class MiniGamesTests
 
 	private static string Play(Game game, params string[] commands) { return game.Run(string.Join("|", commands).Split('|')); }
 
+	private static void NoExceptions(params Game[] games) { Assert.DoesNotContain(games.SelectMany(g => g.Lines), l => l.StartsWith("exception:")); }
+
 	// A mole showing the sprite given, waiting for one to pop up.
 	private static string Mole(Game game, string sprite)
 	{
@@ -56,11 +58,11 @@ public class MiniGamesTests
 		string started = game.Run("send Canvas MiniGameManager.CloseTutorial", "wait 3", "show Canvas/PopUpTutorial", "show Canvas/UI/TimerLifeBg/Timer");
 		Assert.Contains("PopUpTutorial: inactive", started);
 		Assert.Contains("text=\"28\"", started);
-		Assert.DoesNotContain("exception:", started);
+		NoExceptions(tired, game);
 	}
 
 	[Fact]
-	public void WhackAMoleScoresTheGoodMolesAndTheClockAndPenalisesTheBadOnesUntilTheTimeRunsOut()
+	public void WhackAMoleScoresTheGoodMolesAndPenalisesTheBadOnesUntilTheTimeRunsOut()
 	{
 		Game game = Open("8");
 		game.Run("send Canvas MiniGameManager.CloseTutorial", "wait 1");
@@ -83,6 +85,7 @@ public class MiniGamesTests
 		Assert.Contains("WhackAMole_Highscore = 10", over);
 		Assert.Contains("Kinta = 301", over);
 		Assert.DoesNotContain("sound:", game.Run(Enumerable.Range(1, 9).Select(hole => "mousedown Moles/Hole" + hole + "/Mole").ToArray()));
+		NoExceptions(game);
 	}
 
 	[Fact]
@@ -115,6 +118,7 @@ public class MiniGamesTests
 		Assert.Contains("Highscore: active position=(0.00, 0.00, 0.00) text=\"1\"", again);
 		Assert.Contains("TapScreenToStart: inactive", again);
 		Assert.Contains("sound: ThrowBall", game.Run("press 540 960", "drag 540 600", "release 540 600"));
+		NoExceptions(game);
 	}
 
 	[Fact]
@@ -128,6 +132,7 @@ public class MiniGamesTests
 		string resumed = game.Run("send \"Main Camera\" BasketballGameScript.ResumeGame 1", "wait 1", "show Canvas/PopUps/PopUpPause", "show Basketball");
 		Assert.Contains("PopUpPause: inactive position=(0.00, 0.00, 0.00) animator(state=MainMenuClosed)", resumed);
 		Assert.Contains("velocity=(0.00, 5.62)", resumed);
+		NoExceptions(game);
 	}
 
 	[Fact]
@@ -153,6 +158,7 @@ public class MiniGamesTests
 			Environment.SetEnvironmentVariable("PET_ADS_READY", null);
 		}
 		Assert.DoesNotContain("WatchVideoHolder: active", Play(Open("5"), "send Canvas MiniGameManager.CloseTutorial|wait 1", Miss, Miss, Miss, "frames 2|show " + Final + "WatchVideoHolder"));
+		NoExceptions(game);
 	}
 
 	[Fact]
@@ -174,6 +180,7 @@ public class MiniGamesTests
 			"show " + Final + "CoinsFinalSlot/CoinsFinalSlotText", "pref Kinta");
 		Assert.Contains("CoinsFinalSlotText: active position=(0.00, 0.00, 0.00) text=\"0\"", nothingWon);
 		Assert.Contains("Kinta = 301", nothingWon);
+		NoExceptions(game);
 	}
 
 	[Fact]
@@ -199,6 +206,7 @@ public class MiniGamesTests
 		Assert.Contains("ScoreFinalSlotText: active position=(0.00, 0.00, 0.00) text=\"1\"", over);
 		Assert.Contains("FeedTheAnimal_Highscore = 1", over);
 		Assert.Contains("Kinta = 301", over);
+		NoExceptions(game);
 	}
 
 	[Fact]
@@ -225,6 +233,7 @@ public class MiniGamesTests
 		Assert.Contains("ClimbTheTower_Highscore = 18", over);
 		Assert.Contains("Kinta = 301", over);
 		Assert.DoesNotContain("sound: Hop", over);
+		NoExceptions(game);
 	}
 
 	// The games whose round ends in a script that src/ does not hold: each runs as far as its own scripts go.
@@ -251,21 +260,22 @@ public class MiniGamesTests
 			"trigger \"Main Camera\" Obstacles/Blades/Blade", "show Obstacles/Blades");
 		Assert.Contains("scene 13 AnimalEvade", evade);
 		Assert.Contains("animator(state=Animate)", evade);
-		Assert.DoesNotContain("exception:", jump + fruit + box + evade);
+		NoExceptions(game);
 	}
 
 	[Fact]
 	public void MiniGameSoundsAndMusicFollowTheSettings()
 	{
-		string played = Play(Open("8"), "wait 1|send Canvas MiniGameManager.CloseTutorial|wait 1");
-		Assert.Contains("sound: GameplayMusicMiniGames2", played);
-		string noMusic = Play(Open("5", Saves.AfterTutorial(("MusicOn", 0))), "send Canvas MiniGameManager.CloseTutorial|wait 1", Hit);
+		Game[] games = { Open("8"), Open("5", Saves.AfterTutorial(("MusicOn", 0))), Open("5", Saves.AfterTutorial(("SoundOn", 0))) };
+		Assert.Contains("sound: GameplayMusicMiniGames2", Play(games[0], "wait 1|send Canvas MiniGameManager.CloseTutorial|wait 1"));
+		string noMusic = Play(games[1], "send Canvas MiniGameManager.CloseTutorial|wait 1", Hit);
 		Assert.DoesNotContain("GameplayMusic", noMusic);
 		Assert.Contains("sound: Score", noMusic);
-		string noSound = Play(Open("5", Saves.AfterTutorial(("SoundOn", 0))), "send Canvas MiniGameManager.CloseTutorial|wait 1", Hit);
+		string noSound = Play(games[2], "send Canvas MiniGameManager.CloseTutorial|wait 1", Hit);
 		Assert.Contains("sound: GameplayMusicMiniGames1", noSound);
 		Assert.DoesNotContain("sound: Score", noSound);
 		Assert.DoesNotContain("sound: ThrowBall", noSound);
+		NoExceptions(games);
 	}
 
 	[Fact]
@@ -278,5 +288,6 @@ public class MiniGamesTests
 		string back = game.Run("send Canvas MiniGameTest.ExitMiniGame", "frames 1", "scene", "show Canvas/ButtonShop/MoneyText");
 		Assert.Contains("scene 1 MainScene", back);
 		Assert.Contains("text=\"" + (50 + money) + "\"", back);
+		NoExceptions(game);
 	}
 }
