@@ -28,7 +28,7 @@ namespace Host
 				Add<Text>("Canvas/UI/TimerLifeBg/InterfaceBg/" + text).text = "0";
 			Make("Canvas/GameLoadingHolderInMiniGames/AnimationHolder").AddComponent<Animator>();
 			string body = "Canvas/PopUps/PopUpGameOverPortrait/AnimationHolder/Body/BodyContent/";
-			foreach (string slot in new[] { "CoinsFinalSlot/CoinsFinalSlotText", "ScoreFinalSlot/ScoreFinalSlotText", "HiscoreFinalSlot/HiScoreFinalSlotText", "PriceHolder/PriceSlot/Price" })
+			foreach (string slot in new[] { "CoinsFinalSlot/CoinsFinalSlotText", "ScoreFinalSlot/ScoreFinalSlotText", "HiscoreFinalSlot/HiScoreFinalSlotText" })
 				Add<Text>(body + slot);
 			Inactive(body + "WatchVideoHolder");
 			string[] popUps = { "PopUpTutorial", "PopUps/PopUpPause", "PopUps/PopUpGameOverPortrait", "PopUpNoInapp", "PopUpNoWatchVideo", "TapScreenToStart", "TutorialHint" };
@@ -39,8 +39,6 @@ namespace Host
 				disabled[i].AddComponent<Animator>();
 			}
 			canvas.AddComponent<MenuManager>().disabledObjects = disabled;
-			Add<Button>("Canvas/PopUpTutorial/AnimationHolder/Body");
-			Add<Button>("Canvas/PopUpTutorial/AnimationHolder/Body/ButtonsHolder/ButtonClose");
 			Inactive("Canvas/FpsCounter");
 			Inactive("Canvas/NativeAdsHolder");
 			NativeAd("Canvas/NativeAdsHolder");
