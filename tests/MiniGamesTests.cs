@@ -15,9 +15,9 @@ public class MiniGamesTests
 		"collide Basketball BottomWall|collide Basketball BottomWall|collide Basketball BottomWall";
 
 	// MainScene past the tutorial, then the mini-game opened from the game room (an index) or loaded (a scene name).
-	private static Game Open(string game, string prefs = null)
+	private static Game Open(string game, string prefs = null, params (string, string)[] settings)
 	{
-		Game started = new Game(prefs: prefs ?? Saves.AfterTutorial());
+		Game started = new Game(null, prefs ?? Saves.AfterTutorial(), settings);
 		started.Run("wait 2.5", int.TryParse(game, out _) ? "send Canvas VariablesManager.OpenMiniGame " + game : "load " + game, "wait 2.5");
 		return started;
 	}
@@ -138,25 +138,16 @@ public class MiniGamesTests
 	[Fact]
 	public void VideoDoublesTheCoinsOfTheRoundWhenTheAdIsReady()
 	{
-		Game game = Open("5");
-		Play(game, "send Canvas MiniGameManager.CloseTutorial|wait 1", Hit, Miss, Miss);
-		Environment.SetEnvironmentVariable("PET_ADS_READY", "1");
-		try
-		{
-			string over = Play(game, Miss, "frames 2|show " + Final + "WatchVideoHolder|pref Kinta");
-			Assert.Contains("WatchVideoHolder: active", over);
-			Assert.Contains("Kinta = 301", over);
-			string doubled = game.Run("send Canvas MiniGameManager.WatchVideoForDoubleCoins", "frames 2", "show " + Final + "CoinsFinalSlot/CoinsFinalSlotText",
-				"show " + Final + "WatchVideoHolder", "pref Kinta");
-			Assert.Contains("android: ShowVideoReward(6)", doubled);
-			Assert.Contains("CoinsFinalSlotText: active position=(0.00, 0.00, 0.00) text=\"2\"", doubled);
-			Assert.Contains("WatchVideoHolder: inactive", doubled);
-			Assert.Contains("Kinta = 302", doubled);
-		}
-		finally
-		{
-			Environment.SetEnvironmentVariable("PET_ADS_READY", null);
-		}
+		Game game = Open("5", null, ("PET_ADS_READY", "1"));
+		string over = Play(game, "send Canvas MiniGameManager.CloseTutorial|wait 1", Hit, Miss, Miss, Miss, "frames 2|show " + Final + "WatchVideoHolder|pref Kinta");
+		Assert.Contains("WatchVideoHolder: active", over);
+		Assert.Contains("Kinta = 301", over);
+		string doubled = game.Run("send Canvas MiniGameManager.WatchVideoForDoubleCoins", "frames 2", "show " + Final + "CoinsFinalSlot/CoinsFinalSlotText",
+			"show " + Final + "WatchVideoHolder", "pref Kinta");
+		Assert.Contains("android: ShowVideoReward(6)", doubled);
+		Assert.Contains("CoinsFinalSlotText: active position=(0.00, 0.00, 0.00) text=\"2\"", doubled);
+		Assert.Contains("WatchVideoHolder: inactive", doubled);
+		Assert.Contains("Kinta = 302", doubled);
 		Assert.DoesNotContain("WatchVideoHolder: active", Play(Open("5"), "send Canvas MiniGameManager.CloseTutorial|wait 1", Miss, Miss, Miss, "frames 2|show " + Final + "WatchVideoHolder"));
 		NoExceptions(game);
 	}

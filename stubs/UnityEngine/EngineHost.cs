@@ -270,7 +270,8 @@ namespace UnityEngine
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Input.BeginFrame();
-			while (nativeMessages.Count > 0)
+			// Messages that these send in turn arrive at the next frame.
+			for (int pending = nativeMessages.Count; pending > 0; pending--)
 				nativeMessages.Dequeue()();
 			FlushDestroys();
 
