@@ -38,7 +38,8 @@ public class UnityPlayerActivity
 	public void ShowBanner(string id)
 	{
 		Print("ShowBanner(" + id + ")");
-		Answer(AdsReady ? "BannerAvailable" : "BannerUnavailable", "");
+		if (!AdsReady)
+			Answer("BannerUnavailable", "");
 	}
 
 	public void HideBanner() { Print("HideBanner()"); }
