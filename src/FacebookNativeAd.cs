@@ -74,7 +74,7 @@ public class FacebookNativeAd : MonoBehaviour
         }
         
         // Create a native ad.
-        NativeAd nativeAd = new NativeAd("YOUR_PLACEMENT_ID");
+        NativeAd nativeAd = new NativeAd(placementID);
         this.nativeAd = nativeAd;
 
         // Register multiple UI elements that should represent this ad, can include the central Transform as well.
