@@ -30,6 +30,7 @@ public class TreasureReward : MonoBehaviour {
     int assignedRewardValue5;
     int assignedRewardValue6;
     int foodAmountToGive;
+    int[] foodAmountsShown = new int[7];
 
     bool canClickOnTreasure = true;
 
@@ -121,6 +122,7 @@ public class TreasureReward : MonoBehaviour {
             case RewardType.food:
                 int randomFood = Random.Range(0, foodIDs.Count);
                 foodAmountToGive = Random.Range(1, 5);
+                foodAmountsShown[No] = foodAmountToGive;
                 treasure.Find("RewardText").GetComponent<Text>().text = "+" + foodAmountToGive;
                 Debug.Log("FOOD ID: " + foodIDs[randomFood]);
                 treasure.Find("RewardImage").GetComponent<Image>().sprite = FoodManager.Instance.ReturnSpriteForID(foodIDs[randomFood]);
@@ -183,6 +185,7 @@ public class TreasureReward : MonoBehaviour {
             }
 
             Invoke("CloseRewardScreen", 5);
+            foodAmountToGive = foodAmountsShown[treasureNo];
             switch (treasureNo) {
                 case 1:
                     GiveTreasureReward(assignedReward1, assignedRewardValue1);
