@@ -226,7 +226,8 @@ namespace Host
 			Make("Canvas/RecordingRoom/Selected").transform.localPosition = new Vector3(-300f, -500f, 0f);
 		}
 
-		// The in-house banner that promotes the rooms, shown after remove-ads.
+		// The in-house banner that promotes the rooms, shown after remove-ads. BannerClicked reads the index
+		// that SetBanner has already moved on, so banner k names the room of case k + 1.
 		private static void Banner()
 		{
 			DefaultBanner banner = Inactive("Canvas/Banner").AddComponent<DefaultBanner>();
@@ -237,7 +238,7 @@ namespace Host
 			banner.layer1 = new[] { new Color(0.2f, 0.6f, 1f), new Color(1f, 0.5f, 0.2f), new Color(0.5f, 0.8f, 0.3f), new Color(0.9f, 0.4f, 0.7f) };
 			banner.layer2 = banner.layer1;
 			banner.layer3 = banner.layer1;
-			banner.content = new[] { "Grow your own food!", "New clothes in the wardrobe!", "Talk to your penguin!", "Make your own dish!" };
+			banner.content = new[] { "New clothes in the wardrobe!", "Talk to your penguin!", "Make your own dish!", "Grow your own food!" };
 			banner.textColor = new[] { Color.white, Color.white, Color.white, Color.white };
 			banner.outlineColor = banner.layer1;
 			Add<Shadow>("Canvas/Banner/Text");
