@@ -21,13 +21,13 @@ public class ShopTests
 		return game.Run(new[] { "send Canvas VariablesManager.OpenShopCategories", "send Canvas VariablesManager.Open" + shop }.Concat(commands).ToArray());
 	}
 
-	private static void Shows(string output, params string[] parts)
+	internal static void Shows(string output, params string[] parts)
 	{
 		foreach (string part in parts)
 			Assert.Contains(part, output);
 	}
 
-	private static void NoExceptions(Game game)
+	internal static void NoExceptions(Game game)
 	{
 		Assert.DoesNotContain(game.Lines, line => line.StartsWith("exception:"));
 	}
