@@ -21,7 +21,7 @@ public class RewardsAdsTests
 	public void TheTimeRewardCountsDownToItsEndPaysOnceAndEndsAgainAfterABreak()
 	{
 		Game game = Started(Saves.AfterTutorial(("Kinta", 500), ("TimeRewardSecondsLeft", 10), ("LastDateTR", DateTime.Now.ToString())));
-		Assert.Contains("TimerHolder: active", game.Run("show " + TimeReward + "/TimerHolder"));
+		ShopTests.Shows(game.Run("show " + TimeReward, "show " + TimeReward + "/ProgressBar"), "animator(state=TimeRewardIdle)", "fill=0.99");
 		string ended = game.Run("wait 10", "show " + TimeReward, "show " + TimeReward + "/TimerHolder", "show " + TimeReward + "/ProgressBar");
 		ShopTests.Shows(ended, "animator(state=TimeRewardColectIdle)", "TimerHolder: inactive", "fill=1.00");
 
