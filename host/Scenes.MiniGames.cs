@@ -160,6 +160,7 @@ namespace Host
 			GameObject player = Make("Player");
 			player.AddComponent<Rigidbody2D>().isKinematic = true;
 			player.AddComponent<Animator>();
+			player.AddComponent<ElevatorsPenguinScript>();
 			player.transform.position = new Vector3(-1.6f, -0.5f, 0f);
 			game.player = player;
 			game.elevatorPrefabs = new GameObject[5];

@@ -4,6 +4,8 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
 using System.Threading;
+using System.Globalization;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class MiniGamesTests
@@ -227,16 +229,28 @@ public class MiniGamesTests
 		NoExceptions(game);
 	}
 
-	// The games whose round ends in a script that src/ does not hold: each runs as far as its own scripts go.
 	[Fact]
-	public void ElevatorsFruitBuildTheTowerAndEvadeRunTheirRoundsAsFarAsTheirScriptsGo()
+	public void ElevatorsScoresALandingBetweenTheCabinsPartsAndEndsOnAMissedOne()
 	{
 		Game game = Open("ElevatorsGameScene");
-		string jump = game.Run("send Canvas MiniGameManager.CloseTutorial", "wait 1", "tap 540 500", "show Player");
-		Assert.Contains("sound: JumpElevator", jump);
-		Assert.Contains("animator(state=ElevatorsPetJump)", jump);
+		game.Run("send Canvas MiniGameManager.CloseTutorial", "wait 1");
+		float next = float.Parse(Regex.Match(game.Run("show Elevator1"), @"position=\([-\d.]+, ([-\d.]+)").Groups[1].Value, CultureInfo.InvariantCulture);
+		string landed = game.Run("tap 540 500", "move Player 0 " + (next + 1f).ToString(CultureInfo.InvariantCulture), "collide Player Elevator1/Blockade", "frames 1",
+			"show " + Board + "Score");
+		Assert.Contains("sound: JumpElevator", landed);
+		Assert.Contains("Score: active position=(0.00, 0.00, 0.00) text=\"1\"", landed);
+		string missed = game.Run("tap 540 500", "move Player 1.6 20", "collide Player Elevator2/Blockade", "frames 2", "show Canvas/PopUps/PopUpGameOverPortrait");
+		Assert.Contains("sound: GameOver", missed);
+		Assert.Contains("PopUpGameOverPortrait: active", missed);
+		NoExceptions(game);
+	}
 
-		string fruit = game.Run("load FruitGameScene", "wait 1", "send Canvas MiniGameManager.TapScreenToStart", "wait 1", "press 540 500", "frames 1", "show Monkey",
+	// The games whose round ends in a script that src/ does not hold: each runs as far as its own scripts go.
+	[Fact]
+	public void FruitBuildTheTowerAndEvadeRunTheirRoundsAsFarAsTheirScriptsGo()
+	{
+		Game game = Open("FruitGameScene");
+		string fruit = game.Run("wait 1", "send Canvas MiniGameManager.TapScreenToStart", "wait 1", "press 540 500", "frames 1", "show Monkey",
 			"release 540 500", "show Monkey", "wait 5", "show \"Banana(Clone)-Collect\"", "show \"Apple(Clone)-Collect\"", "show \"Orange(Clone)-Collect\"");
 		Assert.Contains("Monkey: active position=(0.00, 0.00, 0.00) velocity=(-0.00, 6.00)", fruit);
 		Assert.Contains("Monkey: active position=(0.00, 0.00, 0.00) velocity=(0.00, -6.00)", fruit);
