@@ -64,17 +64,17 @@ public class MiniGamesTests
 	}
 
 	[Fact]
-	public void WhackAMoleScoresTheGoodMolesAndPenalisesTheBadOnesUntilTheTimeRunsOut()
+	public void WhackAMoleScoresTheBadMolesAndPenalisesTheGoodOnesUntilTheTimeRunsOut()
 	{
 		Game game = Open("8");
 		game.Run("send Canvas MiniGameManager.CloseTutorial", "wait 1");
-		string good = game.Run("mousedown " + Mole(game, "MoleGood"), "show " + Board + "Score", "show " + Board + "Coins", "show Canvas/UI/TimerLifeBg/Timer");
-		Assert.Contains("sound: Score", good);
-		Assert.Contains("Score: active position=(0.00, 0.00, 0.00) text=\"10\"", good);
-		Assert.Contains("Coins: active position=(0.00, 0.00, 0.00) text=\"1\"", good);
-		string bad = Mole(game, "MoleBad");
+		string scored = game.Run("mousedown " + Mole(game, "MoleBad"), "show " + Board + "Score", "show " + Board + "Coins", "show Canvas/UI/TimerLifeBg/Timer");
+		Assert.Contains("sound: Score", scored);
+		Assert.Contains("Score: active position=(0.00, 0.00, 0.00) text=\"10\"", scored);
+		Assert.Contains("Coins: active position=(0.00, 0.00, 0.00) text=\"1\"", scored);
+		string wrong = Mole(game, "MoleGood");
 		string time = game.Run("show Canvas/UI/TimerLifeBg/Timer");
-		string penalised = game.Run("mousedown " + bad, "show Canvas/UI/TimerLifeBg/Timer", "show " + Board + "Score");
+		string penalised = game.Run("mousedown " + wrong, "show Canvas/UI/TimerLifeBg/Timer", "show " + Board + "Score");
 		Assert.Contains("sound: TimePenalty", penalised);
 		Assert.Contains("text=\"" + (int.Parse(time.Split('"')[1]) - 3) + "\"", penalised);
 		Assert.Contains("Score: active position=(0.00, 0.00, 0.00) text=\"10\"", penalised);
@@ -159,7 +159,7 @@ public class MiniGamesTests
 	{
 		Game game = Open("8");
 		game.Run("send Canvas MiniGameManager.CloseTutorial", "wait 1");
-		game.Run("mousedown " + Mole(game, "MoleGood"));
+		game.Run("mousedown " + Mole(game, "MoleBad"));
 		Thread.Sleep(1100);
 		string back = game.Run("send Canvas MiniGameManager.ExitMiniGame", "wait 2.1", "scene", "wait 1.5", "scene", "pref Kinta", "show Canvas/ButtonShop/MoneyText");
 		Assert.Contains("sound: DrinkPotion", back);
