@@ -68,7 +68,7 @@ namespace UnityEngine
 			if (index < 0)
 				throw new ArgumentException("no scene " + name);
 			pendingScene = -1;
-			foreach (GameObject root in RootsSnapshot())
+			foreach (GameObject root in Roots())
 				if (!root.persistent)
 					DestroyNow(root);
 			loadedScene = index;
@@ -83,7 +83,7 @@ namespace UnityEngine
 			{
 				building = false;
 			}
-			foreach (GameObject root in RootsSnapshot())
+			foreach (GameObject root in Roots())
 				Refresh(root);
 			SceneManager.RaiseSceneLoaded(new Scene(name, index));
 		}
@@ -99,8 +99,6 @@ namespace UnityEngine
 		internal static void RemoveRoot(GameObject go) { roots.Remove(go); }
 
 		public static List<GameObject> Roots() { return roots.Where(r => !r.destroyed).ToList(); }
-
-		internal static List<GameObject> RootsSnapshot() { return Roots(); }
 
 		// A scene object ("Canvas/PopUps/X", first part a root, or any object's name) without making placeholders.
 		public static GameObject Find(string path)
@@ -119,7 +117,7 @@ namespace UnityEngine
 				GameObject byPath = Find(name);
 				return byPath != null && (!activeOnly || byPath.activeInHierarchy) ? byPath : null;
 			}
-			foreach (GameObject root in RootsSnapshot())
+			foreach (GameObject root in Roots())
 			{
 				GameObject found = FindInTree(root.transform, name, activeOnly);
 				if (found != null)
@@ -149,7 +147,7 @@ namespace UnityEngine
 		public static IEnumerable<MonoBehaviour> Behaviours()
 		{
 			List<MonoBehaviour> all = new List<MonoBehaviour>();
-			foreach (GameObject root in RootsSnapshot())
+			foreach (GameObject root in Roots())
 				Collect(root.transform, all);
 			return all;
 		}

@@ -51,7 +51,7 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
-			foreach (GameObject root in EngineHost.RootsSnapshot())
+			foreach (GameObject root in EngineHost.Roots())
 			{
 				Component found = root.transform.FindComponentInTree(type);
 				if (found != null)
@@ -178,7 +178,7 @@ namespace UnityEngine
 
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
-			foreach (GameObject root in EngineHost.RootsSnapshot())
+			foreach (GameObject root in EngineHost.Roots())
 			{
 				GameObject found = root.transform.FindTagged(tag);
 				if (found != null)
