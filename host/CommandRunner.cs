@@ -116,7 +116,16 @@ namespace Host
 
 		private static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
-		private static Vector3 Point(string[] a) { return new Vector3(Num(a[0]), Num(a[1]), 0); }
+		// A point on the screen: X Y in pixels, or where an object is (the centre of its box, if it has one).
+		private static Vector3 Point(string[] a)
+		{
+			if (float.TryParse(a[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x))
+				return new Vector3(x, Num(a[1]), 0);
+			Transform t = Object(a[0]).transform;
+			BoxCollider[] boxes = t.GetComponents<BoxCollider>();
+			Vector3 p = Camera.main.WorldToScreenPoint(t.position + (boxes.Length > 0 ? boxes[0].center : Vector3.zero));
+			return new Vector3(p.x, p.y, 0);
+		}
 
 		private static void Frames(int n)
 		{

@@ -29,6 +29,7 @@ namespace Host
 			camera.AddComponent<Animator>();
 			Add<SpriteRenderer>("Main Camera/Dark").enabled = false;
 			Inactive("Main Camera/GestureBlocker");
+			Box("Main Camera/GestureBlocker", 20f, 20f).center = new Vector3(0f, 0f, 1f);
 			Add<EventSystem>("EventSystem");
 			Sounds(Add<SoundManager>("SoundManager"));
 			Add<RoomsAndWardrobeInit>("RoomsAndWardrobeInit");
@@ -118,7 +119,8 @@ namespace Host
 			foreach (string item in new[] { "Chair", "Carpet", "WallAccessories", "TV" })
 				Add<SpriteRenderer>("1_LivingRoom/" + item);
 			Add<MeshRenderer>("1_LivingRoom/Wall");
-			Add<Collider>("1_LivingRoom/Console");
+			Make("1_LivingRoom/Console").transform.localPosition = new Vector3(1.5f, -3.6f, 0f);
+			Box("1_LivingRoom/Console", 1.6f, 1f);
 			Inactive("1_LivingRoom/WatchVideoTreasureHolder").AddComponent<Animator>();
 			Make("1_LivingRoom").transform.position = new Vector3(0f, 0f, 0f);
 
@@ -128,21 +130,24 @@ namespace Host
 			Add<MeshRenderer>("2_Kitchen/Wall");
 			for (int i = 1; i <= 5; i++)
 			{
+				Make("2_Kitchen/FoodSlot" + i).transform.localPosition = new Vector3(i - 3f, 3f, 0f);
 				FoodInstance food = Add<FoodInstance>("2_Kitchen/FoodSlot" + i + "/Food");
 				food.foodPlateIndex = i - 1;
 				food.gameObject.AddComponent<SpriteRenderer>();
+				Box("2_Kitchen/FoodSlot" + i + "/Food", 0.8f, 0.8f);
 			}
 			Make("2_Kitchen").transform.position = new Vector3(20f, 0f, 0f);
 
 			Add<SpriteRenderer>("3_Fitness/Equipment");
-			GameObject weights = Make("3_Fitness/WeightsHolder/Weights");
-			weights.AddComponent<SpriteRenderer>();
-			weights.AddComponent<Collider>();
+			Make("3_Fitness/WeightsHolder").transform.localPosition = new Vector3(0.5f, -4f, 0f);
+			Add<SpriteRenderer>("3_Fitness/WeightsHolder/Weights");
+			Box("3_Fitness/WeightsHolder/Weights", 1f, 0.8f);
 			Make("3_Fitness/WeightsHolder/Weights/SparkleParticle");
 			Make("3_Fitness/WeightsHolder/Weights/WeightsGlow");
 			GameObject threadmill = Make("3_Fitness/Threadmill_back");
+			threadmill.transform.localPosition = new Vector3(2.5f, -1.5f, 0f);
 			threadmill.AddComponent<Animator>();
-			threadmill.AddComponent<Collider>();
+			Box("3_Fitness/Threadmill_back", 2.4f, 0.8f).center = new Vector3(0f, -1.7f, 0f);
 			Inactive("3_Fitness/Threadmill_back/RunParticles");
 			Make("3_Fitness/Threadmill_back/SparkleParticle 1");
 			Add<MeshRenderer>("3_Fitness/Wall");
@@ -150,7 +155,8 @@ namespace Host
 
 			foreach (string item in new[] { "Lamp", "Shelf" })
 				Add<SpriteRenderer>("4_Bedroom/" + item);
-			Add<Collider>("4_Bedroom/Lamp");
+			Make("4_Bedroom/Lamp").transform.localPosition = new Vector3(-1.8f, 1f, 0f);
+			Box("4_Bedroom/Lamp", 1f, 2f);
 			Add<MeshRenderer>("4_Bedroom/BlanketAndPillow/Pillow");
 			Add<MeshRenderer>("4_Bedroom/Wall");
 			Make("4_Bedroom").transform.position = new Vector3(60f, 0f, 0f);
@@ -171,10 +177,14 @@ namespace Host
 			pet.transform.position = new Vector3(0f, -2f, 0f);
 			pet.AddComponent<Animator>();
 			pet.AddComponent<Gestures>();
+			Box("Pet", 1.6f, 3f).center = new Vector3(0f, 0.5f, 0f);
 			Add<SkinnedMeshRenderer>("Pet/Body");
 			Add<MeshRenderer>("Pet/Eyes");
 			Make("Pet/Head");
 			Make("Pet/Neck").transform.localPosition = new Vector3(0f, 1.5f, 0f);
+			Box("Pet/Neck", 0.8f, 0.6f).center = new Vector3(0f, 0f, -0.5f);
+			Make("Pet/Leg").transform.localPosition = new Vector3(0.4f, -0.8f, 0f);
+			Box("Pet/Leg", 0.5f, 0.5f).center = new Vector3(0f, 0f, -0.5f);
 			Make("Pet/GymWeight/WeightsLightMesh");
 			Make("Pet/Shadow").transform.localPosition = new Vector3(0f, -1.2f, 0f);
 			Inactive("Pet/SleepParticle");
@@ -242,6 +252,14 @@ namespace Host
 			banner.textColor = new[] { Color.white, Color.white, Color.white, Color.white };
 			banner.outlineColor = banner.layer1;
 			Add<Shadow>("Canvas/Banner/Text");
+		}
+
+		// The box in which the finger finds an object: its centre from the object and its size.
+		internal static BoxCollider Box(string path, float width, float height)
+		{
+			BoxCollider box = Add<BoxCollider>(path);
+			box.size = new Vector3(width, height, 1f);
+			return box;
 		}
 
 		private static void NativeAd(string path)

@@ -98,6 +98,7 @@ namespace Host
 				game.bonuses[i] = Prefab("Bonus" + (i + 1));
 			game.fruitFrenzySpawn = Prefab("FruitFrenzy", "Fruit0", "Fruit1", "Fruit2", "Fruit3", "Fruit4", "Fruit5", "Fruit6", "Fruit7", "Fruit8", "Fruit9", "Fruit10", "Fruit11");
 			game.coinPrefab = Prefab("Coin");
+			game.coinPrefab.AddComponent<BoxCollider>().size = Vector3.one;
 			Add<SpriteRenderer>("Basket/FruitBasketHalfFull").enabled = false;
 			Add<SpriteRenderer>("Basket/FruitBasketFull").enabled = false;
 			Make("Vine");

@@ -77,10 +77,15 @@ public class SoundManager : MonoBehaviour
     public void Play_PetSnoring() { PlayPetSound(petSnoring); }
     public void Stop_PetSnoring() { petSnoring.Stop(); }
     public void Play_PetWakingUp() { PlayPetSound(petWakingUp); }
+    public void Play_LegHop() { PlayPetSound(legHop); }
     public void Stop_LegHop() { legHop.Stop(); }
+    public void Play_LiftingWeights() { PlayPetSound(liftingWeights); }
     public void Stop_LiftingWeights() { liftingWeights.Stop(); }
+    public void Play_ThreadmillLevel1() { PlayPetSound(threadmillLevel1); }
     public void Stop_ThreadmillLevel1() { threadmillLevel1.Stop(); }
+    public void Play_ThreadmillLevel2() { PlayPetSound(threadmillLevel2); }
     public void Stop_ThreadmillLevel2() { threadmillLevel2.Stop(); }
+    public void Play_ThreadmillLevel3() { PlayPetSound(threadmillLevel3); }
     public void Stop_ThreadmillLevel3() { threadmillLevel3.Stop(); }
     public void Play_GameplayMusicMiniGames1() { PlayMusic(gameplayMusicMiniGames1); }
     public void Stop_GameplayMusicMiniGames1() { gameplayMusicMiniGames1.Stop(); }

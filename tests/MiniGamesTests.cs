@@ -16,11 +16,11 @@ public class MiniGamesTests
 	private const string Hit = "press 540 960|drag 540 600|release 540 600|trigger Basketball Hoop/HoopTriggerTop|trigger Basketball Hoop/HoopTriggerBottom|frames 1|" +
 		"collide Basketball BottomWall|collide Basketball BottomWall|collide Basketball BottomWall";
 
-	// MainScene past the tutorial, then the mini-game opened from the game room (an index) or loaded (a scene name).
+	// MainScene past the tutorial, then the mini-game opened from the game room that the console opens (an index) or loaded (a scene name).
 	private static Game Open(string game, string prefs = null, params (string, string)[] settings)
 	{
 		Game started = new Game(null, prefs ?? Saves.AfterTutorial(), settings);
-		started.Run("wait 2.5", int.TryParse(game, out _) ? "send Canvas VariablesManager.OpenMiniGame " + game : "load " + game, "wait 2.5");
+		Play(started, "wait 2.5", int.TryParse(game, out _) ? "tap 1_LivingRoom/Console|send Canvas VariablesManager.OpenMiniGame " + game : "load " + game, "wait 2.5");
 		return started;
 	}
 
@@ -52,6 +52,7 @@ public class MiniGamesTests
 		Game tired = Open("8", Saves.AfterTutorial(("Sleepiness", 10)));
 		Assert.Contains("scene 1 MainScene", tired.Run("scene"));
 		Assert.Contains("InsufficientEnergy: active", tired.Run("show Canvas/GameRoom/InsufficientEnergy"));
+		Assert.Contains("GameRoom: active", tired.Run("show Canvas/GameRoom"));
 
 		Game game = Open("8");
 		Assert.Contains("scene 7 WhackAMole", game.Run("scene"));

@@ -21,6 +21,9 @@ public class PetCareTests
 
 	private static string Meter(string button) { return "show Canvas/Interface/" + button + "/Meter/Percent"; }
 
+	// The finger takes the food from a plate to the pet.
+	private static string Eat(Game game, int plate = 1) { return game.Run("press 2_Kitchen/FoodSlot" + plate + "/Food", "drag Pet", "release Pet", "wait 1"); }
+
 	private static string Shows(string button, int percent) { return button + "/Meter/Percent: active position=(0.00, 0.00, 0.00) text=\"" + percent + "%\""; }
 
 	[Fact]
@@ -33,7 +36,7 @@ public class PetCareTests
 		string later = game.Run("wait 45", Meter("Button2_Hunger"), "show Canvas/Interface/Button2_Hunger/Meter/RedOverlay");
 		Assert.Contains("text=\"29%\"", later);
 		Assert.Contains("state=WhiteOverlayToRed", later);
-		Assert.DoesNotContain("Hungry", game.Run("send Canvas CheckConditions", "wait 4.9", "show Pet"));
+		Assert.DoesNotContain("Hungry", game.Run("tap Pet", "wait 4.9", "show Pet"));
 		Assert.Contains("Hungry=trigger", game.Run("wait 0.2", "show Pet"));
 		NoExceptions(game);
 	}
@@ -42,29 +45,23 @@ public class PetCareTests
 	public void ThePetWithEnoughFoodAsksForSleepOrElseForExercise()
 	{
 		Game sleepy = Started(("Sleepiness", 10));
-		Assert.Contains("Sleepy=trigger", sleepy.Run("send Canvas CheckConditions", "wait 5.1", "show Pet"));
+		Assert.Contains("Sleepy=trigger", sleepy.Run("tap Pet", "wait 5.1", "show Pet"));
 		Game lazy = Started(("Fitness", 10));
-		string shown = lazy.Run("send Canvas CheckConditions", "wait 5.1", "show Pet");
+		string shown = lazy.Run("tap Pet/Leg", "wait 5.1", "show Pet");
+		Assert.Contains("sound: LegHop", shown);
 		Assert.Contains("NeedExercise=trigger", shown);
 		Assert.DoesNotContain("Sleepy", shown);
 	}
 
 	[Fact]
-	public void PettingExerciseAndSleepFillTheirMetersUntilStopped()
+	public void StrokingThePetFillsHappinessUntilTheFingerLetsGoButNotThroughTheUI()
 	{
-		Game game = Started();
-		game.Run("send Canvas FillHappiness", "send Canvas FillFitness", "send Canvas FillSleepiness", "wait 3.1");
-		string filled = game.Run(Meter("Button1_Happiness"), Meter("Button3_Fitness"), Meter("Button4_Sleepiness"), "pref AllForLevel");
-		Assert.Contains(Shows("Button1_Happiness", 94), filled);
-		Assert.Contains(Shows("Button3_Fitness", 89), filled);
-		Assert.Contains(Shows("Button4_Sleepiness", 81), filled);
-		game.Run("send Canvas StopFillHappiness", "send Canvas StopFillFitness", "send Canvas StopFillSleepiness");
-		string stopped = game.Run("wait 3", Meter("Button1_Happiness"), Meter("Button3_Fitness"), Meter("Button4_Sleepiness"));
-		Assert.Contains(Shows("Button1_Happiness", 94), stopped);
-		Assert.Contains(Shows("Button3_Fitness", 89), stopped);
-		Assert.Contains(Shows("Button4_Sleepiness", 81), stopped);
-		Assert.Contains("text=\"93%\"", game.Run("wait 58", Meter("Button1_Happiness")));
-		Assert.Contains("AllForLevel = \"2_24_200\"", game.Run("pref AllForLevel"));
+		Game game = Started(("Happiness", 60));
+		Assert.Contains(Shows("Button1_Happiness", 60), game.Run("select Canvas/ButtonShop", "press Pet", "drag 560 620", "wait 1", "release 560 620", "select -", Meter("Button1_Happiness")));
+		Assert.Contains(Shows("Button1_Happiness", 75), game.Run("press Pet", "drag 560 620", "wait 3.1", Meter("Button1_Happiness")));
+		string released = game.Run("release 560 620", "wait 3", Meter("Button1_Happiness"), "pref AllForLevel");
+		Assert.Contains(Shows("Button1_Happiness", 75), released);
+		Assert.Contains("AllForLevel = \"2_15_200\"", released);
 		NoExceptions(game);
 	}
 
@@ -73,20 +70,25 @@ public class PetCareTests
 	{
 		Game game = Started(("Hunger", 50), ("BoughtFood", "2#1_7#2"));
 		string plates = game.Run("send Canvas EnterKitchen", "show 2_Kitchen/FoodSlot1/Food", "show 2_Kitchen/FoodSlot2/Food", "show 2_Kitchen/FoodSlot3/Food");
-		Assert.Contains("FoodSlot1/Food: active position=(20.00, 0.00, 1.00) [FoodInstance] sprite=FoodBurger", plates);
-		Assert.Contains("FoodSlot2/Food: active position=(20.00, 0.00, 1.00) [FoodInstance] sprite=FoodApple", plates);
+		Assert.Contains("FoodSlot1/Food: active position=(18.00, 3.00, 1.00) [FoodInstance] sprite=FoodBurger", plates);
+		Assert.Contains("FoodSlot2/Food: active position=(19.00, 3.00, 1.00) [FoodInstance] sprite=FoodApple", plates);
 		Assert.Contains("FoodSlot3/Food: inactive", plates);
 
-		game.Run("move 2_Kitchen/FoodSlot1/Food 21 -1", "native 2_Kitchen/FoodSlot1/Food ReturnFoodToOriginalPos", "wait 2");
-		string fed = game.Run(Meter("Button2_Hunger"), "pref BoughtFood", "show 2_Kitchen/FoodSlot1/Food", "show 2_Kitchen/FoodSlot2/Food");
+		string dragged = game.Run("press 2_Kitchen/FoodSlot1/Food", "drag 300 300", "show 2_Kitchen/FoodSlot1/Food", "release 300 300", "show 2_Kitchen/FoodSlot1/Food", "pref BoughtFood");
+		Assert.Contains("FoodSlot1/Food: active position=(18.75, -3.44, 1.00)", dragged);
+		Assert.Contains("FoodSlot1/Food: active position=(18.00, 3.00, 1.00)", dragged);
+		Assert.Contains("BoughtFood = \"2#1_7#2\"", dragged);
+
+		Eat(game);
+		string fed = game.Run("wait 1", Meter("Button2_Hunger"), "pref BoughtFood", "show 2_Kitchen/FoodSlot1/Food", "show 2_Kitchen/FoodSlot2/Food");
 		Assert.Contains("text=\"90%\"", fed);
 		Assert.Contains("BoughtFood = \"7#2\"", fed);
-		Assert.Contains("FoodSlot1/Food: active position=(20.00, 0.00, 1.00) [FoodInstance] sprite=FoodApple", fed);
+		Assert.Contains("FoodSlot1/Food: active position=(18.00, 3.00, 1.00) [FoodInstance] sprite=FoodApple", fed);
 		Assert.Contains("FoodSlot2/Food: inactive", fed);
 
-		game.Run("native 2_Kitchen/FoodSlot1/Food ReturnFoodToOriginalPos", "wait 1");
+		Eat(game);
 		Assert.Contains("text=\"100%\"", game.Run(Meter("Button2_Hunger")));
-		string full = game.Run("native 2_Kitchen/FoodSlot1/Food ReturnFoodToOriginalPos", "wait 1", "pref BoughtFood", "pref AllForLevel");
+		string full = Eat(game) + game.Run("pref BoughtFood", "pref AllForLevel");
 		Assert.Contains("ANIMACIJA KAD NECE JEDE VISE", full);
 		Assert.Contains("BoughtFood = \"7#1\"", full);
 		Assert.Contains("AllForLevel = \"2_150_200\"", full);
@@ -98,18 +100,17 @@ public class PetCareTests
 	{
 		Game game = Started(("Happiness", 40), ("Hunger", 40), ("Fitness", 40), ("Sleepiness", 40), ("BoughtFood", "19#1_20#1_21#1_22#1"));
 		game.Run("send Canvas EnterKitchen");
-		string eat = "native 2_Kitchen/FoodSlot1/Food ReturnFoodToOriginalPos";
-		Assert.Contains("sound: DrinkPotion", game.Run(eat, "wait 1"));
+		Assert.Contains("sound: DrinkPotion", Eat(game));
 		Assert.Contains("text=\"100%\"", game.Run(Meter("Button4_Sleepiness")));
 		Assert.Contains("text=\"40%\"", game.Run(Meter("Button2_Hunger")));
-		string satiety = game.Run(eat, "wait 1", Meter("Button2_Hunger"), "show Canvas/Interface/Button2_Hunger/Meter", "pref SatietyActive");
+		string satiety = Eat(game) + game.Run(Meter("Button2_Hunger"), "show Canvas/Interface/Button2_Hunger/Meter", "pref SatietyActive");
 		Assert.Contains("text=\"100%\"", satiety);
 		Assert.Contains("color=RGBA(0.730, 1.000, 0.000, 1.000)", satiety);
 		Assert.DoesNotContain("SatietyActive = (none)", satiety);
-		string insomnia = game.Run(eat, "wait 1", "show Canvas/Interface/Button4_Sleepiness/Meter", "pref InsomniaActive");
+		string insomnia = game.Run("back", "wait 0.5") + Eat(game) + game.Run("show Canvas/Interface/Button4_Sleepiness/Meter", "pref InsomniaActive");
 		Assert.Contains("color=RGBA(0.730, 1.000, 0.000, 1.000)", insomnia);
 		Assert.DoesNotContain("InsomniaActive = (none)", insomnia);
-		string max = game.Run(eat, "wait 1", Meter("Button1_Happiness"), Meter("Button3_Fitness"), "pref BoughtFood", "show 2_Kitchen/FoodSlot1/Food");
+		string max = Eat(game) + game.Run(Meter("Button1_Happiness"), Meter("Button3_Fitness"), "pref BoughtFood", "show 2_Kitchen/FoodSlot1/Food");
 		Assert.Contains(Shows("Button1_Happiness", 100), max);
 		Assert.Contains(Shows("Button3_Fitness", 100), max);
 		Assert.Contains("BoughtFood = \"\"", max);
@@ -173,7 +174,7 @@ public class PetCareTests
 		Assert.Contains("AnimationHolder: inactive", room);
 		Assert.Contains("Pet: active position=(21.00, -2.00, 0.00)", room);
 		Assert.Contains("Main Camera: active position=(20.00, 0.00, -10.00)", room);
-		Assert.Contains("FoodSlot1/Food: active position=(20.00, 0.00, 1.00) [FoodInstance] sprite=FoodBanana", room);
+		Assert.Contains("FoodSlot1/Food: active position=(18.00, 3.00, 1.00) [FoodInstance] sprite=FoodBanana", room);
 		NoExceptions(game);
 	}
 
@@ -181,7 +182,7 @@ public class PetCareTests
 	public void LightOffPutsThePetToSleepSnoringWhileSleepFillsAndLightOnWakesIt()
 	{
 		Game game = Started(("LastActiveRoomID", 4), ("Sleepiness", 50));
-		string off = game.Run("send Canvas RegulateLight", "show Pet", "show \"Main Camera/Dark\"", "show Canvas/Interface/Button4-1_LightOnOff/ButtonLightOff");
+		string off = game.Run("tap 4_Bedroom/Lamp", "show Pet", "show \"Main Camera/Dark\"", "show Canvas/Interface/Button4-1_LightOnOff/ButtonLightOff");
 		Assert.Contains("animator(state=GoToSleep)", off);
 		Assert.DoesNotContain("Dark: active position=(60.00, 0.00, -10.00) sprite=none (disabled)", off);
 		Assert.Contains("ButtonLightOff: active position=(0.00, 0.00, 0.00) image(sprite", off);
@@ -190,7 +191,7 @@ public class PetCareTests
 		Assert.Contains("animator(state=Sleeping)", asleep);
 		Assert.Contains("SleepParticle: active", asleep);
 		Assert.Contains("text=\"51%\"", game.Run("wait 2", Meter("Button4_Sleepiness")));
-		string on = game.Run("send Canvas RegulateLight", "show Pet", "show Pet/SleepParticle", "show \"Main Camera/Dark\"");
+		string on = game.Run("tap 4_Bedroom/Lamp", "show Pet", "show Pet/SleepParticle", "show \"Main Camera/Dark\"");
 		Assert.Contains("sound: PetWakingUp", on);
 		Assert.Contains("animator(state=WakingUp)", on);
 		Assert.Contains("SleepParticle: inactive", on);
@@ -201,10 +202,37 @@ public class PetCareTests
 	}
 
 	[Fact]
+	public void TheWeightsAndEachThreadmillLevelFillFitnessUntilThePetLeavesTheGym()
+	{
+		Game game = Started(("LastActiveRoomID", 3), ("Fitness", 40));
+		string lifting = game.Run("tap 3_Fitness/WeightsHolder/Weights", "wait 3.5", "show Pet", "show Pet/GymWeight", "show 3_Fitness/WeightsHolder/Weights", Meter("Button3_Fitness"));
+		Assert.Contains("sound: LiftingWeights", lifting);
+		Assert.Contains("animator(state=LiftingWeights)", lifting);
+		Assert.Contains("GymWeight: active", lifting);
+		Assert.Contains("Weights: inactive", lifting);
+		Assert.Contains(Shows("Button3_Fitness", 49), lifting);
+		string running = game.Run("tap 3_Fitness/Threadmill_back", "wait 1", "tap 3_Fitness/Threadmill_back", "tap 3_Fitness/Threadmill_back", "tap 3_Fitness/Threadmill_back",
+			"wait 1", "show Pet", "show Pet/GymWeight", "show 3_Fitness/Threadmill_back", "show 3_Fitness/Threadmill_back/RunParticles", Meter("Button3_Fitness"));
+		Assert.Contains("sound: ThreadmillLevel1", running);
+		Assert.Contains("sound: ThreadmillLevel3", running);
+		Assert.Contains("Pet: active position=(42.50, -1.50, 0.00) animator(state=Idle ThreadmillLevel=3)", running);
+		Assert.Contains("GymWeight: inactive", running);
+		Assert.Contains("Threadmill_back: active position=(42.50, -1.50, 0.00) animator(state=ThreadmillLevel3)", running);
+		Assert.Contains("RunParticles: active", running);
+		Assert.Contains(Shows("Button3_Fitness", 56), running);
+		string left = game.Run("send Canvas EnterKitchen", "wait 3", "show Pet", "show 3_Fitness/Threadmill_back", Meter("Button3_Fitness"));
+		Assert.Contains("sound stop: ThreadmillLevel3", left);
+		Assert.Contains("Pet: active position=(21.00, -2.00, 0.00) animator(state=Idle ThreadmillLevel=0)", left);
+		Assert.Contains("animator(state=ThreadmillIdle)", left);
+		Assert.Contains(Shows("Button3_Fitness", 56), left);
+		NoExceptions(game);
+	}
+
+	[Fact]
 	public void AFullRunOnTheThreadmillPutsThePetBackInTheGymAndFitnessDrainsAgain()
 	{
-		Game game = Started(("Fitness", 96));
-		string running = game.Run("send Canvas EnterFitness", "send Canvas PositionPetAndShadowOnThreadmill", "send Canvas FillFitness", "wait 0.7", "show Pet", Meter("Button3_Fitness"));
+		Game game = Started(("LastActiveRoomID", 3), ("Fitness", 96));
+		string running = game.Run("tap 3_Fitness/Threadmill_back", "wait 1.2", "show Pet", Meter("Button3_Fitness"));
 		Assert.Contains("Pet: active position=(42.50, -1.50, 0.00)", running);
 		Assert.Contains("text=\"98%\"", running);
 		string done = game.Run("wait 1", "show Pet", "show Pet/Shadow", "show Pet/GymWeight", "show 3_Fitness/WeightsHolder/Weights", "show 3_Fitness/Threadmill_back", Meter("Button3_Fitness"));
@@ -277,7 +305,8 @@ public class PetCareTests
 	public void LeavingTheDarkBedroomDuringInsomniaKeepsSleepinessFull()
 	{
 		Game game = Started(("LastActiveRoomID", 2), ("Sleepiness", 60), ("BoughtFood", "21#1"));
-		game.Run("native 2_Kitchen/FoodSlot1/Food ReturnFoodToOriginalPos", "wait 1", "send Canvas EnterBedroom", "send Canvas RegulateLight", "wait 1", "send Canvas EnterKitchen");
+		Eat(game);
+		game.Run("send Canvas EnterBedroom", "send Canvas RegulateLight", "wait 1", "send Canvas EnterKitchen");
 		Assert.Contains(Shows("Button4_Sleepiness", 100), game.Run("wait 91", Meter("Button4_Sleepiness")));
 		NoExceptions(game);
 	}
@@ -311,14 +340,14 @@ public class PetCareTests
 	public void AMiniGameLoadsOnlyWithEnoughEnergyElseTheNoEnergyPopupShows()
 	{
 		Game tired = Started(("Sleepiness", 20));
-		string popup = tired.Run("send Canvas ShowMiniGamesRoom", "send Canvas OpenMiniGame 2", "show Canvas/GameRoom/InsufficientEnergy", "wait 2.5", "pref LastDateMiniGame");
+		string popup = tired.Run("tap 1_LivingRoom/Console", "send Canvas OpenMiniGame 2", "show Canvas/GameRoom/InsufficientEnergy", "wait 2.5", "pref LastDateMiniGame");
 		Assert.Contains("InsufficientEnergy: active", popup);
 		Assert.DoesNotContain("FruitGameScene", popup);
 		Assert.Contains("LastDateMiniGame = (none)", popup);
 		Assert.Contains("state=PopupDeparting", tired.Run("back", "show Canvas/GameRoom/InsufficientEnergy"));
 
 		Game rested = Started(("Sleepiness", 60));
-		string load = rested.Run("send Canvas ShowMiniGamesRoom", "send Canvas OpenMiniGame 2", "pref LastDateMiniGame");
+		string load = rested.Run("tap 1_LivingRoom/Console", "send Canvas OpenMiniGame 2", "pref LastDateMiniGame");
 		Assert.Contains("Mini Games Events / Mini Game / Fruit Game", load);
 		Assert.DoesNotContain("LastDateMiniGame = (none)", load);
 		Assert.Contains("FruitGameScene", rested.Run("wait 2.1"));
@@ -356,12 +385,12 @@ public class PetCareTests
 	}
 
 	[Fact]
-	public void TheFirstRunTutorialGoesFromTheKitchenToTheLevelUp()
+	public void TheFirstRunTutorialGoesByTheFingerFromTheKitchenToTheLevelUp()
 	{
 		Game game = new Game();
 		Assert.Contains("1 - Initial screen, show kitchen button", game.Run("wait 5"));
 		Assert.Contains("sprite=FoodApple", game.Run("send Canvas EnterKitchen", "show 2_Kitchen/FoodSlot1/Food"));
-		string eaten = game.Run("native 2_Kitchen/FoodSlot1/Food ReturnFoodToOriginalPos", "wait 4.5", Meter("Button2_Hunger"), "show 2_Kitchen/FoodSlot1/Food");
+		string eaten = Eat(game) + game.Run("wait 3.5", Meter("Button2_Hunger"), "show 2_Kitchen/FoodSlot1/Food");
 		Assert.Contains("3 - Apple eaten", eaten);
 		Assert.Contains("4 - Kitchen complete, show bedroom button", eaten);
 		Assert.Contains("text=\"100%\"", eaten);
@@ -370,13 +399,15 @@ public class PetCareTests
 		string slept = game.Run("send Canvas RegulateLight", "wait 7.5");
 		Assert.Contains("sound: PetSnoring", slept);
 		Assert.Contains("7 - sleepiness to 100%", slept);
-		Assert.Contains("9 - Bedroom complete, show fitness button", game.Run("send Canvas RegulateLight", "wait 4"));
+		Assert.Contains("9 - Bedroom complete, show fitness button", game.Run("tap 4_Bedroom/Lamp", "wait 4"));
 		Assert.Contains("10 - Fitness opened, hand pointing to weights", game.Run("send Canvas EnterFitness", "wait 1"));
-		// The weights start the tutorial's exercise; the threadmill's three levels are the pet's touch
-		// controls, which the game's code does not hold, so the tutorial goes on in the living room.
-		Assert.Contains("11 - Weights done, hand pointing to threadmill", game.Run("send Canvas WeightsTutorial 25", "wait 4.5"));
-		game.Run("send Canvas EnterLivingRoom", "wait 1");
-		Assert.Contains("keyboard: open \"\"", game.Run("send Canvas IncreaseHappinessFullTutorial", "wait 4"));
+		Assert.Contains("11 - Weights done, hand pointing to threadmill", game.Run("tap 3_Fitness/WeightsHolder/Weights", "wait 5"));
+		string run = game.Run("tap 3_Fitness/Threadmill_back", "wait 5", "tap 3_Fitness/Threadmill_back", "wait 5", "tap 3_Fitness/Threadmill_back", "wait 5");
+		Assert.Contains("13 - Threadmill level 1 done", run);
+		Assert.Contains("15 - Threadmill level 2 done", run);
+		Assert.Contains("18 - Fitness complete, showing living room button", run);
+		Assert.Contains("19 - Living Room opened, hand pointing on beagle", game.Run("send Canvas EnterLivingRoom", "wait 1"));
+		Assert.Contains("keyboard: open \"\"", game.Run("press Pet", "drag 560 600", "release 560 600", "wait 4"));
 		string done = game.Run("type Pingu", "wait 3", "pref TutFinished", "pref AllForLevel", "pref PetName", "show Canvas/NewLevelHolder", "show Canvas/ButtonShop");
 		Assert.Contains("24 - tutorial completed, leveling up", done);
 		Assert.Contains("TutFinished = 1", done);
@@ -395,7 +426,7 @@ public class PetCareTests
 		{
 			("send Canvas OpenShopCategories", "show Canvas/ShopCategories/AnimationHolder", "AnimationHolder: inactive"),
 			("send Canvas OpenSettings 1", "show Canvas/Settings", "state=SettingsDeparting"),
-			("send Canvas ShowMiniGamesRoom", "show Canvas/GameRoom", "GameRoom: inactive"),
+			("tap 1_LivingRoom/Console", "show Canvas/GameRoom", "GameRoom: inactive"),
 			("send Canvas OpenGetCoins", "show Canvas/GetCoins", "GetCoins: inactive"),
 			("send Canvas OpenFoodShop", "show Canvas/FoodShop/AnimationHolder", "AnimationHolder: inactive"),
 			("send Canvas OpenMakeYourOwnFoodInstant", "show Canvas/FoodShop/AnimationHolder", "AnimationHolder: inactive"),

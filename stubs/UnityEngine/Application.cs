@@ -226,6 +226,8 @@ namespace UnityEngine
 
 		public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
 
+		public static float Max(float a, float b) { return Math.Max(a, b); }
+
 		public static float MoveTowards(float current, float target, float maxDelta)
 		{
 			if (Math.Abs(target - current) <= maxDelta)

@@ -120,6 +120,14 @@ namespace UnityEngine
 			return new Vector3(x, y, position.z);
 		}
 
+		public Vector3 WorldToScreenPoint(Vector3 position)
+		{
+			Vector3 c = transform.position;
+			float x = ((position.x - c.x) / (2f * orthographicSize * aspect) + 0.5f) * Screen.width;
+			float y = ((position.y - c.y) / (2f * orthographicSize) + 0.5f) * Screen.height;
+			return new Vector3(x, y, position.z - c.z);
+		}
+
 		public Ray ScreenPointToRay(Vector3 pos)
 		{
 			Vector3 p = ScreenToWorldPoint(pos);
@@ -328,6 +336,13 @@ namespace UnityEngine
 		public bool enabled { get; set; } = true;
 	}
 
+	// The box that the scene gives a collider: its centre from the object's position, and its size.
+	public class BoxCollider : Collider
+	{
+		public Vector3 center { get; set; }
+		public Vector3 size { get; set; }
+	}
+
 	public class Collider2D : Behaviour
 	{
 		public bool isTrigger { get; set; }
@@ -366,11 +381,57 @@ namespace UnityEngine
 	{
 		public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
 
-		// Nothing is hit: 3D physics is not simulated.
+		// The nearest enabled box collider on an active object that the ray passes through.
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = new RaycastHit();
-			return false;
+			float nearest = 0f;
+			foreach (GameObject root in EngineHost.Roots())
+				foreach (BoxCollider box in Boxes(root.transform))
+				{
+					float distance = Distance(ray, box);
+					if (distance >= 0f && distance <= maxDistance && (hitInfo.transform == null || distance < nearest))
+					{
+						nearest = distance;
+						hitInfo.transform = box.transform;
+					}
+				}
+			return hitInfo.transform != null;
+		}
+
+		private static IEnumerable<BoxCollider> Boxes(Transform t)
+		{
+			if (!t.gameObject.activeInHierarchy)
+				yield break;
+			foreach (Component c in t.gameObject.components)
+				if (c is BoxCollider box && box.enabled && !box.destroyed)
+					yield return box;
+			foreach (Transform child in t.children.ToArray())
+				foreach (BoxCollider box in Boxes(child))
+					yield return box;
+		}
+
+		// How far along the ray it enters the box, or -1 where it misses.
+		private static float Distance(Ray ray, BoxCollider box)
+		{
+			Vector3 centre = box.transform.position + box.center;
+			float[] origin = { ray.origin.x, ray.origin.y, ray.origin.z }, direction = { ray.direction.x, ray.direction.y, ray.direction.z };
+			float[] min = { centre.x - box.size.x / 2, centre.y - box.size.y / 2, centre.z - box.size.z / 2 };
+			float[] max = { centre.x + box.size.x / 2, centre.y + box.size.y / 2, centre.z + box.size.z / 2 };
+			float enter = 0f, exit = float.MaxValue;
+			for (int axis = 0; axis < 3; axis++)
+			{
+				if (direction[axis] == 0f)
+				{
+					if (origin[axis] < min[axis] || origin[axis] > max[axis])
+						return -1f;
+					continue;
+				}
+				float a = (min[axis] - origin[axis]) / direction[axis], b = (max[axis] - origin[axis]) / direction[axis];
+				enter = Math.Max(enter, Math.Min(a, b));
+				exit = Math.Min(exit, Math.Max(a, b));
+			}
+			return enter <= exit ? enter : -1f;
 		}
 	}
 
