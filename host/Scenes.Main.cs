@@ -192,6 +192,7 @@ namespace Host
 				Add<Image>("Canvas/Interface/" + meter + "/Meter");
 				Add<Image>("Canvas/Interface/" + meter + "/Meter/Fill").fillAmount = 0.5f;
 				Add<Text>("Canvas/Interface/" + meter + "/Meter/Percent").text = "50%";
+				Add<Animator>("Canvas/Interface/" + meter + "/Meter/RedOverlay").gameObject.AddComponent<OverlayColours>();
 			}
 			Inactive("Canvas/Interface/Button4-1_LightOnOff");
 			Add<Image>("Canvas/Interface/Button4-1_LightOnOff/ButtonLightOff").enabled = false;
@@ -278,6 +279,22 @@ namespace Host
 					animator.Play(next[i + 1]);
 					return;
 				}
+		}
+	}
+
+	// The meter overlay's animator controller: its clips WhiteOverlayToRed and RedOverlayToWhite leave the
+	// overlay's Image red or white at their end.
+	internal class OverlayColours : MonoBehaviour
+	{
+		void Update()
+		{
+			Animator animator = GetComponent<Animator>();
+			if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1f)
+				return;
+			if (animator.state == "WhiteOverlayToRed")
+				GetComponent<Image>().color = Color.red;
+			else if (animator.state == "RedOverlayToWhite")
+				GetComponent<Image>().color = Color.white;
 		}
 	}
 }

@@ -39,6 +39,17 @@ public class PetCareTests
 	}
 
 	[Fact]
+	public void HappinessFilledOverItsLimitClearsTheRedWarningAndSad()
+	{
+		Game game = Started(("Happiness", 25));
+		string over = game.Run("send Canvas FillHappiness", "wait 2.6", "send Canvas StopFillHappiness", "wait 1.1", Meter("Button1_Happiness"),
+			"show Canvas/Interface/Button1_Happiness/Meter/RedOverlay", "show Pet");
+		Assert.Contains(Shows("Button1_Happiness", 37), over);
+		Assert.Contains("animator(state=RedOverlayToWhite) [OverlayColours] image(sprite=none fill=1.00 color=RGBA(1.000, 1.000, 1.000, 1.000))", over);
+		Assert.Contains("Sad=False", over);
+	}
+
+	[Fact]
 	public void ThePetWithEnoughFoodAsksForSleepOrElseForExercise()
 	{
 		Game sleepy = Started(("Sleepiness", 10));
