@@ -41,10 +41,11 @@ public partial class VariablesManager : MonoBehaviour
             break;
 
             // Settings is closed by calling OpenSettings(0). The back state goes back to whatever
-            // was recorded before settings opened.
+            // was recorded before settings opened, or to Default where a level-up popup over
+            // settings recorded Settings there.
             case location.Settings:
             OpenSettings(0);
-            currentLocationForEscapeButton = previousLocationForEscapeButton;
+            currentLocationForEscapeButton = previousLocationForEscapeButton != location.Settings ? previousLocationForEscapeButton : location.Default;
             break;
 
             case location.RecordingRoom:
@@ -206,7 +207,7 @@ public partial class VariablesManager : MonoBehaviour
 
             case location.Settings:
             OpenSettings(0);
-            currentLocationForEscapeButton = previousLocationForEscapeButton;
+            currentLocationForEscapeButton = previousLocationForEscapeButton != location.Settings ? previousLocationForEscapeButton : location.Default;
             break;
 
             case location.RecordingRoom:

@@ -319,6 +319,15 @@ public class PetCareTests
 	}
 
 	[Fact]
+	public void ALevelUpOverSettingsClosesByTheBackKeyAndThenTheExitQuestionComes()
+	{
+		Game game = Started(("LastActiveRoomID", 4), ("Sleepiness", 50), ("AllForLevel", "2_198_200"));
+		Assert.Contains("sound: LevelUp", game.Run("send Canvas RegulateLight", "send Canvas OpenSettings 1", "wait 7"));
+		Assert.Contains("ShowExitInterstitial(7)", game.Run("back", "back", "back"));
+		NoExceptions(game);
+	}
+
+	[Fact]
 	public void AMiniGameLoadsOnlyWithEnoughEnergyElseTheNoEnergyPopupShows()
 	{
 		Game tired = Started(("Sleepiness", 20));
