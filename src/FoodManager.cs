@@ -121,9 +121,25 @@ public class FoodManager : MonoBehaviour {
 		VariablesManager.Instance.DetermineCameraPositionAfterShop();
 	}
 
-	// One more of the food at this place in the open category.
+	// One more of the food at this place in the open category, free: the tutorial's apple.
 	public void AddFood(int index) {
 		AddFoodWithID(categories[currentCategory - 1][index].id, 1);
+	}
+
+	// A food's button in the open category buys one for its type's price (the energy potion for its
+	// own); short of coins Get Coins opens. A locked food, and one with no price, is not sold.
+	public void BuyFood(int index) {
+		FoodManagerInit.Food food = categories[currentCategory - 1][index];
+		int[] prices = { 0, priceType1, priceType2, priceType3, priceType1_specials, priceType2_specials, priceType3_specials };
+		int price = food.potion == "Energy" ? priceOfEnergyPotion : prices[food.type];
+		if (food.requiredLevel > VariablesManager.level || price == 0)
+			return;
+		if (VariablesManager.money < price) {
+			VariablesManager.Instance.OpenGetCoins();
+			return;
+		}
+		VariablesManager.Instance.UpdateMoney(-price);
+		AddFood(index);
 	}
 
 	public void AddFoodWithID(int id, int amount) {

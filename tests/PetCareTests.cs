@@ -162,9 +162,9 @@ public class PetCareTests
 	}
 
 	[Fact]
-	public void TheFoodShopOpensEachCategoryAndClosesBackToTheRoom()
+	public void TheFoodShopOpensEachCategorySellsItsUnlockedFoodForCoinsAndClosesBackToTheRoom()
 	{
-		Game game = Started(("LastActiveRoomID", 2));
+		Game game = Started(("LastActiveRoomID", 2), ("Kinta", 25));
 		game.Run("send Canvas OpenShopCategories", "send Canvas OpenFoodShop");
 		Assert.Contains("Pet: inactive", game.Run("show Pet"));
 		string[] opens = { "OpenFastFood", "OpenBagels", "OpenFruits", "OpenVegetables", "OpenDesserts", "OpenDrinks" };
@@ -178,9 +178,14 @@ public class PetCareTests
 			Assert.Contains("AllCategories: inactive", list);
 			Assert.Contains("AllCategories: active", game.Run("back", "show Canvas/FoodShop/AnimationHolder/AllCategories"));
 		}
-		Assert.Contains("Quantity: active position=(0.00, 0.00, 0.00) text=\"1\"", game.Run("send Canvas/FoodShop OpenFruits", "send Canvas/FoodShop AddFood 1", "show Canvas/FoodShop/AnimationHolder/FoodList/Items/Item2/Quantity"));
-		Assert.Contains("Item4/Lock: active", game.Run("show Canvas/FoodShop/AnimationHolder/FoodList/Items/Item4/Lock"));
-		string room = game.Run("back", "back", "show Canvas/FoodShop/AnimationHolder", "show Pet", "show \"Main Camera\"", "show 2_Kitchen/FoodSlot1/Food");
+		string items = "show Canvas/FoodShop/AnimationHolder/FoodList/Items/";
+		string bought = game.Run("send Canvas/FoodShop OpenFruits", "send Canvas/FoodShop BuyFood 1", "send Canvas/FoodShop BuyFood 3", items + "Item2/Quantity", items + "Item4/Lock", items + "Item4/Quantity", "pref Kinta");
+		Assert.Contains("Item2/Quantity: active position=(0.00, 0.00, 0.00) text=\"1\"", bought);
+		Assert.Contains("Item4/Lock: active", bought);
+		Assert.Contains("Item4/Quantity: active position=(0.00, 0.00, 0.00) text=\"0\"", bought);
+		Assert.Contains("Kinta = 15", bought);
+		Assert.Contains("Canvas/GetCoins: active", game.Run("send Canvas/FoodShop BuyFood 2", "show Canvas/GetCoins"));
+		string room = game.Run("back", "back", "back", "show Canvas/FoodShop/AnimationHolder", "show Pet", "show \"Main Camera\"", "show 2_Kitchen/FoodSlot1/Food");
 		Assert.Contains("AnimationHolder: inactive", room);
 		Assert.Contains("Pet: active position=(21.00, -2.00, 0.00)", room);
 		Assert.Contains("Main Camera: active position=(20.00, 0.00, -10.00)", room);
