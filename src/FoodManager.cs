@@ -5,7 +5,7 @@
  * none, 1 all categories, 2 one category's food, 3 make your own food, 4 grow food (the banner marks
  * these two 5 and 6 before it closes them; any screen but 2 closes the whole shop). The quantities
  * owned are saved under BoughtFood as "id#quantity" pairs; boughtFood holds the ids of the food owned,
- * in catalogue order, and the five plates show its first five.
+ * in catalogue order, and the five plates show five of them at a time, paged by the kitchen's arrows.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -40,6 +40,7 @@ public class FoodManager : MonoBehaviour {
 
 	static readonly string[] categoryNames = { "Fast Food", "Bagels", "Fruits", "Vegetables", "Desserts", "Drinks", "Specials" };
 	List<FoodManagerInit.Food>[] categories = new List<FoodManagerInit.Food>[7];
+	int firstFoodOnPlates;
 
 	void Awake() {
 		instance = this;
@@ -200,16 +201,27 @@ public class FoodManager : MonoBehaviour {
 	}
 
 	public void SetFoodOnPlates() {
+		if (firstFoodOnPlates >= boughtFood.Count)
+			firstFoodOnPlates = 0;
 		for (int plate = 0; plate < 5; plate++) {
 			Transform food = VariablesManager.Instance.kitchen.Find("FoodSlot" + (plate + 1) + "/Food");
-			food.gameObject.SetActive(plate < boughtFood.Count);
-			if (plate < boughtFood.Count) {
-				food.GetComponent<SpriteRenderer>().sprite = ReturnSpriteForID(boughtFood[plate]);
-				food.GetComponent<FoodInstance>().selectedFoodIndex = plate;
+			int index = firstFoodOnPlates + plate;
+			food.gameObject.SetActive(index < boughtFood.Count);
+			if (index < boughtFood.Count) {
+				food.GetComponent<SpriteRenderer>().sprite = ReturnSpriteForID(boughtFood[index]);
+				food.GetComponent<FoodInstance>().selectedFoodIndex = index;
 			}
 		}
 		arrowLeft.SetActive(boughtFood.Count > 5);
 		arrowRight.SetActive(boughtFood.Count > 5);
+	}
+
+	// The kitchen's arrows: the plates show the next five of the food owned, or the five before, going
+	// round.
+	public void NextFoodOnPlates(int direction) {
+		int pages = (boughtFood.Count + 4) / 5;
+		firstFoodOnPlates = (firstFoodOnPlates / 5 + direction + pages) % pages * 5;
+		SetFoodOnPlates();
 	}
 
 	public void DisableAllPlatesBeforeKitchenShop() {

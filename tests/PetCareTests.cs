@@ -105,6 +105,18 @@ public class PetCareTests
 	}
 
 	[Fact]
+	public void TheKitchenArrowsPageThePlatesToTheSixthFoodWhichIsEaten()
+	{
+		Game game = Started(("LastActiveRoomID", 2), ("Hunger", 50), ("BoughtFood", "0#1_1#1_2#1_4#1_7#1_9#2"));
+		string paged = game.Run("show Canvas/Interface/ArrowRight", "send Canvas/FoodShop NextFoodOnPlates 1", "show 2_Kitchen/FoodSlot1/Food", "show 2_Kitchen/FoodSlot2/Food");
+		Assert.Contains("ArrowRight: active", paged);
+		Assert.Contains("FoodSlot1/Food: active position=(20.00, 0.00, 1.00) [FoodInstance] sprite=FoodOrange", paged);
+		Assert.Contains("FoodSlot2/Food: inactive", paged);
+		Assert.Contains("BoughtFood = \"0#1_1#1_2#1_4#1_7#1_9#1\"", game.Run("native 2_Kitchen/FoodSlot1/Food ReturnFoodToOriginalPos", "wait 2", "pref BoughtFood"));
+		NoExceptions(game);
+	}
+
+	[Fact]
 	public void TheFourPotionsOnTheTrayFillTheirMetersAndHoldHungerAndSleep()
 	{
 		Game game = Started(("Happiness", 40), ("Hunger", 40), ("Fitness", 40), ("Sleepiness", 40), ("BoughtFood", "19#1_20#1_21#1_22#1"));
