@@ -8,6 +8,15 @@ using UnityEngine.UI;
 public class GetCoins : MonoBehaviour {
 	public static Text lastMoneyObj;
 
+	// On opening, the coin packs and the remove-ads offer show the store's prices, where it has sent them.
+	void OnEnable() {
+		string[] offers = { "Inapp1", "Inapp2", "Inapp3", "Inapp4", "RemoveAds" };
+		string[] prices = { GlobalVariables.priceInapp1, GlobalVariables.priceInapp2, GlobalVariables.priceInapp3, GlobalVariables.priceInapp4, GlobalVariables.priceRemoveAds };
+		for (int i = 0; i < offers.Length; i++)
+			if (!prices[i].Equals(string.Empty))
+				transform.Find("InappHolder/" + offers[i] + "/Price").GetComponent<Text>().text = prices[i];
+	}
+
 	// Back to the screen underneath: its coin label shows the money again, the food shop's native ad
 	// loads again, and the shop categories, which Get Coins closed, open again.
 	public void CloseGetCoins() {

@@ -98,6 +98,17 @@ public class RewardsAdsTests
 	}
 
 	[Fact]
+	public void GetCoinsShowsTheStorePricesOfItsCoinPacksAndRemoveAds()
+	{
+		Game game = Started();
+		const string offers = "show Canvas/GetCoins/InappHolder/";
+		string prices = game.Run("send Canvas OpenGetCoins", offers + "Inapp1/Price", offers + "Inapp4/Price", offers + "RemoveAds/Price");
+		ShopTests.Shows(prices, "Inapp1/Price: active position=(0.00, 0.00, 0.00) text=\"$0.99\"", "Inapp4/Price: active position=(0.00, 0.00, 0.00) text=\"$9.99\"",
+			"RemoveAds/Price: active position=(0.00, 0.00, 0.00) text=\"$2.99\"");
+		ShopTests.NoExceptions(game);
+	}
+
+	[Fact]
 	public void TheInHouseBannerChangesEveryFiveSecondsAndItsTapOpensTheRoomItNames()
 	{
 		Game game = Started(Saves.AfterTutorial(("RADSForever", 1)));
