@@ -56,6 +56,12 @@ namespace Host
 
 		private void Run(string command, string[] a)
 		{
+			string refusal = Refusal(command, a);
+			if (refusal != null)
+			{
+				output("? refused: " + refusal);
+				return;
+			}
 			switch (command)
 			{
 				case "frames": Frames(int.Parse(a[0])); break;
@@ -87,6 +93,21 @@ namespace Host
 				case "setpref": SetPref(a[0], a[1], string.Join(" ", a.Skip(2))); break;
 				default: output("? unknown command " + command); break;
 			}
+		}
+
+		// Only the store answers a purchase, and its stand-in never reports one: the host delivers no purchase
+		// result, as a native message or a tap, and sets none of the flags that a purchase saves.
+		private static readonly string[] PurchaseResults = { "InAppBought", "InappParrotBought", "ActuallyBuyParrot" };
+		private static readonly string[] BoughtFlags = { "RADSForever", "PARRForever", "DCForever" };
+
+		private static string Refusal(string command, string[] a)
+		{
+			string method = command == "native" || command == "send" ? a[1].Substring(a[1].LastIndexOf('.') + 1) : null;
+			if (PurchaseResults.Contains(method) || method == "PriceForAllInApps" && string.Join(" ", a).Contains("#true"))
+				return method + " is a purchase result, which only the store gives";
+			if (command == "setpref" && BoughtFlags.Contains(a[0]))
+				return a[0] + " is a bought flag, which only a purchase sets";
+			return null;
 		}
 
 		// Words split at spaces; "a name with spaces" is one word.

@@ -109,6 +109,17 @@ public class RewardsAdsTests
 	}
 
 	[Fact]
+	public void TheHostRefusesToDeliverAPurchaseOrSetABoughtFlag()
+	{
+		Game game = Started();
+		string refused = game.Run("native ZenvirixAndroidInApps InAppBought pile_of_coins", "send ZenvirixAndroidInApps InAppBought remove_ads",
+			"native ZenvirixAndroidInApps PriceForAllInApps remove_ads#$2.99#true", "setpref RADSForever int 1", "pref Kinta", "pref RADSForever");
+		ShopTests.Shows(refused, "? refused: InAppBought is a purchase result", "? refused: PriceForAllInApps", "? refused: RADSForever is a bought flag",
+			"Kinta = 500", "RADSForever = (none)");
+		Assert.Equal(4, refused.Split("? refused:").Length - 1);
+	}
+
+	[Fact]
 	public void TheInHouseBannerChangesEveryFiveSecondsAndItsTapOpensTheRoomItNames()
 	{
 		Game game = Started(Saves.AfterTutorial(("RADSForever", 1)));
