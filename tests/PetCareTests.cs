@@ -42,6 +42,17 @@ public class PetCareTests
 	}
 
 	[Fact]
+	public void HappinessFilledOverItsLimitClearsTheRedWarningAndSad()
+	{
+		Game game = Started(("Happiness", 25));
+		string over = game.Run("press Pet", "drag 560 620", "wait 2.6", "release 560 620", "wait 1.1", Meter("Button1_Happiness"),
+			"show Canvas/Interface/Button1_Happiness/Meter/RedOverlay", "show Pet");
+		Assert.Contains(Shows("Button1_Happiness", 37), over);
+		Assert.Contains("animator(state=RedOverlayToWhite) [OverlayColours] image(sprite=none fill=1.00 color=RGBA(1.000, 1.000, 1.000, 1.000))", over);
+		Assert.Contains("Sad=False", over);
+	}
+
+	[Fact]
 	public void ThePetWithEnoughFoodAsksForSleepOrElseForExercise()
 	{
 		Game sleepy = Started(("Sleepiness", 10));
@@ -92,6 +103,18 @@ public class PetCareTests
 		Assert.Contains("ANIMACIJA KAD NECE JEDE VISE", full);
 		Assert.Contains("BoughtFood = \"7#1\"", full);
 		Assert.Contains("AllForLevel = \"2_150_200\"", full);
+		NoExceptions(game);
+	}
+
+	[Fact]
+	public void TheKitchenArrowsPageThePlatesToTheSixthFoodWhichIsEaten()
+	{
+		Game game = Started(("LastActiveRoomID", 2), ("Hunger", 50), ("BoughtFood", "0#1_1#1_2#1_4#1_7#1_9#2"));
+		string paged = game.Run("show Canvas/Interface/ArrowRight", "send Canvas/FoodShop NextFoodOnPlates 1", "show 2_Kitchen/FoodSlot1/Food", "show 2_Kitchen/FoodSlot2/Food");
+		Assert.Contains("ArrowRight: active", paged);
+		Assert.Contains("FoodSlot1/Food: active position=(18.00, 3.00, 1.00) [FoodInstance] sprite=FoodOrange", paged);
+		Assert.Contains("FoodSlot2/Food: inactive", paged);
+		Assert.Contains("BoughtFood = \"0#1_1#1_2#1_4#1_7#1_9#1\"", Eat(game) + game.Run("wait 1", "pref BoughtFood"));
 		NoExceptions(game);
 	}
 
@@ -152,9 +175,9 @@ public class PetCareTests
 	}
 
 	[Fact]
-	public void TheFoodShopOpensEachCategoryAndClosesBackToTheRoom()
+	public void TheFoodShopOpensEachCategorySellsItsUnlockedFoodForCoinsAndClosesBackToTheRoom()
 	{
-		Game game = Started(("LastActiveRoomID", 2));
+		Game game = Started(("LastActiveRoomID", 2), ("Kinta", 25));
 		game.Run("send Canvas OpenShopCategories", "send Canvas OpenFoodShop");
 		Assert.Contains("Pet: inactive", game.Run("show Pet"));
 		string[] opens = { "OpenFastFood", "OpenBagels", "OpenFruits", "OpenVegetables", "OpenDesserts", "OpenDrinks" };
@@ -168,9 +191,14 @@ public class PetCareTests
 			Assert.Contains("AllCategories: inactive", list);
 			Assert.Contains("AllCategories: active", game.Run("back", "show Canvas/FoodShop/AnimationHolder/AllCategories"));
 		}
-		Assert.Contains("Quantity: active position=(0.00, 0.00, 0.00) text=\"1\"", game.Run("send Canvas/FoodShop OpenFruits", "send Canvas/FoodShop AddFood 1", "show Canvas/FoodShop/AnimationHolder/FoodList/Items/Item2/Quantity"));
-		Assert.Contains("Item4/Lock: active", game.Run("show Canvas/FoodShop/AnimationHolder/FoodList/Items/Item4/Lock"));
-		string room = game.Run("back", "back", "show Canvas/FoodShop/AnimationHolder", "show Pet", "show \"Main Camera\"", "show 2_Kitchen/FoodSlot1/Food");
+		string items = "show Canvas/FoodShop/AnimationHolder/FoodList/Items/";
+		string bought = game.Run("send Canvas/FoodShop OpenFruits", "send Canvas/FoodShop BuyFood 1", "send Canvas/FoodShop BuyFood 3", items + "Item2/Quantity", items + "Item4/Lock", items + "Item4/Quantity", "pref Kinta");
+		Assert.Contains("Item2/Quantity: active position=(0.00, 0.00, 0.00) text=\"1\"", bought);
+		Assert.Contains("Item4/Lock: active", bought);
+		Assert.Contains("Item4/Quantity: active position=(0.00, 0.00, 0.00) text=\"0\"", bought);
+		Assert.Contains("Kinta = 15", bought);
+		Assert.Contains("Canvas/GetCoins: active", game.Run("send Canvas/FoodShop BuyFood 2", "show Canvas/GetCoins"));
+		string room = game.Run("back", "back", "back", "show Canvas/FoodShop/AnimationHolder", "show Pet", "show \"Main Camera\"", "show 2_Kitchen/FoodSlot1/Food");
 		Assert.Contains("AnimationHolder: inactive", room);
 		Assert.Contains("Pet: active position=(21.00, -2.00, 0.00)", room);
 		Assert.Contains("Main Camera: active position=(20.00, 0.00, -10.00)", room);
@@ -333,6 +361,15 @@ public class PetCareTests
 		Assert.Contains("NewLevelHolder: inactive", opened);
 		Assert.Contains("Title: active position=(0.00, 0.00, 0.00) text=\"Fruits\"", opened);
 		Assert.Contains("Item4/Lock: inactive", opened);
+		NoExceptions(game);
+	}
+
+	[Fact]
+	public void ALevelUpOverSettingsClosesByTheBackKeyAndThenTheExitQuestionComes()
+	{
+		Game game = Started(("LastActiveRoomID", 4), ("Sleepiness", 50), ("AllForLevel", "2_198_200"));
+		Assert.Contains("sound: LevelUp", game.Run("send Canvas RegulateLight", "send Canvas OpenSettings 1", "wait 7"));
+		Assert.Contains("ShowExitInterstitial(7)", game.Run("back", "back", "back"));
 		NoExceptions(game);
 	}
 

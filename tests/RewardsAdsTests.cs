@@ -98,6 +98,28 @@ public class RewardsAdsTests
 	}
 
 	[Fact]
+	public void GetCoinsShowsTheStorePricesOfItsCoinPacksAndRemoveAds()
+	{
+		Game game = Started();
+		const string offers = "show Canvas/GetCoins/InappHolder/";
+		string prices = game.Run("send Canvas OpenGetCoins", offers + "Inapp1/Price", offers + "Inapp4/Price", offers + "RemoveAds/Price");
+		ShopTests.Shows(prices, "Inapp1/Price: active position=(0.00, 0.00, 0.00) text=\"$0.99\"", "Inapp4/Price: active position=(0.00, 0.00, 0.00) text=\"$9.99\"",
+			"RemoveAds/Price: active position=(0.00, 0.00, 0.00) text=\"$2.99\"");
+		ShopTests.NoExceptions(game);
+	}
+
+	[Fact]
+	public void TheHostRefusesToDeliverAPurchaseOrSetABoughtFlag()
+	{
+		Game game = Started();
+		string refused = game.Run("native ZenvirixAndroidInApps InAppBought pile_of_coins", "send ZenvirixAndroidInApps InAppBought remove_ads",
+			"native ZenvirixAndroidInApps PriceForAllInApps remove_ads#$2.99#true", "setpref RADSForever int 1", "pref Kinta", "pref RADSForever");
+		ShopTests.Shows(refused, "? refused: InAppBought is a purchase result", "? refused: PriceForAllInApps", "? refused: RADSForever is a bought flag",
+			"Kinta = 500", "RADSForever = (none)");
+		Assert.Equal(4, refused.Split("? refused:").Length - 1);
+	}
+
+	[Fact]
 	public void TheInHouseBannerChangesEveryFiveSecondsAndItsTapOpensTheRoomItNames()
 	{
 		Game game = Started(Saves.AfterTutorial(("RADSForever", 1)));
