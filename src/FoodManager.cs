@@ -53,12 +53,25 @@ public class FoodManager : MonoBehaviour {
 		foreach (string pair in PlayerPrefs.GetString("BoughtFood").Split('_'))
 			if (pair.Contains("#"))
 				saved[int.Parse(pair.Split('#')[0])] = int.Parse(pair.Split('#')[1]);
-		foreach (FoodManagerInit.Food food in FoodManagerInit.ReadCatalogue()) {
-			FoodManagerInit.Food owned = food;
-			owned.quantity = saved.ContainsKey(food.id) ? saved[food.id] : 0;
-			categories[System.Array.IndexOf(categoryNames, food.category)].Add(owned);
+		int id = 0;
+		foreach (KeyValuePair<string, Dictionary<string, string>> entry in RoomsAndWardrobeInit.ReadCatalogue()) {
+			if (entry.Key != "food")
+				continue;
+			Dictionary<string, string> item = entry.Value;
+			FoodManagerInit.Food food = new FoodManagerInit.Food {
+				id = id,
+				name = item["name"],
+				category = item["category"],
+				type = RoomsAndWardrobeInit.Field(item, "type") == "" ? 0 : int.Parse(item["type"]),
+				potion = RoomsAndWardrobeInit.Field(item, "potion"),
+				requiredLevel = int.Parse(item["level"]),
+				image = Resources.Load<Sprite>(item["image"]),
+				quantity = saved.ContainsKey(id) ? saved[id] : 0
+			};
+			id++;
+			categories[System.Array.IndexOf(categoryNames, food.category)].Add(food);
 			if (food.potion == "Energy")
-				numberOfEnergyPotions = owned.quantity;
+				numberOfEnergyPotions = food.quantity;
 		}
 		FillArrayBoughtFood();
 	}

@@ -1,6 +1,7 @@
 /*
  * Reads the item catalogue (Resources/Catalogue: one item a line, "list | field=value | ..."), fills
- * the lists of room items, wardrobe items and parrots in file order, and sets doneLoading. Art and
+ * the lists of room items, wardrobe items and parrots in file order, and sets doneLoading; the food
+ * shop reads its food from the same reader. Art and
  * prefabs are named in the catalogue and loaded by name. A list's order is what the saved indexes
  * refer to, so new items go at the end.
  */
@@ -100,17 +101,9 @@ public class RoomsAndWardrobeInit : MonoBehaviour {
 			{ "headItems", headItems }, { "eyesItems", eyesItems }, { "skinItems", skinItems }, { "clothesItems", clothesItems }
 		};
 
-		foreach (string line in Resources.Load<TextAsset>("Catalogue").text.Split('\n')) {
-			string[] parts = line.Split('|');
-			string list = parts[0].Trim();
-			if (parts.Length < 2 || list.StartsWith("#"))
-				continue;
-			Dictionary<string, string> item = new Dictionary<string, string>();
-			for (int i = 1; i < parts.Length; i++) {
-				int eq = parts[i].IndexOf('=');
-				item[parts[i].Substring(0, eq).Trim()] = parts[i].Substring(eq + 1).Trim();
-			}
-
+		foreach (KeyValuePair<string, Dictionary<string, string>> entry in ReadCatalogue()) {
+			string list = entry.Key;
+			Dictionary<string, string> item = entry.Value;
 			if (roomLists.ContainsKey(list)) {
 				roomLists[list].Add(new RoomItem {
 					name = item["name"],
@@ -151,7 +144,25 @@ public class RoomsAndWardrobeInit : MonoBehaviour {
 		doneLoading = true;
 	}
 
-	static string Field(Dictionary<string, string> item, string key) {
+	// The catalogue's items in file order, each its list's name and its fields; comments are skipped.
+	public static List<KeyValuePair<string, Dictionary<string, string>>> ReadCatalogue() {
+		List<KeyValuePair<string, Dictionary<string, string>>> items = new List<KeyValuePair<string, Dictionary<string, string>>>();
+		foreach (string line in Resources.Load<TextAsset>("Catalogue").text.Split('\n')) {
+			string[] parts = line.Split('|');
+			string list = parts[0].Trim();
+			if (parts.Length < 2 || list.StartsWith("#"))
+				continue;
+			Dictionary<string, string> item = new Dictionary<string, string>();
+			for (int i = 1; i < parts.Length; i++) {
+				int eq = parts[i].IndexOf('=');
+				item[parts[i].Substring(0, eq).Trim()] = parts[i].Substring(eq + 1).Trim();
+			}
+			items.Add(new KeyValuePair<string, Dictionary<string, string>>(list, item));
+		}
+		return items;
+	}
+
+	public static string Field(Dictionary<string, string> item, string key) {
 		return item.ContainsKey(key) ? item[key] : "";
 	}
 
