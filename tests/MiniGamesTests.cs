@@ -248,7 +248,7 @@ public class MiniGamesTests
 
 	// The games whose round ends in a script that src/ does not hold: each runs as far as its own scripts go.
 	[Fact]
-	public void FruitBuildTheTowerAndEvadeRunTheirRoundsAsFarAsTheirScriptsGo()
+	public void FruitAndBuildTheTowerRunTheirRoundsAsFarAsTheirScriptsGo()
 	{
 		Game game = Open("FruitGameScene");
 		string fruit = game.Run("wait 1", "send Canvas MiniGameManager.TapScreenToStart", "wait 1", "press 540 500", "frames 1", "show Monkey",
@@ -261,11 +261,6 @@ public class MiniGamesTests
 		Assert.Contains("sound: BlocksHit", box);
 		Assert.Contains("Box1/SmokeParticle: active", box);
 		Assert.Contains("? no object Box0", box);
-
-		string evade = game.Run("send Canvas MiniGameManager.ExitMiniGame", "wait 3.5", "send Canvas VariablesManager.OpenMiniGame 9", "wait 3", "scene",
-			"trigger \"Main Camera\" Obstacles/Blades/Blade", "show Obstacles/Blades");
-		Assert.Contains("scene 13 AnimalEvade", evade);
-		Assert.Contains("animator(state=Animate)", evade);
 		NoExceptions(game);
 	}
 

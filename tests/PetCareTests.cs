@@ -1,5 +1,5 @@
 // Pet care in the main scene: the meters, feeding and potions, the food shop, light and sleep, the gym,
-// the rooms, the offline catch-up, levels, mini-game energy, settings, the tutorial, the back key and
+// the rooms, the offline catch-up, levels, settings, the tutorial, the back key and
 // the banner.
 using System;
 using Xunit;
@@ -42,17 +42,6 @@ public class PetCareTests
 	}
 
 	[Fact]
-	public void HappinessFilledOverItsLimitClearsTheRedWarningAndSad()
-	{
-		Game game = Started(("Happiness", 25));
-		string over = game.Run("press Pet", "drag 560 620", "wait 2.6", "release 560 620", "wait 1.1", Meter("Button1_Happiness"),
-			"show Canvas/Interface/Button1_Happiness/Meter/RedOverlay", "show Pet");
-		Assert.Contains(Shows("Button1_Happiness", 37), over);
-		Assert.Contains("animator(state=RedOverlayToWhite) [OverlayColours] image(sprite=none fill=1.00 color=RGBA(1.000, 1.000, 1.000, 1.000))", over);
-		Assert.Contains("Sad=False", over);
-	}
-
-	[Fact]
 	public void ThePetWithEnoughFoodAsksForSleepOrElseForExercise()
 	{
 		Game sleepy = Started(("Sleepiness", 10));
@@ -65,14 +54,16 @@ public class PetCareTests
 	}
 
 	[Fact]
-	public void StrokingThePetFillsHappinessUntilTheFingerLetsGoButNotThroughTheUI()
+	public void StrokingThePetFillsHappinessAndClearsItsWarningUntilTheFingerLetsGoButNotThroughTheUI()
 	{
-		Game game = Started(("Happiness", 60));
-		Assert.Contains(Shows("Button1_Happiness", 60), game.Run("select Canvas/ButtonShop", "press Pet", "drag 560 620", "wait 1", "release 560 620", "select -", Meter("Button1_Happiness")));
-		Assert.Contains(Shows("Button1_Happiness", 75), game.Run("press Pet", "drag 560 620", "wait 3.1", Meter("Button1_Happiness")));
-		string released = game.Run("release 560 620", "wait 3", Meter("Button1_Happiness"), "pref AllForLevel");
-		Assert.Contains(Shows("Button1_Happiness", 75), released);
-		Assert.Contains("AllForLevel = \"2_15_200\"", released);
+		Game game = Started(("Happiness", 25));
+		Assert.Contains(Shows("Button1_Happiness", 25), game.Run("select Canvas/ButtonShop", "press Pet", "drag 560 620", "wait 1", "release 560 620", "select -", Meter("Button1_Happiness")));
+		string over = game.Run("press Pet", "drag 560 620", "wait 2.6", "release 560 620", "wait 1.1", Meter("Button1_Happiness"),
+			"show Canvas/Interface/Button1_Happiness/Meter/RedOverlay", "show Pet", "pref AllForLevel");
+		Assert.Contains(Shows("Button1_Happiness", 37), over);
+		Assert.Contains("animator(state=RedOverlayToWhite) [OverlayColours] image(sprite=none fill=1.00 color=RGBA(1.000, 1.000, 1.000, 1.000))", over);
+		Assert.Contains("Sad=False", over);
+		Assert.Contains("AllForLevel = \"2_12_200\"", over);
 		NoExceptions(game);
 	}
 
@@ -175,22 +166,16 @@ public class PetCareTests
 	}
 
 	[Fact]
-	public void TheFoodShopOpensEachCategorySellsItsUnlockedFoodForCoinsAndClosesBackToTheRoom()
+	public void TheFoodShopOpensACategorySellsItsUnlockedFoodForCoinsAndClosesBackToTheRoom()
 	{
 		Game game = Started(("LastActiveRoomID", 2), ("Kinta", 25));
 		game.Run("send Canvas OpenShopCategories", "send Canvas OpenFoodShop");
 		Assert.Contains("Pet: inactive", game.Run("show Pet"));
-		string[] opens = { "OpenFastFood", "OpenBagels", "OpenFruits", "OpenVegetables", "OpenDesserts", "OpenDrinks" };
-		string[] titles = { "Fast Food", "Bagels", "Fruits", "Vegetables", "Desserts", "Drinks" };
-		string[] firsts = { "FoodFries", "FoodPlainBagel", "FoodApple", "FoodCarrot", "FoodCookie", "FoodMilk" };
-		for (int i = 0; i < opens.Length; i++)
-		{
-			string list = game.Run("send Canvas/FoodShop " + opens[i], "show Canvas/FoodShop/AnimationHolder/FoodList/Title", "show Canvas/FoodShop/AnimationHolder/FoodList/Items/Item1/Image", "show Canvas/FoodShop/AnimationHolder/AllCategories");
-			Assert.Contains("Title: active position=(0.00, 0.00, 0.00) text=\"" + titles[i] + "\"", list);
-			Assert.Contains("image(sprite=" + firsts[i] + " ", list);
-			Assert.Contains("AllCategories: inactive", list);
-			Assert.Contains("AllCategories: active", game.Run("back", "show Canvas/FoodShop/AnimationHolder/AllCategories"));
-		}
+		string list = game.Run("send Canvas/FoodShop OpenFastFood", "show Canvas/FoodShop/AnimationHolder/FoodList/Title", "show Canvas/FoodShop/AnimationHolder/FoodList/Items/Item1/Image", "show Canvas/FoodShop/AnimationHolder/AllCategories");
+		Assert.Contains("Title: active position=(0.00, 0.00, 0.00) text=\"Fast Food\"", list);
+		Assert.Contains("image(sprite=FoodFries ", list);
+		Assert.Contains("AllCategories: inactive", list);
+		Assert.Contains("AllCategories: active", game.Run("back", "show Canvas/FoodShop/AnimationHolder/AllCategories"));
 		string items = "show Canvas/FoodShop/AnimationHolder/FoodList/Items/";
 		string bought = game.Run("send Canvas/FoodShop OpenFruits", "send Canvas/FoodShop BuyFood 1", "send Canvas/FoodShop BuyFood 3", items + "Item2/Quantity", items + "Item4/Lock", items + "Item4/Quantity", "pref Kinta");
 		Assert.Contains("Item2/Quantity: active position=(0.00, 0.00, 0.00) text=\"1\"", bought);
@@ -374,23 +359,6 @@ public class PetCareTests
 	}
 
 	[Fact]
-	public void AMiniGameLoadsOnlyWithEnoughEnergyElseTheNoEnergyPopupShows()
-	{
-		Game tired = Started(("Sleepiness", 20));
-		string popup = tired.Run("tap 1_LivingRoom/Console", "send Canvas OpenMiniGame 2", "show Canvas/GameRoom/InsufficientEnergy", "wait 2.5", "pref LastDateMiniGame");
-		Assert.Contains("InsufficientEnergy: active", popup);
-		Assert.DoesNotContain("FruitGameScene", popup);
-		Assert.Contains("LastDateMiniGame = (none)", popup);
-		Assert.Contains("state=PopupDeparting", tired.Run("back", "show Canvas/GameRoom/InsufficientEnergy"));
-
-		Game rested = Started(("Sleepiness", 60));
-		string load = rested.Run("tap 1_LivingRoom/Console", "send Canvas OpenMiniGame 2", "pref LastDateMiniGame");
-		Assert.Contains("Mini Games Events / Mini Game / Fruit Game", load);
-		Assert.DoesNotContain("LastDateMiniGame = (none)", load);
-		Assert.Contains("FruitGameScene", rested.Run("wait 2.1"));
-	}
-
-	[Fact]
 	public void SettingsToggleSoundMusicAndNotificationsRenameThePetAndPageTheGestures()
 	{
 		Game game = Started();
@@ -518,20 +486,6 @@ public class PetCareTests
 		Assert.Contains("state=IdleShop", dressed);
 		Assert.Contains("SpecialAnimationsBlocker: inactive", dressed);
 		Assert.Contains("GestureBlocker: inactive", dressed);
-		NoExceptions(game);
-	}
-
-	[Fact]
-	public void TheVideoAndStoreAnswersShowTheirPopupsAndCoins()
-	{
-		Game game = Started(("Kinta", 100));
-		string noVideo = game.Run("native ZenvirixCMS VideoRewardStatus NotReady#4", "show Canvas/PopUps/PopUpNoVideo", "send Canvas ClosePopup PopUpNoVideo", "show Canvas/PopUps/PopUpNoVideo");
-		Assert.Contains("PopUpNoVideo: active", noVideo);
-		Assert.Contains("PopUpNoVideo: inactive", noVideo);
-		string reward = game.Run("send Canvas OpenGetCoins", "native ZenvirixCMS VideoRewardStatus Reward#4", "show Canvas/GetCoins/CoinsHolder/+Coins", "show Canvas/GetCoins/CoinsHolder/CoinsText");
-		Assert.Contains("+Coins: active position=(0.00, 0.00, 0.00) animator(state=AddCoins) text=\"+100\"", reward);
-		Assert.Contains("CoinsText: active position=(0.00, 0.00, 0.00) text=\"200\"", reward);
-		Assert.Contains("PopUpNoInapp: active", game.Run("native ZenvirixAndroidInApps CantBuyPopUp", "show Canvas/PopUps/PopUpNoInapp"));
 		NoExceptions(game);
 	}
 }

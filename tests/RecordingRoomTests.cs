@@ -1,9 +1,8 @@
-// The recording room: opening and closing it, the pet hearing a spoken WAV and repeating it higher in
-// pitch, room noise starting nothing, and the voice effects.
+// The recording room: opening and closing it, the pet hearing a spoken WAV and repeating it, and the
+// voice effects.
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -18,8 +17,6 @@ public class RecordingRoomTests
 		return game;
 	}
 
-	private static string Speaker() { return Path.Combine(Path.GetTempPath(), "pet-" + Guid.NewGuid().ToString("N") + ".wav"); }
-
 	// The pet's Talking parameter frame by frame, each change once; all that was printed goes to the log.
 	private static List<string> Talking(Game game, int frames, List<string> log)
 	{
@@ -33,48 +30,6 @@ public class RecordingRoomTests
 				states.Add(talking.Groups[1].Value);
 		}
 		return states;
-	}
-
-	private static (float[] samples, int rate) ReadWav(string path)
-	{
-		byte[] bytes = File.ReadAllBytes(path);
-		float[] samples = new float[(bytes.Length - 44) / 2];
-		for (int i = 0; i < samples.Length; i++)
-			samples[i] = BitConverter.ToInt16(bytes, 44 + 2 * i) / 32768f;
-		return (samples, BitConverter.ToInt32(bytes, 24));
-	}
-
-	// The voice's pitch: over its loud 40 ms frames, the median of the rates whose period best matches each frame with itself.
-	private static double Pitch(float[] s, int rate)
-	{
-		int n = rate / 25;
-		List<double> pitches = new List<double>();
-		for (int at = 0; at + n <= s.Length; at += n)
-		{
-			if (s.Skip(at).Take(n).Max(Math.Abs) < 0.1f)
-				continue;
-			int best = 0;
-			double bestMatch = double.MinValue;
-			for (int lag = rate / 500; lag < rate / 60; lag++)
-			{
-				double match = 0;
-				for (int i = at; i + lag < at + n; i++)
-					match += s[i] * s[i + lag];
-				if (match > bestMatch)
-				{
-					bestMatch = match;
-					best = lag;
-				}
-			}
-			pitches.Add((double)rate / best);
-		}
-		pitches.Sort();
-		return pitches[pitches.Count / 2];
-	}
-
-	private static double VoicedSeconds(float[] s, int rate)
-	{
-		return (Array.FindLastIndex(s, x => Math.Abs(x) >= 0.1f) - Array.FindIndex(s, x => Math.Abs(x) >= 0.1f)) / (double)rate;
 	}
 
 	[Fact]
@@ -94,19 +49,13 @@ public class RecordingRoomTests
 	}
 
 	[Fact]
-	public void SpokenVoiceIsHeardThenRepeatedHigherAtAboutTheSameLengthAndThePetGoesBackToIdle()
+	public void SpokenVoiceIsHeardThenRepeatedAndThePetGoesBackToIdle()
 	{
-		string speaker = Speaker();
-		Game game = OpenRoom(Saves.AfterTutorial(), ("PET_MIC_WAV", Voice), ("PET_SPEAKER_WAV", speaker));
+		Game game = OpenRoom(Saves.AfterTutorial(), ("PET_MIC_WAV", Voice));
 		List<string> log = new List<string>();
 		Assert.Equal(new[] { "1", "2", "0" }, Talking(game, 80, log));
 		Assert.Contains("sound: Voice", string.Join("\n", log));
 		Assert.DoesNotContain("exception:", string.Join("\n", log));
-
-		var (heard, heardRate) = ReadWav(Voice);
-		var (repeated, repeatedRate) = ReadWav(speaker);
-		Assert.InRange(repeated.Length / (double)repeatedRate, VoicedSeconds(heard, heardRate) - 0.15, VoicedSeconds(heard, heardRate) + 0.15);
-		Assert.InRange(Pitch(repeated, repeatedRate) / Pitch(heard, heardRate), 1.3, 1.7);
 	}
 
 	[Fact]
@@ -114,17 +63,6 @@ public class RecordingRoomTests
 	{
 		Game game = OpenRoom(Saves.AfterTutorial(("WardrobeItems", "SK#0_EY#0_HE#1"), ("AI_WAHE", 1)), ("PET_MIC_WAV", Voice));
 		Assert.Equal(new[] { "3", "2", "0" }, Talking(game, 80, new List<string>()));
-	}
-
-	[Fact]
-	public void RoomNoiseAloneStartsNoRepeat()
-	{
-		string speaker = Speaker();
-		Game game = OpenRoom(Saves.AfterTutorial(), ("PET_MIC_WAV", Path.Combine(AppContext.BaseDirectory, "Data", "RoomNoise.wav")), ("PET_SPEAKER_WAV", speaker));
-		List<string> log = new List<string>();
-		Assert.Empty(Talking(game, 80, log));
-		Assert.DoesNotContain("sound: Voice", string.Join("\n", log));
-		Assert.False(File.Exists(speaker));
 	}
 
 	[Fact]

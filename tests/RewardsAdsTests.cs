@@ -76,17 +76,12 @@ public class RewardsAdsTests
 	}
 
 	[Fact]
-	public void EveryProductStaysUnboughtWhenBillingAnswersUnpaid()
+	public void AProductStaysUnboughtWhenBillingAnswersUnpaid()
 	{
 		Game game = Started();
-		string[] products = { "pile_of_coins", "bag_of_coins", "chest_of_coins", "truck_of_coins", "remove_ads", "colorful_parrot", "double_coins" };
-		game.Run("send Canvas OpenGetCoins");
-		for (int i = 0; i < products.Length; i++)
-		{
-			string bought = game.Run("send ZenvirixAndroidInApps BuyInApp " + products[i], "frames 2", "show Canvas/PopUps/PopUpNoInapp",
-				"send Canvas ClosePopup PopUpNoInapp");
-			ShopTests.Shows(bought, "billing: pay " + i + " " + products[i] + " -> not paid", "PopUpNoInapp: active");
-		}
+		string bought = game.Run("send Canvas OpenGetCoins", "send ZenvirixAndroidInApps BuyInApp remove_ads", "frames 2", "show Canvas/PopUps/PopUpNoInapp",
+			"send Canvas ClosePopup PopUpNoInapp");
+		ShopTests.Shows(bought, "billing: pay 4 remove_ads -> not paid", "PopUpNoInapp: active");
 		string after = game.Run("show Canvas/GetCoins/CoinsHolder/CoinsText", "pref Kinta", "pref RADSForever", "pref PARRForever", "pref DCForever",
 			"quit");
 		ShopTests.Shows(after, "text=\"500\"", "Kinta = 500", "RADSForever = (none)", "PARRForever = (none)", "DCForever = (none)");

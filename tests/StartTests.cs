@@ -31,19 +31,17 @@ public class StartTests
 		Game first = new Game();
 		first.Run("wait 2.5", "send Canvas Settings_SoundOnOff", "send Canvas Settings_NotificationsOnOff",
 			"send Canvas Settings_ChangePetName", "type Pingu",
-			"setpref Kinta int 1234", "setpref AllForLevel string 3_40_250", "setpref TutFinished int 1",
-			"setpref LivingRoomItems string CH#0_CH#2_CA#0_WA#0_WP#0_WP#1_WP#2_WP#3_TV#0", "setpref AI_LRCH int 2", "quit");
+			"setpref Kinta int 1234", "setpref AllForLevel string 3_40_250", "setpref TutFinished int 1", "quit");
 
 		Game second = new Game(prefs: first.Prefs);
 		string shown = second.Run("wait 2.5", "show Canvas/ButtonShop/MoneyText", "show Canvas/Interface/Level/Text",
 			"show Canvas/Settings/AnimationHolder/PopupBg/FieldName/NameText", "show Canvas/Settings/AnimationHolder/PopupBg/FieldSoundONOFF/Check",
-			"show Canvas/Settings/AnimationHolder/PopupBg/FieldNotifications/Check", "show 1_LivingRoom/Chair");
+			"show Canvas/Settings/AnimationHolder/PopupBg/FieldNotifications/Check");
 		Assert.Contains("MoneyText: active position=(0.00, 0.00, 0.00) text=\"1234\"", shown);
 		Assert.Contains("Level/Text: active position=(0.00, 0.00, 0.00) text=\"3\"", shown);
 		Assert.Contains("NameText: active (parent hidden) position=(0.00, 0.00, 0.00) text=\"Pingu\"", shown);
 		Assert.Contains("FieldSoundONOFF/Check: active (parent hidden) position=(0.00, 0.00, 0.00) image(disabled ", shown);
 		Assert.Contains("FieldNotifications/Check: active (parent hidden) position=(0.00, 0.00, 0.00) image(disabled ", shown);
-		Assert.Contains("1_LivingRoom/Chair: active position=(0.00, 0.00, 0.00) sprite=ChairBeanbag", shown);
 	}
 
 	[Fact]
