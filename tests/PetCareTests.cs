@@ -350,12 +350,16 @@ public class PetCareTests
 	}
 
 	[Fact]
-	public void ALevelUpOverSettingsClosesByTheBackKeyAndThenTheExitQuestionComes()
+	public void ALevelUpOverSettingsClosesByTheBackKeyOrTheBannerAndThenTheExitQuestionComes()
 	{
 		Game game = Started(("LastActiveRoomID", 4), ("Sleepiness", 50), ("AllForLevel", "2_198_200"));
+		Game banner = Started(("LastActiveRoomID", 4), ("Sleepiness", 50), ("AllForLevel", "2_198_200"));
 		Assert.Contains("sound: LevelUp", game.Run("send Canvas RegulateLight", "send Canvas OpenSettings 1", "wait 7"));
 		Assert.Contains("ShowExitInterstitial(7)", game.Run("back", "back", "back"));
+		banner.Run("send Canvas RegulateLight", "send Canvas OpenSettings 1", "wait 7", "send Canvas/Banner BannerClicked");
+		Assert.Contains("ShowExitInterstitial(7)", banner.Run("back", "back"));
 		NoExceptions(game);
+		NoExceptions(banner);
 	}
 
 	[Fact]
