@@ -1,9 +1,8 @@
 /*
  * Reads the item catalogue (Resources/Catalogue: one item a line, "list | field=value | ..."), fills
  * the lists of room items, wardrobe items and parrots in file order, and sets doneLoading; the food
- * shop reads its food from the same reader. Art and
- * prefabs are named in the catalogue and loaded by name. A list's order is what the saved indexes
- * refer to, so new items go at the end.
+ * shop reads its food from the same reader. Art and prefabs are named in the catalogue and loaded by
+ * name. A list's order is what the saved indexes refer to, so new items go at the end.
  */
 using System.Collections.Generic;
 using System.Globalization;

@@ -352,11 +352,13 @@ public class PetCareTests
 	[Fact]
 	public void ALevelUpOverSettingsClosesByTheBackKeyOrTheBannerAndThenTheExitQuestionComes()
 	{
-		Game game = Started(("LastActiveRoomID", 4), ("Sleepiness", 50), ("AllForLevel", "2_198_200"));
-		Game banner = Started(("LastActiveRoomID", 4), ("Sleepiness", 50), ("AllForLevel", "2_198_200"));
-		Assert.Contains("sound: LevelUp", game.Run("send Canvas RegulateLight", "send Canvas OpenSettings 1", "wait 7"));
+		(string, object)[] save = { ("LastActiveRoomID", 4), ("Sleepiness", 50), ("AllForLevel", "2_198_200") };
+		string[] levelUpOverSettings = { "send Canvas RegulateLight", "send Canvas OpenSettings 1", "wait 7" };
+		Game game = Started(save), banner = Started(save);
+		Assert.Contains("sound: LevelUp", game.Run(levelUpOverSettings));
 		Assert.Contains("ShowExitInterstitial(7)", game.Run("back", "back", "back"));
-		banner.Run("send Canvas RegulateLight", "send Canvas OpenSettings 1", "wait 7", "send Canvas/Banner BannerClicked");
+		banner.Run(levelUpOverSettings);
+		banner.Run("send Canvas/Banner BannerClicked");
 		Assert.Contains("ShowExitInterstitial(7)", banner.Run("back", "back"));
 		NoExceptions(game);
 		NoExceptions(banner);
