@@ -25,7 +25,7 @@ public class GetCoins : MonoBehaviour {
 		SoundManager.Instance.Play_ButtonClick4();
 		variables.moneyText = lastMoneyObj;
 		variables.moneyText.text = VariablesManager.money.ToString();
-		variables.currentLocationForEscapeButton = variables.previousLocationForEscapeButton;
+		variables.currentLocationForEscapeButton = variables.previousLocationForEscapeButton != VariablesManager.location.GetCoins ? variables.previousLocationForEscapeButton : VariablesManager.location.Default;
 		if (variables.currentLocationForEscapeButton == VariablesManager.location.ShopCategories)
 			variables.OpenShopCategories();
 

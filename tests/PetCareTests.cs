@@ -350,18 +350,21 @@ public class PetCareTests
 	}
 
 	[Fact]
-	public void ALevelUpOverSettingsClosesByTheBackKeyOrTheBannerAndThenTheExitQuestionComes()
+	public void ALevelUpOverSettingsOrGetCoinsClosesByTheBackKeyOrTheBannerAndThenTheExitQuestionComes()
 	{
 		(string, object)[] save = { ("LastActiveRoomID", 4), ("Sleepiness", 50), ("AllForLevel", "2_198_200") };
-		string[] levelUpOverSettings = { "send Canvas RegulateLight", "send Canvas OpenSettings 1", "wait 7" };
-		Game game = Started(save), banner = Started(save);
-		Assert.Contains("sound: LevelUp", game.Run(levelUpOverSettings));
-		Assert.Contains("ShowExitInterstitial(7)", game.Run("back", "back", "back"));
-		banner.Run(levelUpOverSettings);
-		banner.Run("send Canvas/Banner BannerClicked");
-		Assert.Contains("ShowExitInterstitial(7)", banner.Run("back", "back"));
-		NoExceptions(game);
-		NoExceptions(banner);
+		foreach (string open in new[] { "send Canvas OpenSettings 1", "send Canvas OpenGetCoins" })
+		{
+			string[] levelUpOverScreen = { "send Canvas RegulateLight", open, "wait 7" };
+			Game game = Started(save), banner = Started(save);
+			Assert.Contains("sound: LevelUp", game.Run(levelUpOverScreen));
+			Assert.Contains("ShowExitInterstitial(7)", game.Run("back", "back", "back"));
+			banner.Run(levelUpOverScreen);
+			banner.Run("send Canvas/Banner BannerClicked");
+			Assert.Contains("ShowExitInterstitial(7)", banner.Run("back", "back"));
+			NoExceptions(game);
+			NoExceptions(banner);
+		}
 	}
 
 	[Fact]
