@@ -172,7 +172,7 @@ public class BasketballGameScript : MonoBehaviour {
 		GameObject.Find ("Canvas").GetComponent<MenuManager> ().ClosePopUpMenu (GameObject.Find ("Canvas").GetComponent<MenuManager> ().disabledObjects[index]);
 		basketball.GetComponent<Rigidbody2D>().WakeUp();
 		basketball.GetComponent<Rigidbody2D>().velocity = ballVelocity;
-		canLaunchBall = true;
+		canLaunchBall = basketball.GetComponent<Rigidbody2D>().bodyType == RigidbodyType2D.Static;
 		MiniGameManager.Instance.StartMeasureTime();
 		SoundManager.Instance.Play_ButtonClick4 ();
 	}

@@ -135,6 +135,10 @@ public class MiniGamesTests
 		string resumed = game.Run("send \"Main Camera\" BasketballGameScript.ResumeGame 1", "wait 1", "show Canvas/PopUps/PopUpPause", "show Basketball");
 		Assert.Contains("PopUpPause: inactive position=(0.00, 0.00, 0.00) animator(state=MainMenuClosed)", resumed);
 		Assert.Contains("velocity=(0.00, 5.62)", resumed);
+		Assert.DoesNotContain("ThrowBall", game.Run("press 540 960", "drag 540 600", "release 540 600"));
+		game.Run("collide Basketball BottomWall", "collide Basketball BottomWall", "collide Basketball BottomWall",
+			"send \"Main Camera\" BasketballGameScript.PauseGame 1", "send \"Main Camera\" BasketballGameScript.ResumeGame 1");
+		Assert.Contains("sound: ThrowBall", game.Run("press 540 960", "drag 540 600", "release 540 600"));
 		NoExceptions(game);
 	}
 
