@@ -61,6 +61,12 @@ public class CrossPromotion : MonoBehaviour {
 
     void Awake ()
     {
+        // A copy that comes with the scene loaded again goes, so the data is fetched once.
+        if (instance != null && instance != this)
+        {
+            Destroy(gameObject);
+            return;
+        }
 		instance = this;
         // The object is renamed to "CrossPromotion" and kept across scene loads, so the downloaded
         // data outlives the current scene.

@@ -52,6 +52,9 @@ public class StartTests
 			"wait 3", "show Canvas/Interface/ButtonMoreGames", "wait 3", "show Canvas/Interface/ButtonMoreGames");
 		Assert.Equal(new[] { "penguinrun", "snowbuilder", "ice puzzle", "penguinrun" },
 			Regex.Matches(icons, "rawimage=([^\\[]*?) \\[").Select(m => m.Groups[1].Value).ToArray());
+		string again = game.Run("load Splash", "wait 2.5", "scene");
+		Assert.Contains("scene 1 MainScene", again);
+		Assert.DoesNotContain("icons/", again);
 	}
 
 	[Fact]
