@@ -74,11 +74,11 @@ public class MoleScript : MonoBehaviour {
 		}
 		else if(moleType % 2 == 0)
 		{
-			transform.GetChild(0).GetComponent<SpriteRenderer>().sprite = badSprite;
+			transform.GetChild(0).GetComponent<SpriteRenderer>().sprite = goodSprite;
 		}
 		else
 		{
-			transform.GetChild(0).GetComponent<SpriteRenderer>().sprite = goodSprite;
+			transform.GetChild(0).GetComponent<SpriteRenderer>().sprite = badSprite;
 		}
 
 		moleWhacked = false;

@@ -65,15 +65,15 @@ public class MiniGamesTests
 	}
 
 	[Fact]
-	public void WhackAMoleScoresTheBadMolesAndPenalisesTheGoodOnesUntilTheTimeRunsOut()
+	public void WhackAMoleScoresTheGoodMolesAndPenalisesTheBadOnesUntilTheTimeRunsOut()
 	{
 		Game game = Open("8");
 		game.Run("send Canvas MiniGameManager.CloseTutorial", "wait 1");
-		string scored = game.Run("mousedown " + Mole(game, "MoleBad"), "show " + Board + "Score", "show " + Board + "Coins", "show Canvas/UI/TimerLifeBg/Timer");
+		string scored = game.Run("mousedown " + Mole(game, "MoleGood"), "show " + Board + "Score", "show " + Board + "Coins", "show Canvas/UI/TimerLifeBg/Timer");
 		Assert.Contains("sound: Score", scored);
 		Assert.Contains("Score: active position=(0.00, 0.00, 0.00) text=\"10\"", scored);
 		Assert.Contains("Coins: active position=(0.00, 0.00, 0.00) text=\"1\"", scored);
-		string wrong = Mole(game, "MoleGood");
+		string wrong = Mole(game, "MoleBad");
 		string time = game.Run("show Canvas/UI/TimerLifeBg/Timer");
 		string penalised = game.Run("mousedown " + wrong, "show Canvas/UI/TimerLifeBg/Timer", "show " + Board + "Score");
 		Assert.Contains("sound: TimePenalty", penalised);
@@ -164,7 +164,7 @@ public class MiniGamesTests
 	{
 		Game game = Open("8");
 		game.Run("send Canvas MiniGameManager.CloseTutorial", "wait 1");
-		game.Run("mousedown " + Mole(game, "MoleBad"));
+		game.Run("mousedown " + Mole(game, "MoleGood"));
 		Thread.Sleep(1100);
 		string back = game.Run("send Canvas MiniGameManager.ExitMiniGame", "wait 2.1", "scene", "wait 1.5", "scene", "pref Kinta", "show Canvas/ButtonShop/MoneyText");
 		Assert.Contains("sound: DrinkPotion", back);
