@@ -19,7 +19,7 @@ public class ScrollingScript : MonoBehaviour {
 			if (child.GetComponent<Renderer> () != null)
 				backgroundPart.Add (child);
 		}
-		backgroundPart = backgroundPart.OrderBy (t => t.position.y).ToList ();
+		backgroundPart = backgroundPart.OrderBy (t => isHorizontal ? t.position.x : t.position.y).ToList ();
 	}
 
 	private void Update() {
