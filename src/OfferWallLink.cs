@@ -7,7 +7,8 @@ public class OfferWallLink : MonoBehaviour
     public void GetApp()
     {
         string marketLink = string.Empty;
-        marketLink = "market://details?" + appLink.Split('?')[1];
+        if (appLink.Contains("?"))
+            marketLink = "market://details?" + appLink.Split('?')[1];
         Debug.Log(marketLink);
         if (!string.IsNullOrEmpty(marketLink))
         {
