@@ -73,6 +73,12 @@ public class FacebookNativeAd : MonoBehaviour
             return;
         }
         
+        // The ad asked for before is released as the new one takes its place.
+        if (this.nativeAd)
+        {
+            this.nativeAd.Dispose();
+        }
+
         // Create a native ad.
         NativeAd nativeAd = new NativeAd(placementID);
         this.nativeAd = nativeAd;

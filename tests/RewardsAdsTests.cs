@@ -132,7 +132,7 @@ public class RewardsAdsTests
 		string opened = game.Run("send Canvas OpenShopCategories", "show Canvas/ShopCategories/AnimationHolder/NativeAdsHolder/AnimationHolder");
 		ShopTests.Shows(opened, "ads: native ad requested for 000000000000000_000000000000000", "log: Native ad failed to load with error: No fill",
 			"NativeAdsHolder/AnimationHolder: inactive");
-		Assert.Contains("ads: native ad requested for", game.Run("wait 15.1"));
+		ShopTests.Shows(game.Run("wait 15.1"), "ads: native ad released for", "ads: native ad requested for");
 		Assert.DoesNotContain("ads: native ad requested for", game.Run("send Canvas OpenShopCategories", "wait 16"));
 		ShopTests.NoExceptions(game);
 	}

@@ -1,5 +1,6 @@
 // Stand-in for the Audience Network SDK's NativeAd. The ad network cannot be reached from here, so an
 // ad never loads: LoadAd answers through the error callback, as the SDK does when it has no ad to show.
+// Dispose, which releases the native ad object, is printed.
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
@@ -48,6 +49,9 @@ namespace AudienceNetwork
 
 		public IEnumerator LoadAdChoicesImage(string url) { yield break; }
 
-		public void Dispose() { }
+		public void Dispose()
+		{
+			EngineHost.Print("ads: native ad released for " + PlacementId);
+		}
 	}
 }
