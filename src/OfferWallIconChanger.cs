@@ -13,8 +13,8 @@ public class OfferWallIconChanger : MonoBehaviour
     private RawImage iconHolder;
     public Texture[] listOfIcons;
     /// <summary>
-    /// Not reset on enable, so rotation resumes where it stopped, even if the other list is used
-    /// next time.
+    /// Not reset on enable, so rotation resumes where it stopped; where the online list is used
+    /// next time and is shorter, it starts again at its first icon.
     /// </summary>
     private int currentIconNumber = 0;
     public float timePeriodOfChange = 3f;
@@ -54,6 +54,8 @@ public class OfferWallIconChanger : MonoBehaviour
 
     private IEnumerator ChangeIconOnline()
     {
+        if (currentIconNumber >= CrossPromotion.ListGamesOfferWall.Count)
+            currentIconNumber = 0;
         iconHolder.texture = CrossPromotion.ListGamesOfferWall[currentIconNumber].appIcon;
         // With three icons the index runs 0, 1, 2, 0.
         if (currentIconNumber < CrossPromotion.ListGamesOfferWall.Count - 1)
