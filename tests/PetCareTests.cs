@@ -304,7 +304,7 @@ public class PetCareTests
 	public void PotionsCaughtUpAtStartEndOnTimeAndTheirMetersDrainOnce()
 	{
 		Game game = Started(("Sleepiness", 60), ("SatietyActive", DateTime.Now.AddHours(-1).ToString()), ("InsomniaActive", DateTime.Now.AddSeconds(-1795).ToString()));
-		string started = game.Run("show Canvas/Interface/Button4_Sleepiness/Meter", Meter("Button2_Hunger"));
+		string started = game.Run("pause", "resume", "show Canvas/Interface/Button4_Sleepiness/Meter", Meter("Button2_Hunger"));
 		Assert.Contains("color=RGBA(0.730, 1.000, 0.000, 1.000)", started);
 		Assert.Contains(Shows("Button2_Hunger", 60), started);
 		string ended = game.Run("wait 6", "show Canvas/Interface/Button4_Sleepiness/Meter", "pref InsomniaActive");
@@ -312,6 +312,8 @@ public class PetCareTests
 		Assert.Contains("InsomniaActive = (none)", ended);
 		Assert.Contains(Shows("Button2_Hunger", 58), game.Run("wait 85", Meter("Button2_Hunger")));
 		Assert.Contains(Shows("Button4_Sleepiness", 99), game.Run("wait 5", Meter("Button4_Sleepiness")));
+		Game resumed = Started(("SatietyActive", DateTime.Now.AddSeconds(-1795).ToString()));
+		Assert.Contains(Shows("Button2_Hunger", 99), resumed.Run("pause", "resume", "wait 52", Meter("Button2_Hunger")));
 	}
 
 	[Fact]
