@@ -82,6 +82,7 @@ public class FoodManager : MonoBehaviour {
 	public void OpenVegetables() { OpenCategory(4); }
 	public void OpenDesserts() { OpenCategory(5); }
 	public void OpenDrinks() { OpenCategory(6); }
+	public void OpenSpecials() { OpenCategory(7); }
 
 	void OpenCategory(int category) {
 		currentCategory = category;

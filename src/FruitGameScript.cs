@@ -272,7 +272,7 @@ public class FruitGameScript : MonoBehaviour
 				basket.Find("FruitBasketHalfFull").GetComponent<SpriteRenderer>().enabled = false;
 				basket.Find("FruitBasketFull").GetComponent<SpriteRenderer>().enabled = true;
 			}
-			else if (!basket.Find("FruitBasketHalfFull").GetComponent<SpriteRenderer>().enabled)
+			else if (!basket.Find("FruitBasketFull").GetComponent<SpriteRenderer>().enabled && !basket.Find("FruitBasketHalfFull").GetComponent<SpriteRenderer>().enabled)
 			{
 				basket.Find("FruitBasketHalfFull").GetComponent<SpriteRenderer>().enabled = true;
 			}

@@ -42,8 +42,8 @@ public class MoleScript : MonoBehaviour {
 		if (animationSpeed > 0.0f) {
 			float time = anim.GetCurrentAnimatorStateInfo(0).normalizedTime;
 			// This is the wait left in the current clip. For example, speed 0.5 and normalizedTime
-			// 0.4 give 2 - 0.4 = 1.6 s, and the random delay is added on top.
-			float leftTime = (1.0f/animationSpeed) - time;
+			// 0.4 give (1 - 0.4) / 0.5 = 1.2 s, and the random delay is added on top.
+			float leftTime = (1.0f - time)/animationSpeed;
 			invokeTime = Random.Range (1.0f, 3.0f);
 			anim.speed = animationSpeed;
 			Invoke ("ActivateMole", leftTime + invokeTime);

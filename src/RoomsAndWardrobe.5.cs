@@ -61,6 +61,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 			activeIndex_LivingRoomTV=tempIndex;
 			PlayerPrefs.SetInt("AI_LRTV",activeIndex_LivingRoomTV);
 			PlayerPrefs.Save();
+			GlobalVariables.FlurryEvent("Buy Items Events","Rooms",	boughtItemForAnalytics);
 			break;
 		case Category.LivingRoom_WallPatterns:
 			if(setPurchasedvalue)

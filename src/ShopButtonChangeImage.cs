@@ -12,10 +12,10 @@ public class ShopButtonChangeImage : MonoBehaviour {
 
 	private void Start() {
 		shopImage = this.transform.Find ("ShopImage").GetComponent<Image> ();
-		if (images != null && images.Length > 0)
+		if (images != null && images.Length > 0) {
 			shopImage.sprite = images [0];
-		
-		InvokeRepeating ("ChangeImage", 2f, 2f);
+			InvokeRepeating ("ChangeImage", 2f, 2f);
+		}
 	}
 
 	private void ChangeImage() {

@@ -70,7 +70,7 @@ public class SoundManagerMiniGames : MonoBehaviour
 	
 	public void Stop_GameOver()
 	{
-		if(gameOver.clip != null && SoundManager.soundOn == 1)
+		if(gameOver.clip != null)
 		{																	
 			gameOver.Stop();
 		}
@@ -182,7 +182,7 @@ public class SoundManagerMiniGames : MonoBehaviour
 	
 	public void Stop_PrepareForJump()
 	{
-		if(prepareForJump.clip != null && SoundManager.soundOn == 1)
+		if(prepareForJump.clip != null)
 		{																	
 			prepareForJump.Stop();
 		}
@@ -262,7 +262,7 @@ public class SoundManagerMiniGames : MonoBehaviour
 	
 	public void Stop_ExtendStick()
 	{
-		if(extendStick.clip != null && SoundManager.soundOn == 1)
+		if(extendStick.clip != null)
 		{																	
 			extendStick.Stop();
 		}
@@ -334,7 +334,7 @@ public class SoundManagerMiniGames : MonoBehaviour
 	
 	public void Stop_Running()
 	{
-		if(running.clip != null && SoundManager.soundOn == 1)
+		if(running.clip != null)
 		{																	
 			running.Stop();
 		}

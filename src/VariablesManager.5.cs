@@ -547,7 +547,7 @@ public partial class VariablesManager : MonoBehaviour
                 break;
             case "Specials":
                 OpenFoodShop();
-                FoodManager.Instance.OpenDrinks();
+                FoodManager.Instance.OpenSpecials();
                 break;
         }
         RoomsAndWardrobe.Instance.SetNumberOfUnseenItems_LR();
