@@ -359,21 +359,21 @@ public partial class VariablesManager : MonoBehaviour {
 
         else
         {
-            Transform NoEnergyPopup = transform.Find("GameRoom/InsufficientEnergy/AnimationHolder/Body/ButtonsHolder/DrinkPotion");
+            Transform drinkPotionButton = transform.Find("GameRoom/InsufficientEnergy/AnimationHolder/Body/ButtonsHolder/DrinkPotion");
 
             if (FoodManager.Instance.numberOfEnergyPotions > 0)
             {
-                NoEnergyPopup.Find("QuantityBg").gameObject.SetActive(true);
+                drinkPotionButton.Find("QuantityBg").gameObject.SetActive(true);
 
-                NoEnergyPopup.Find("QuantityBg/QuantityText").GetComponent<Text>().text = FoodManager.Instance.numberOfEnergyPotions.ToString();
-                NoEnergyPopup.Find("PriceBg").gameObject.SetActive(false);
+                drinkPotionButton.Find("QuantityBg/QuantityText").GetComponent<Text>().text = FoodManager.Instance.numberOfEnergyPotions.ToString();
+                drinkPotionButton.Find("PriceBg").gameObject.SetActive(false);
             }
             else
             {
-                NoEnergyPopup.Find("QuantityBg").gameObject.SetActive(false);
+                drinkPotionButton.Find("QuantityBg").gameObject.SetActive(false);
 
-                NoEnergyPopup.Find("PriceBg/PriceText").GetComponent<Text>().text = FoodManager.Instance.priceOfEnergyPotion.ToString();
-                NoEnergyPopup.Find("PriceBg").gameObject.SetActive(true);
+                drinkPotionButton.Find("PriceBg/PriceText").GetComponent<Text>().text = FoodManager.Instance.priceOfEnergyPotion.ToString();
+                drinkPotionButton.Find("PriceBg").gameObject.SetActive(true);
             }
 
             SoundManager.Instance.Play_PopupOpen();
@@ -778,21 +778,21 @@ public partial class VariablesManager : MonoBehaviour {
 
     private IEnumerator IncreaseFitness()
     {
-        int tempFitness = 0;
+        int fitnessSinceHungerDrop = 0;
 
         while ((stopFitnessDrop == true) && (fitness < 100))
         {
 
-            if (tempFitness >= 20)
+            if (fitnessSinceHungerDrop >= 20)
             {
-                tempFitness = 0;
+                fitnessSinceHungerDrop = 0;
 
                 if (satietyActive == false)
                 {
                     StartCoroutine(DecreaseHungerAffectedByFitness(6));
                 }
             }
-            tempFitness++;
+            fitnessSinceHungerDrop++;
 
             if ((fitness >= limitForFitness) && (fillFitness.transform.parent.Find("RedOverlay").GetComponent<Image>().color != Color.white))
             {

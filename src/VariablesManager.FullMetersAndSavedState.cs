@@ -107,7 +107,7 @@ public partial class VariablesManager : MonoBehaviour {
         satietyActive = true;
 
         CancelInvoke("SatietyFinished");
-        Invoke("SatietyFinished", (float)satietyPeriod);
+        Invoke("SatietyFinished", satietyPeriod);
     }
 
     void SatietyFinished() {
@@ -138,7 +138,7 @@ public partial class VariablesManager : MonoBehaviour {
         insomniaActive = true;
 
         CancelInvoke("InsomniaFinished");
-        Invoke("InsomniaFinished", (float)insomniaPeriod);
+        Invoke("InsomniaFinished", insomniaPeriod);
     }
 
     void InsomniaFinished() {
@@ -429,12 +429,12 @@ public partial class VariablesManager : MonoBehaviour {
                         hunger = 100;
                         SetHungerValue(100);
                         fillHunger.transform.parent.GetComponent<Image>().color = new Color(0.73f, 1f, 0);
-                        Invoke("SatietyFinished", (float)(satietyPeriod - (int)diffSatiety.TotalSeconds));
+                        Invoke("SatietyFinished", satietyPeriod - (int)diffSatiety.TotalSeconds);
                         satietyActive = true;
                     }
                     else {
                         hungerDif = (int)(diffSatiety.TotalSeconds / hungerDropRate);
-                        hungerNew = 100 - hungerDif + (int)((float)satietyPeriod / hungerDropRate);
+                        hungerNew = 100 - hungerDif + (int)(satietyPeriod / hungerDropRate);
                         if (hungerNew < 0)
                             hungerNew = 0;
                         SetHungerValue(hungerNew);
@@ -459,12 +459,12 @@ public partial class VariablesManager : MonoBehaviour {
                         sleepiness = 100;
                         SetSleepinessValue(100);
                         fillSleepiness.transform.parent.GetComponent<Image>().color = new Color(0.73f, 1f, 0);
-                        Invoke("InsomniaFinished", (float)(insomniaPeriod - (int)diffInsomnia.TotalSeconds));
+                        Invoke("InsomniaFinished", insomniaPeriod - (int)diffInsomnia.TotalSeconds);
                         insomniaActive = true;
                     }
                     else {
                         sleepinessDif = (int)(diffInsomnia.TotalSeconds / sleepinessDropRate);
-                        sleepinessNew = 100 - sleepinessDif + (int)((float)insomniaPeriod / sleepinessDropRate);
+                        sleepinessNew = 100 - sleepinessDif + (int)(insomniaPeriod / sleepinessDropRate);
                         if (sleepinessNew < 0)
                             sleepinessNew = 0;
                         SetSleepinessValue(sleepinessNew);

@@ -217,8 +217,8 @@ public partial class VariablesManager : MonoBehaviour
         level++;
         currentExp = 0;
         expNeeded += level * 50;
-        string itemStr = level + "_" + currentExp + "_" + expNeeded;
-        PlayerPrefs.SetString("AllForLevel", itemStr);
+        string levelParameters = level + "_" + currentExp + "_" + expNeeded;
+        PlayerPrefs.SetString("AllForLevel", levelParameters);
         PlayerPrefs.Save();
 
         expText.text = level.ToString();

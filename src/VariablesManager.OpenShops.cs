@@ -70,19 +70,19 @@ public partial class VariablesManager : MonoBehaviour {
                 
                 if(sleepiness <= 99){
 
-					Transform generateEnergyPotion = transform.Find("Interface/Button4-2_DrinkPotion");
+					Transform drinkPotionButton = transform.Find("Interface/Button4-2_DrinkPotion");
                     
                     if(FoodManager.Instance.numberOfEnergyPotions > 0){
-						generateEnergyPotion.Find("QuantityBg").gameObject.SetActive(true);
-						generateEnergyPotion.Find("QuantityBg/QuantityText").GetComponent<Text>().text = FoodManager.Instance.numberOfEnergyPotions.ToString();
-                        generateEnergyPotion.Find("PriceBg").gameObject.SetActive(false);
+						drinkPotionButton.Find("QuantityBg").gameObject.SetActive(true);
+						drinkPotionButton.Find("QuantityBg/QuantityText").GetComponent<Text>().text = FoodManager.Instance.numberOfEnergyPotions.ToString();
+                        drinkPotionButton.Find("PriceBg").gameObject.SetActive(false);
                     }
                     else {
-						generateEnergyPotion.Find("QuantityBg").gameObject.SetActive(false);
-						generateEnergyPotion.Find("PriceBg/PriceText").GetComponent<Text>().text = FoodManager.Instance.priceOfEnergyPotion.ToString();
-						generateEnergyPotion.Find("PriceBg").gameObject.SetActive(true);
+						drinkPotionButton.Find("QuantityBg").gameObject.SetActive(false);
+						drinkPotionButton.Find("PriceBg/PriceText").GetComponent<Text>().text = FoodManager.Instance.priceOfEnergyPotion.ToString();
+						drinkPotionButton.Find("PriceBg").gameObject.SetActive(true);
                     }
-					generateEnergyPotion.gameObject.SetActive(true);
+					drinkPotionButton.gameObject.SetActive(true);
 					transform.Find("Interface/Button4-1_LightOnOff/LightAndPotionBg").GetComponent<Animator>().Play("Expand");
                 }
                 else { //Show only "Light on/off" button

@@ -116,7 +116,7 @@ public partial class VariablesManager : MonoBehaviour {
 	public void GlassBreak(){
 		transform.Find("GlassBreak").gameObject.SetActive(true);
 		transform.Find("GlassBreak/AnimationHolder").GetComponent<Animator>().Play("GlassBreak",0,0f);
-		UnityEngine.Camera.main.GetComponent<Animator>().Play("CameraGlassBreak",0,0f);
+		Camera.main.GetComponent<Animator>().Play("CameraGlassBreak",0,0f);
 	}
 	public void TurnOffGlass(){
 		transform.Find("GlassBreak").gameObject.SetActive(false);
@@ -273,12 +273,12 @@ public partial class VariablesManager : MonoBehaviour {
 		FoodManager.Instance.AddFood(0);
 		FoodManager.Instance.FillArrayBoughtFood();
 		FoodManager.Instance.SetFoodOnPlates();
-		UnityEngine.Camera.main.transform.position = cameraPositionKitchen;
+		Camera.main.transform.position = cameraPositionKitchen;
 		pet.position = petPositionKitchen;
 		lastActiveRoomID = 2;
 		selector.gameObject.SetActive(true);
 		selector.anchoredPosition = new Vector2(7f,-571f);
-		if(UnityEngine.Camera.main.aspect >= 0.65f){
+		if(Camera.main.aspect >= 0.65f){
 			tutorialHandHolder.anchoredPosition = new Vector2(-182f,-280f);
 		}
 		else{
@@ -302,7 +302,7 @@ public partial class VariablesManager : MonoBehaviour {
 	void OpenBedroomTutorial(){
 		transform.Find("Interface/Button2_Hunger").GetComponent<Button>().interactable = false;
 		tutorialHandHolder.gameObject.SetActive(false);
-		UnityEngine.Camera.main.transform.position = cameraPositionBedroom;
+		Camera.main.transform.position = cameraPositionBedroom;
 		pet.localScale = Vector3.one;
 		pet.position = petPositionBedroom;
 		lastActiveRoomID = 4;
@@ -327,7 +327,7 @@ public partial class VariablesManager : MonoBehaviour {
 			GlobalVariables.FlurryEvent("Tutorial Events","Tutorial Phase","10 - Fitness opened, hand pointing to weights");
 		}
 		else if(happiness==20){	//19.life
-			if(UnityEngine.Camera.main.aspect >= 0.65f){
+			if(Camera.main.aspect >= 0.65f){
 				tutorialHandHolder.anchoredPosition = new Vector2(56f,-268f);
 			}
 			else{
@@ -359,7 +359,7 @@ public partial class VariablesManager : MonoBehaviour {
 		transform.Find("Interface/Button4_Sleepiness").GetComponent<Button>().interactable = false;
 		Gestures.Instance.gymWeightIcon.GetComponent<Collider>().enabled = false;
 		tutorialHandHolder.gameObject.SetActive(false);
-		UnityEngine.Camera.main.transform.position = cameraPositionFitness;
+		Camera.main.transform.position = cameraPositionFitness;
 		pet.localScale = Vector3.one;
 		pet.position = petPositionFitness;
 		lastActiveRoomID = 3;
