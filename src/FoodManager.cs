@@ -1,6 +1,6 @@
 /*
  * The food shop, the food the player owns, the plates in the kitchen and the energy potions. The
- * catalogue (FoodManagerInit) fills one list a shop category, currentCategory 1-7: fast food, bagels,
+ * catalogue's food lines fill one list a shop category, currentCategory 1-7: fast food, bagels,
  * fruits, vegetables, desserts, drinks and specials. ShopLocation is the food shop's open screen: 0
  * none, 1 all categories, 2 one category's food, 3 make your own food, 4 grow food (the banner marks
  * these two 5 and 6 before it closes them; any screen but 2 closes the whole shop). The quantities
@@ -39,7 +39,7 @@ public class FoodManager : MonoBehaviour {
 	public List<FoodManagerInit.Food> fruits = new List<FoodManagerInit.Food>();
 
 	static readonly string[] categoryNames = { "Fast Food", "Bagels", "Fruits", "Vegetables", "Desserts", "Drinks", "Specials" };
-	List<FoodManagerInit.Food>[] categories = new List<FoodManagerInit.Food>[7];
+	List<FoodManagerInit.Food>[] categories = new List<FoodManagerInit.Food>[categoryNames.Length];
 	int firstFoodOnPlates;
 
 	void Awake() {

@@ -10,12 +10,9 @@
  */
 using System;
 using System.Linq;
-using System.Xml.Serialization;
 using UnityEngine;
 using UnityEngine.UI;
 
-#pragma warning disable 108, 114
-	
 public partial class RoomsAndWardrobe : MonoBehaviour
 {
 	/// <summary>

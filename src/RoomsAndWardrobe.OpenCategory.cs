@@ -437,9 +437,9 @@ public partial class RoomsAndWardrobe : MonoBehaviour
 				if (!parrots [tempIndex].instantiated) {
 					// The entry is read out, flagged and written back, so the flag lands in the
 					// collection itself even when Parrot is a value type.
-					RoomsAndWardrobeInit.Parrot tempRef = parrots [tempIndex];
-					tempRef.instantiated = true;
-					parrots [tempIndex] = tempRef;
+					RoomsAndWardrobeInit.Parrot instantiatedParrot = parrots [tempIndex];
+					instantiatedParrot.instantiated = true;
+					parrots [tempIndex] = instantiatedParrot;
 					// tempParrotObject now refers to the new copy of the prefab. The previously
 					// inactive object it pointed to stays in the scene.
 					tempParrotObject = Instantiate(parrots[tempIndex].prefabObject);

@@ -62,7 +62,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 			RoomsAndWardrobeInit.Parrot instantiatedParrot = parrots[tempIndex];
 			instantiatedParrot.instantiated = true;
 			parrots[tempIndex] = instantiatedParrot;
-			tempParrotObject = Instantiate(parrots[tempIndex].prefabObject) as GameObject;
+			tempParrotObject = Instantiate(parrots[tempIndex].prefabObject);
 			tempParrotObject.transform.parent = parrotSlot;
 			// Zero local rotation and position put the model at the slot's origin, whatever
 			// transform the prefab itself carries.
@@ -249,7 +249,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 		RoomsAndWardrobeInit.WardrobeItem activeHeadItem = headItems[activeIndex_WardrobeHead];
 		activeHeadItem.instantiated = true;
 		headItems[activeIndex_WardrobeHead] = activeHeadItem;
-		tempHeadObject = Instantiate(headItems[activeIndex_WardrobeHead].prefabObject) as GameObject;
+		tempHeadObject = Instantiate(headItems[activeIndex_WardrobeHead].prefabObject);
 		tempHeadObject.transform.parent = head;
 		tempHeadObject.transform.localRotation = Quaternion.identity;
 		tempHeadObject.transform.localPosition = Vector3.zero;
@@ -266,7 +266,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 		RoomsAndWardrobeInit.RoomItem activeWeight = fitnessWeights[activeIndex_FitnessWeights];
 		activeWeight.instantiated = true;
 		fitnessWeights[activeIndex_FitnessWeights] = activeWeight;
-		tempWeightMesh = Instantiate(fitnessWeights[activeIndex_FitnessWeights].weightMesh) as GameObject;
+		tempWeightMesh = Instantiate(fitnessWeights[activeIndex_FitnessWeights].weightMesh);
 		tempWeightMesh.transform.parent = Gestures.Instance.gymWeight.transform;
 		tempWeightMesh.transform.localRotation = Quaternion.identity;
 		tempWeightMesh.transform.localPosition = Vector3.zero;
@@ -285,7 +285,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 		RoomsAndWardrobeInit.Parrot activeParrotItem = parrots[activeIndex_Parrots];
 		activeParrotItem.instantiated = true;
 		parrots[activeIndex_Parrots] = activeParrotItem;
-		tempParrotObject = Instantiate(parrots[activeIndex_Parrots].prefabObject) as GameObject;
+		tempParrotObject = Instantiate(parrots[activeIndex_Parrots].prefabObject);
 		tempParrotObject.transform.parent = parrotSlot;
 		tempParrotObject.transform.localRotation = Quaternion.identity;
 		tempParrotObject.transform.localPosition = Vector3.zero;
@@ -487,7 +487,7 @@ public partial class RoomsAndWardrobe : MonoBehaviour {
 					RoomsAndWardrobeInit.WardrobeItem activeHeadItem = headItems[activeIndex_WardrobeHead];
 					activeHeadItem.instantiated = true;
 					headItems[activeIndex_WardrobeHead] = activeHeadItem;
-					tempHeadObject = Instantiate(headItems[activeIndex_WardrobeHead].prefabObject) as GameObject;
+					tempHeadObject = Instantiate(headItems[activeIndex_WardrobeHead].prefabObject);
 					tempHeadObject.transform.parent = head;
 					tempHeadObject.transform.localRotation = Quaternion.identity;
 					tempHeadObject.transform.localPosition = Vector3.zero;
