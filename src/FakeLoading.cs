@@ -28,8 +28,7 @@ public class FakeLoading : MonoBehaviour {
 	}
 	
 	private void OnLevelLoaded(Scene scene, LoadSceneMode mode) {
-		Vector3 position = GameObject.Find("Canvas").GetComponent<Transform>().position + new Vector3(0, 0, -0.25f);
-		transform.position = position;
+		transform.position = GameObject.Find("Canvas").GetComponent<Transform>().position + new Vector3(0, 0, -0.25f);
 		transform.localScale = new Vector3(1, 1, 1);
 
 		if (GlobalVariables.fakeLoadingRemovalRandom > 0) {
@@ -43,8 +42,7 @@ public class FakeLoading : MonoBehaviour {
 	}
 	
     private IEnumerator CoolDownTimer() {
-        var durationPaused = Time.realtimeSinceStartup;
-        var durationFinish = durationPaused + fakeLoadingRemovalTimer;
+        var durationFinish = Time.realtimeSinceStartup + fakeLoadingRemovalTimer;
         
 		while (Time.realtimeSinceStartup < durationFinish) {
 		   yield return null;
@@ -75,8 +73,6 @@ public class FakeLoading : MonoBehaviour {
 	}
 
 	public void SetShowFakeLoading() {
-		int show = PlayerPrefs.GetInt("FakeLoading");
-
-		showFakeLoading = show == 1 ? true : false;
+		showFakeLoading = PlayerPrefs.GetInt("FakeLoading") == 1;
 	}
 }

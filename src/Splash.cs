@@ -24,7 +24,7 @@ public class Splash : MonoBehaviour {
 
 		progressBar = GameObject.Find ("ProgressBarFill").GetComponent<Image>();
 
-		Invoke ("AE", 0.5f);
+		Invoke ("StartLoadScene", 0.5f);
 
 		if(!GlobalVariables.removeAdsBought){
 			ZenvirixCMS.Instance.IsBannerAvailable(1);
@@ -38,7 +38,7 @@ public class Splash : MonoBehaviour {
 		yield return progress;
 	}
 
-	void AE()
+	void StartLoadScene()
 	{
 		StartCoroutine(LoadScene());
 	}

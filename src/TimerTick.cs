@@ -166,7 +166,7 @@ public class TimerTick : MonoBehaviour {
                 }
 
                 if (fillAmountPresent) {
-                    fillAmounts[index] = 1 - (float)(remainingTimesInSeconds[index] / (float)totalTimesToWaitInSeconds[index]);
+                    fillAmounts[index] = 1 - remainingTimesInSeconds[index] / (float)totalTimesToWaitInSeconds[index];
                     if (Application.loadedLevel == timerScene) {
                         if (progress == null) {
                             progress = timerTexts[index].transform.parent.parent.Find("ProgressBar").GetComponent<Image>();
