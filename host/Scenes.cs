@@ -11,11 +11,11 @@ namespace Host
 	{
 		public const string First = "Splash";
 
-		// Build indices: GlobalVariables.Screens names 0 and 1; 2 is a scene this game does not have.
+		// Build indices: 2 is a scene this game does not have.
 		public static void Register()
 		{
-			EngineHost.AddScene(0, "Splash", Splash);
-			EngineHost.AddScene(1, "MainScene", MainScene);
+			EngineHost.AddScene((int)GlobalVariables.Screens.SplashScreen, "Splash", Splash);
+			EngineHost.AddScene((int)GlobalVariables.Screens.MainScene, "MainScene", MainScene);
 			EngineHost.AddScene(3, "LoadingAfterMiniGame", LoadingAfterMiniGame);
 			EngineHost.AddScene(4, "BasketballGameScene", BasketballGameScene);
 			EngineHost.AddScene(5, "FruitGameScene", FruitGameScene);

@@ -48,7 +48,7 @@ public sealed class Game
 		protected override Assembly Load(AssemblyName name)
 		{
 			string path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
-			return name.Name is "Host" or "Game" or "UnityEngine" or "Plugins" ? LoadFromAssemblyPath(path) : null;
+			return name.Name is "Host" or "Game" or "UnityEngine" ? LoadFromAssemblyPath(path) : null;
 		}
 	}
 }
@@ -60,10 +60,10 @@ public static class Saves
 	{
 		string path = Path.Combine(Path.GetTempPath(), "pet-" + Guid.NewGuid().ToString("N"), "prefs.txt");
 		Directory.CreateDirectory(Path.GetDirectoryName(path));
-		var all = new List<(string, object)> { ("TutFinished", 1), ("LastDate", DateTime.Now.ToString()), ("LastActiveRoomID", 1), ("LightON", 1),
+		var all = new List<(string key, object value)> { ("TutFinished", 1), ("LastDate", DateTime.Now.ToString()), ("LastActiveRoomID", 1), ("LightON", 1),
 			("Happiness", 80), ("Hunger", 80), ("Fitness", 80), ("Sleepiness", 80), ("AllForLevel", "2_0_200") };
 		all.AddRange(entries);
-		File.WriteAllLines(path, all.Select(e => (e.Item2 is int ? "int" : "string") + "\t" + e.Item1 + "\t" + e.Item2));
+		File.WriteAllLines(path, all.Select(e => (e.value is int ? "int" : "string") + "\t" + e.key + "\t" + e.value));
 		return path;
 	}
 }

@@ -17,10 +17,10 @@ public class MiniGamesTests
 		"collide Basketball BottomWall|collide Basketball BottomWall|collide Basketball BottomWall";
 
 	// MainScene past the tutorial, then the mini-game opened from the game room that the console opens (an index) or loaded (a scene name).
-	private static Game Open(string game, string prefs = null, params (string, string)[] settings)
+	private static Game Open(string miniGame, string prefs = null, params (string, string)[] settings)
 	{
 		Game started = new Game(null, prefs ?? Saves.AfterTutorial(), settings);
-		Play(started, "wait 2.5", int.TryParse(game, out _) ? "tap 1_LivingRoom/Console|send Canvas VariablesManager.OpenMiniGame " + game : "load " + game, "wait 2.5");
+		Play(started, "wait 2.5", int.TryParse(miniGame, out _) ? "tap 1_LivingRoom/Console|send Canvas VariablesManager.OpenMiniGame " + miniGame : "load " + miniGame, "wait 2.5");
 		return started;
 	}
 
@@ -288,7 +288,7 @@ public class MiniGamesTests
 	{
 		Game game = new Game(prefs: Saves.AfterTutorial(("Kinta", 50)));
 		string given = game.Run("wait 2.5", "load MiniGameTest", "send Canvas MiniGameTest.AddSomeMoney", "show Canvas/MoneyText");
-		int money = int.Parse(System.Text.RegularExpressions.Regex.Match(given, "Money given: (\\d+)").Groups[1].Value);
+		int money = int.Parse(Regex.Match(given, "Money given: (\\d+)").Groups[1].Value);
 		Assert.InRange(money, 5, 99);
 		string back = game.Run("send Canvas MiniGameTest.ExitMiniGame", "frames 1", "scene", "show Canvas/ButtonShop/MoneyText");
 		Assert.Contains("scene 1 MainScene", back);

@@ -480,7 +480,7 @@ namespace UnityEngine
 				if (typeof(T) == typeof(TextAsset))
 				{
 					string file = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt");
-					asset = System.IO.File.Exists(file) ? new TextAsset { name = path, text = System.IO.File.ReadAllText(file) } : null;
+					asset = System.IO.File.Exists(file) ? new TextAsset { text = System.IO.File.ReadAllText(file) } : null;
 				}
 				else if (typeof(T) == typeof(GameObject))
 					asset = EngineHost.CreatePrefab(path);

@@ -277,8 +277,7 @@ namespace UnityEngine
 				if (mb.live && !mb.started && !mb.destroyed)
 				{
 					mb.started = true;
-					object result = CallMessage(mb, "Start");
-					if (result is IEnumerator routine)
+					if (CallMessage(mb, "Start") is IEnumerator routine)
 						mb.StartCoroutine(routine);
 				}
 			RunPhase("FixedUpdate");
@@ -442,7 +441,7 @@ namespace UnityEngine
 
 		// ---- Instantiate ----
 
-		internal static Object Clone(Object original, Transform parent)
+		internal static Object Clone(Object original)
 		{
 			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
 			if (source == null)
@@ -492,7 +491,7 @@ namespace UnityEngine
 
 		private static void RemapFields(Component target, Dictionary<Object, Object> map)
 		{
-			Component source = (Component)map.First(p => p.Value == (Object)target).Key;
+			Component source = (Component)map.First(p => p.Value == target).Key;
 			for (Type t = target.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{

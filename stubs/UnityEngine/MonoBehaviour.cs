@@ -128,8 +128,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string methodName)
 		{
-			object result = EngineHost.CallMethod(this, methodName, null, false);
-			return result is IEnumerator routine ? StartCoroutine(routine, methodName) : null;
+			return EngineHost.CallMethod(this, methodName, null, false) is IEnumerator routine ? StartCoroutine(routine, methodName) : null;
 		}
 
 		private Coroutine StartCoroutine(IEnumerator routine, string methodName)

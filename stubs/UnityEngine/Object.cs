@@ -62,12 +62,12 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			return (T)EngineHost.Clone(original, null);
+			return (T)EngineHost.Clone(original);
 		}
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			T clone = (T)EngineHost.Clone(original, null);
+			T clone = (T)EngineHost.Clone(original);
 			Transform t = clone as Transform ?? (clone as GameObject)?.transform ?? (clone as Component)?.transform;
 			if (t != null)
 			{
