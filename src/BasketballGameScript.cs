@@ -221,9 +221,7 @@ public class BasketballGameScript : MonoBehaviour {
 
 		float randomPosX = Random.Range (GameObject.Find ("Hoop").transform.position.x + 2, Camera.main.orthographicSize * Camera.main.aspect - 1);
 		float randomPosY = Random.Range (-Camera.main.orthographicSize + 2.1f, GameObject.Find ("Hoop").transform.position.y);
-		Vector3 spawningPos = new Vector3 (randomPosX, randomPosY, 0);
-
-		return spawningPos;
+		return new Vector3 (randomPosX, randomPosY, 0);
 	}
 
 	void ShowTutorial() {
@@ -256,9 +254,9 @@ public class BasketballGameScript : MonoBehaviour {
 	
 		if (score > 9 && !shouldMoveHoop) {
 			shouldMoveHoop = true;
-			Vector3 hoopTransform = GameObject.Find ("Hoop").transform.position;
-			Vector3 hoopEndPos = new Vector3 (hoopTransform.x, 1.5f, hoopTransform.z);
-			StartCoroutine (MoveHoop (hoopTransform, hoopEndPos, 2, 0));
+			Vector3 hoopPosition = GameObject.Find ("Hoop").transform.position;
+			Vector3 hoopEndPos = new Vector3 (hoopPosition.x, 1.5f, hoopPosition.z);
+			StartCoroutine (MoveHoop (hoopPosition, hoopEndPos, 2, 0));
 		}
 	}
 

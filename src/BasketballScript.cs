@@ -3,7 +3,7 @@ using UnityEngine;
 public class BasketballScript : MonoBehaviour {
 
 	private BasketballGameScript gameScript;
-	private int taps;
+	private int floorBounces;
 	public int ballType;
 
 	void Start () {
@@ -33,11 +33,11 @@ public class BasketballScript : MonoBehaviour {
 		if (other.gameObject.name == "BottomWall") {
 			SoundManagerMiniGames.Instance.Play_BallFallDown ();
 
-			if (taps < 2)
-				taps++;
+			if (floorBounces < 2)
+				floorBounces++;
 			else {
 				gameScript.GenerateBall ();
-				taps = 0;
+				floorBounces = 0;
 			}
 		} else if (other.gameObject.name == "HoopBack" || other.gameObject.name == "HoopFront") {
 			SoundManagerMiniGames.Instance.Play_HitHoop ();

@@ -112,8 +112,7 @@ public class ClimbTheTowerScript : MonoBehaviour {
 			// The threshold works out to 0.5 + 0.1*i - 0.2*filled, against a uniform 0 to 0.7. For
 			// the first slot that is 0.5 (about 71%); at i 2 after two filled slots it is 0.3
 			// (about 43%).
-			bool createObstacle = (randomNumber <= ((numOfObstaclesInARow + i - numOfNotEmptyObstacles) * 0.1f - numOfNotEmptyObstacles * 0.1f)) ? 
-				true : false;
+			bool createObstacle = randomNumber <= ((numOfObstaclesInARow + i - numOfNotEmptyObstacles) * 0.1f - numOfNotEmptyObstacles * 0.1f);
 			// A filled slot advances 2 units and an empty one advances 4.
 			float offset = createObstacle ? obstacleDistance : 2 * obstacleDistance;
 			float positionY = startY + offset;
@@ -137,7 +136,7 @@ public class ClimbTheTowerScript : MonoBehaviour {
         // The x is mirrored by obstacleSide, and left-side obstacles are turned 180 degrees about
         // y.
         Vector3 obstaclePosition = new Vector3(obstaclePrefabs[randomObstacle].transform.position.x * obstacleSide, positionY, obstaclePrefabs[randomObstacle].transform.position.z);
-		GameObject obstacle = Instantiate(obstaclePrefabs[randomObstacle], obstaclePosition, Quaternion.identity) as GameObject;
+		GameObject obstacle = Instantiate(obstaclePrefabs[randomObstacle], obstaclePosition, Quaternion.identity);
 
 		// worldPositionStays is false, so obstaclePosition is taken as local to the "Ground"
 		// object.
@@ -151,7 +150,7 @@ public class ClimbTheTowerScript : MonoBehaviour {
 		float randomX = Random.Range (-4f, 4f);
 		// Each diamond sits 1 to 15 units above the previous one, at an x between -4 and 4.
 		float lastDiamondYPosition = lastDiamondY + Random.Range (1f, 15f);
-        GameObject diamond = Instantiate(diamondCollect, new Vector3(randomX, lastDiamondYPosition, diamondCollect.transform.position.z), Quaternion.identity) as GameObject;
+        Instantiate(diamondCollect, new Vector3(randomX, lastDiamondYPosition, diamondCollect.transform.position.z), Quaternion.identity);
 		lastDiamondY = lastDiamondYPosition;
 	}
 

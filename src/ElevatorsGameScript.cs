@@ -103,16 +103,16 @@ public class ElevatorsGameScript : MonoBehaviour {
 		SoundManager.Instance.Play_ButtonClick4();
 
 		canPlay = false;
-		int numberOfOrientations = GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects.Length / 2;
-		GameObject.Find("Canvas").GetComponent<MenuManager>().ShowPopUpMenu(GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects[numberOfOrientations* currentOrientation + popUpMenuIndex]);
+		int popUpsPerOrientation = GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects.Length / 2;
+		GameObject.Find("Canvas").GetComponent<MenuManager>().ShowPopUpMenu(GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects[popUpsPerOrientation* currentOrientation + popUpMenuIndex]);
 	}
 	
 	public void ResumeGame(int popUpMenuIndex) {
 		SoundManager.Instance.Play_ButtonClick4();
 
 		canPlay = true;
-		int numberOfOrientations = GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects.Length / 2;
-		GameObject.Find("Canvas").GetComponent<MenuManager>().ClosePopUpMenu(GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects[numberOfOrientations* currentOrientation + popUpMenuIndex]);
+		int popUpsPerOrientation = GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects.Length / 2;
+		GameObject.Find("Canvas").GetComponent<MenuManager>().ClosePopUpMenu(GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects[popUpsPerOrientation* currentOrientation + popUpMenuIndex]);
 	}
 	
 	public void LoadLevel(string sceneName) {
@@ -199,7 +199,7 @@ public class ElevatorsGameScript : MonoBehaviour {
 		}
 
 		Vector3 elevatorPos = new Vector3(nextElevatorPos, posY, elevatorPrefabs[0].transform.position.z);
-		GameObject ele = Instantiate(elevatorPrefabs[whichElevator], elevatorPos, Quaternion.identity) as GameObject;
+		GameObject ele = Instantiate(elevatorPrefabs[whichElevator], elevatorPos, Quaternion.identity);
 		ele.name = "Elevator" + elevatorCount.ToString();
 		CreateDiamond(elevatorPos);
 	}
@@ -242,9 +242,8 @@ public class ElevatorsGameScript : MonoBehaviour {
 
 	public void CreateDiamond(Vector3 position) {
 		float diamondChance = Random.Range(0.0f, 1f);
-		bool randomDiamond = diamondChance < 0.3f ? true : false;
-		if (randomDiamond) {
-			GameObject diamond = Instantiate(diamondPrefab, position - new Vector3(0, 0.25f, 0), Quaternion.identity) as GameObject;
+		if (diamondChance < 0.3f) {
+			Instantiate(diamondPrefab, position - new Vector3(0, 0.25f, 0), Quaternion.identity);
 		}
 	}
 

@@ -58,9 +58,9 @@ public class FeedThePenguinScript : MonoBehaviour {
 	void CreateFood(int number) {
 		float initialFoodPos = number == 1 ? 30.9f : 3.7f;
 		for (int i = 0; i < number; i++) {
-			int whichFood = (int)Random.Range(0, 5);
+			int whichFood = Random.Range(0, 5);
 			Vector3 foodPos = new Vector3(initialFoodPos + 4.7f * i, foodPrefabs[whichFood].transform.position.y, foodPrefabs[whichFood].transform.position.z);
-			GameObject food = Instantiate(foodPrefabs[whichFood], foodPos, Quaternion.identity) as GameObject;
+			GameObject food = Instantiate(foodPrefabs[whichFood], foodPos, Quaternion.identity);
 			
 			foodList.Add(food);
 		}

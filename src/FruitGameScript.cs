@@ -112,9 +112,7 @@ public class FruitGameScript : MonoBehaviour
 		RaycastHit hit;
 		if (Physics.Raycast(theRay, out hit, 500f))
 		{
-			GameObject hitObject = hit.transform.gameObject;
-			
-			return hitObject;
+			return hit.transform.gameObject;
 		}
 
 		return null;
@@ -153,10 +151,10 @@ public class FruitGameScript : MonoBehaviour
 		monkeyVelocity = monkey.GetComponent<Rigidbody2D>().velocity;
 		monkey.GetComponent<Collider2D>().enabled = false;
 
-		int numberOfOrientations = GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects.Length / 2;
-		Debug.Log(GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects[numberOfOrientations * currentOrientation + popUpMenuIndex].name);
+		int popUpsPerOrientation = GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects.Length / 2;
+		Debug.Log(GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects[popUpsPerOrientation * currentOrientation + popUpMenuIndex].name);
 
-		GameObject.Find("Canvas").GetComponent<MenuManager>().ShowPopUpMenu(GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects[numberOfOrientations * currentOrientation + popUpMenuIndex]);
+		GameObject.Find("Canvas").GetComponent<MenuManager>().ShowPopUpMenu(GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects[popUpsPerOrientation * currentOrientation + popUpMenuIndex]);
 
 		MiniGameManager.Instance.StopMeasureTime();
 		MiniGameManager.Instance.ToggleNativeAd(false);
@@ -187,8 +185,8 @@ public class FruitGameScript : MonoBehaviour
 		monkey.GetComponent<Rigidbody2D>().velocity = -force;
 		monkey.GetComponent<Collider2D>().enabled = true;
 
-		int numberOfOrientations = GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects.Length / 2;
-		GameObject.Find("Canvas").GetComponent<MenuManager>().ClosePopUpMenu(GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects[numberOfOrientations * currentOrientation + popUpMenuIndex]);
+		int popUpsPerOrientation = GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects.Length / 2;
+		GameObject.Find("Canvas").GetComponent<MenuManager>().ClosePopUpMenu(GameObject.Find("Canvas").GetComponent<MenuManager>().disabledObjects[popUpsPerOrientation * currentOrientation + popUpMenuIndex]);
 
 		MiniGameManager.Instance.StartMeasureTime();
 		MiniGameManager.Instance.ToggleNativeAd(true);
@@ -259,7 +257,7 @@ public class FruitGameScript : MonoBehaviour
 			if (GlobalVariables.removeAdsBought) position += Vector3.up * 0.45f;
 			if (Camera.main.aspect >= 0.66f) position -= new Vector3(0f, 0.3f, 0f);
 
-			currentBonus = Instantiate(bonuses[bonusIndex], position, Quaternion.identity) as GameObject;
+			currentBonus = Instantiate(bonuses[bonusIndex], position, Quaternion.identity);
 			currentBonus.name = currentBonus.name + "-Bonus";
 			AddScore(carryingScore * (multiplier - 1), false);
 			carryingScore = 0;
@@ -302,8 +300,8 @@ public class FruitGameScript : MonoBehaviour
 			position = new Vector3(0f, -Camera.main.orthographicSize - 1f, 0f);
 		}
 
-		GameObject frenzyLeft = Instantiate(fruitFrenzySpawn, position, Quaternion.identity) as GameObject;
-		GameObject frenzyRight = Instantiate(fruitFrenzySpawn, position * -1f, Quaternion.identity) as GameObject;
+		GameObject frenzyLeft = Instantiate(fruitFrenzySpawn, position, Quaternion.identity);
+		GameObject frenzyRight = Instantiate(fruitFrenzySpawn, position * -1f, Quaternion.identity);
 
 		for (int i = 0; i < frenzyLeft.transform.childCount; i++)
 		{
@@ -348,11 +346,11 @@ public class FruitGameScript : MonoBehaviour
 		//InstanceCoin 1
 		float x1 = Random.Range(-Camera.main.orthographicSize * Camera.main.aspect, Camera.main.orthographicSize * Camera.main.aspect);
 		float y1 = Random.Range(-Camera.main.orthographicSize, Camera.main.orthographicSize);
-		GameObject coin1 = Instantiate(coinPrefab, new Vector3(x1, y1, coinPrefab.transform.position.z), Quaternion.identity) as GameObject;
+		GameObject coin1 = Instantiate(coinPrefab, new Vector3(x1, y1, coinPrefab.transform.position.z), Quaternion.identity);
 		//Instance Coin 2
 		float x2 = Random.Range(-Camera.main.orthographicSize * Camera.main.aspect, Camera.main.orthographicSize * Camera.main.aspect);
 		float y2 = Random.Range(-Camera.main.orthographicSize, Camera.main.orthographicSize);
-		GameObject coin2 = Instantiate(coinPrefab, new Vector3(x2, y2, coinPrefab.transform.position.z), Quaternion.identity) as GameObject;
+		GameObject coin2 = Instantiate(coinPrefab, new Vector3(x2, y2, coinPrefab.transform.position.z), Quaternion.identity);
 
 		yield return new WaitForSeconds(5f);
 
@@ -403,7 +401,7 @@ public class FruitGameScript : MonoBehaviour
 		int perspectRand = Random.Range(0, 2);
 		float x, y;
 
-		if (currentOrientation == 0)
+		if (currentOrientation == (int)orientation.Portrait)
 		{
 			y = Random.Range(-Camera.main.orthographicSize + 2f, Camera.main.orthographicSize - 2f);
 			x = perspectRand == 0 ? -Camera.main.orthographicSize * Camera.main.aspect - 1f : Camera.main.orthographicSize * Camera.main.aspect + 1f;
@@ -416,7 +414,7 @@ public class FruitGameScript : MonoBehaviour
 
 		Vector2 velocity = perspectRand == 0 ? elemVelocity : -elemVelocity;
 
-		GameObject element = Instantiate(elements[objRand], new Vector3(x, y, elements[objRand].transform.position.z), Quaternion.identity) as GameObject;
+		GameObject element = Instantiate(elements[objRand], new Vector3(x, y, elements[objRand].transform.position.z), Quaternion.identity);
 		element.name = element.name + "-" + elemType;
 		element.GetComponent<Rigidbody2D>().velocity = velocity;
 	}

@@ -33,10 +33,9 @@ public class ScrollingScript : MonoBehaviour {
 			// shows.
 			if (lastChildPos <= camPos) {
 				var pos = lastChild.transform.position;
-				// This is the full width and height of the bounds, not half.
-				var extents = lastChild.GetComponent<Renderer>().bounds.max - lastChild.GetComponent<Renderer>().bounds.min;
-				float xPos = (isHorizontal) ? (pos.x + extents.x - 0.1f) : firstChild.position.x;
-				float yPos = (isHorizontal) ? firstChild.position.y : (pos.y + extents.y);
+				var size = lastChild.GetComponent<Renderer>().bounds.max - lastChild.GetComponent<Renderer>().bounds.min;
+				float xPos = (isHorizontal) ? (pos.x + size.x - 0.1f) : firstChild.position.x;
+				float yPos = (isHorizontal) ? firstChild.position.y : (pos.y + size.y);
 				firstChild.position = new Vector3(xPos, yPos, firstChild.position.z);
 				// Moving the tile to the end of the list keeps the order matching the positions.
 				backgroundPart.Remove(firstChild);
@@ -46,9 +45,9 @@ public class ScrollingScript : MonoBehaviour {
 				// If the camera falls behind the first tile, the last tile goes before it and
 				// becomes index 0. At most one tile moves per frame.
 				var pos = firstChild.transform.position;
-				var extents = firstChild.GetComponent<Renderer>().bounds.max - firstChild.GetComponent<Renderer>().bounds.min;
-				float xPos = (isHorizontal) ? (pos.x - extents.x) : lastChild.position.x;
-				float yPos = (isHorizontal) ? lastChild.position.y : (pos.y - extents.y);
+				var size = firstChild.GetComponent<Renderer>().bounds.max - firstChild.GetComponent<Renderer>().bounds.min;
+				float xPos = (isHorizontal) ? (pos.x - size.x) : lastChild.position.x;
+				float yPos = (isHorizontal) ? lastChild.position.y : (pos.y - size.y);
 				lastChild.position = new Vector3(xPos, yPos, lastChild.position.z);
 				backgroundPart.Remove(lastChild);
 				backgroundPart.Insert(0, lastChild);
